@@ -1,0 +1,55 @@
+using System;
+using System.Data.SQLite;
+using Cost.Utility;
+
+namespace Cost.DBDAL
+{
+    public class SysreadConnFactory
+    {
+        private static readonly object lockObj = new object();
+        public SysreadConnFactory()
+        {
+        }
+
+        private static SQLiteConnection _conn;
+        public static SQLiteConnection FactoryConn
+        {
+            get
+            {
+                if (_conn == null)
+                {
+                    lock (lockObj)
+                    {
+                        if (_conn == null)
+                        {
+                            try
+                            {
+                                string dbpath = UtilityStore.Sysread;
+
+                                _conn = new SQLiteConnection();
+
+                                SQLiteConnectionStringBuilder csb = new SQLiteConnectionStringBuilder();
+                                csb.DataSource = dbpath;
+
+                                _conn.ConnectionString = csb.ToString();
+                            }
+                            catch (Exception e)
+                            {
+                                string exx = e.StackTrace;
+                                string eee=e.Message;
+                            }
+                        }
+                    }
+                }
+                return _conn;
+            }
+        }
+
+        public static void ReleaseConn()
+        {
+            _conn.Close();
+            _conn.Dispose();
+            _conn = null;
+        }
+    }
+}

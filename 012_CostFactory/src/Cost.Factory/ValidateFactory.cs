@@ -1,0 +1,26 @@
+using System;
+using System.Reflection;
+using Cost.IDAL;
+using Cost.Utility;
+using Cost.Enum;
+using System.Collections;
+namespace Cost.Factory
+{
+	public class ValidateFactory
+	{
+        static readonly string vldstr = UtilityMySetting.GetSettings("validatedal");
+		public static IValidate CreateVaildate(ValidateEnum vldenum)
+		{
+			string ClassNamespace=vldenum.ToString();
+            Object objType = validatehash[ClassNamespace];
+            if (objType == null)
+			{
+				objType=Assembly.Load(vldstr).CreateInstance(vldstr+"."+ClassNamespace);
+                validatehash.Add(ClassNamespace, objType);
+            }
+    		return (IValidate)objType;
+		}
+        
+        private static Hashtable validatehash=new Hashtable();
+	}
+}

@@ -1,0 +1,6 @@
+namespace Cost.Utility
+{
+    public class UtilityHtmlInit
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Cost.Model;
+
+
+namespace Cost.Utility
+{
+    public class UtilityPrint
+    {      
+        public static bool printpjname
+        {
+            get;
+            set;
+        }              
+    }
+}
