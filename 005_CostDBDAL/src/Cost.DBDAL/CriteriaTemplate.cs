@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using NHibernate;
 using System.Collections;
 using Cost.IDAL;
@@ -47,7 +47,7 @@ namespace Cost.DBDAL
             {
                 throw new ArgumentException("value", "当使用In操作时，参数必须为数组。");
             }
-            if (info.PropertyType != value.GetType())
+            if (ed != "In" && info.PropertyType != value.GetType())
             {
                 try
                 {

@@ -37,9 +37,9 @@ namespace Cost.DBDAL
                                 //将数据库路径填充到路径中       
                                 connStr = connStr.Replace("mydbpath", path);
 
-                                Conf.Properties["hibernate.connection.connection_string"] = connStr;
-                                Conf.Properties["hibernate.connection.driver_class"] = UtilityMySetting.GetSettings("hibernate.connection.driver_class");
-                                Conf.Properties["hibernate.dialect"] = UtilityMySetting.GetSettings("hibernate.dialect");
+                                Conf.Properties["connection.connection_string"] = connStr;
+                                Conf.Properties["connection.driver_class"] = UtilityMySetting.GetSettings("hibernate.connection.driver_class");
+                                Conf.Properties["dialect"] = UtilityMySetting.GetSettings("hibernate.dialect");
 
                                 string[] models = UtilityStore.ModelList;
                                 for (int i = 0; i < models.Length; i++)
@@ -72,9 +72,9 @@ namespace Cost.DBDAL
             connStr = connStr.Replace("mydbpath", dbpath);
 
 
-            _factory.ConnectionProvider.GetConnection().Close();
-            _factory.Settings.ConnectionProvider.GetConnection().ConnectionString = connStr;
-            _factory.ConnectionProvider.GetConnection().Open(); 
+            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).ConnectionProvider.GetConnection().Close();
+            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).Settings.ConnectionProvider.GetConnection().ConnectionString = connStr;
+            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).ConnectionProvider.GetConnection().Open(); 
         }
         public static void SetNull()
         {

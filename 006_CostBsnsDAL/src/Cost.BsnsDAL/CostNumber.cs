@@ -236,6 +236,7 @@ namespace Cost.BsnsDAL
            Hashtable examplehash = new Hashtable();
            Hashtable maxhash = new Hashtable();
            Number nmb = UtilityCostNumber.GetNumberModel(modelname);
+           _nmb = nmb; _modelname = modelname;
            string exampleValue = getExampleStr(nmb, examplehash);
            string[] objs = splite(number);
            int l = objs.Length;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 //该model是数据库表brow_machine_father的类；
 namespace Cost.Model.MachineFctn
@@ -36,7 +37,7 @@ namespace Cost.Model.MachineFctn
 
         #region persistent properties
         
-        private IList _BrowMachineSon = new ArrayList();
+        private IList _BrowMachineSon = new List<object>();
         public virtual IList BrowMachineSons {
             get { return _BrowMachineSon; }
             set { _BrowMachineSon = value; }

@@ -106,7 +106,7 @@ namespace Cost.Utility
                       
         public static string getDbpath()
         {
-            string dbname = ConfigurationManager.AppSettings["dbdll"];
+            string dbname = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["dbdll"].Value;
             return dbname;
         }
         public static int ApplicationId
@@ -170,7 +170,7 @@ namespace Cost.Utility
         }
         public static string getDbName()
         {
-            string dbname = ConfigurationManager.AppSettings["dbdll"];
+            string dbname = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["dbdll"].Value;
             return Path.GetFileNameWithoutExtension(dbname);
         }
        

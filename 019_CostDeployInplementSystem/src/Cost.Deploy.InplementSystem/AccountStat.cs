@@ -9,14 +9,12 @@ using Cost.Enum;
 using System.Reflection;
 using SourceGrid.Cells.Views;
 using DevAge.Drawing;
-using DevAge.Drawing.Blocks;
 using Cost.Model.FinanceFctn;
 using Cost.Model.Fctn;
 using Cost.Model.ExtenFctn;
 using Cost.Model.FixAssetsFctn;
 using Cost.Model.MachineFctn;
 using Cost.Model.MaterialFctn;
-using SourceGrid.Conditions;
 using Cost.Model;
 
 namespace Cost.ModelFrm
@@ -395,7 +393,7 @@ namespace Cost.ModelFrm
                 itv.AddTypeHash(ina.inslza_id,ina,typehash);
                 grid3.RowsCount += 1;
                 SetGridCellValue(grid3, j, 0, j-1);
-                SetGridCellValue(grid3, j, 1, acnt.acnt_id);
+                SetGridCellValue(grid3, j, 1, ina.inslza_id);
                 SetGridCellValue(grid3, j, 2, acnt.acnt_num);
                 SetGridCellValue(grid3, j, 3, dateval);
                 SetGridCellValue(grid3, j, 4, "初期余额");

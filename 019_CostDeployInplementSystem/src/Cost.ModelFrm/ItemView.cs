@@ -1547,8 +1547,8 @@ namespace Cost.ModelFrm
                 grid[0] += wkl.wlod_wkday;
                 grid[1] += money;
                 grid[2] += wkl.wlod_wkpay;
-                grid[3] += grid[1] + grid[2];
-                grid[6] += grid[3];
+                grid[3] += money + wkl.wlod_wkpay;
+                grid[6] += money + wkl.wlod_wkpay;
             }
 
             foreach (WorkerMounthSalary wkl in WorkerMounthSalaryList)
@@ -1557,7 +1557,7 @@ namespace Cost.ModelFrm
                 decimal[] grid = getdecimalarray(grid1, date);
                 grid[1] += wkl.wkMsly_paysly;
                 grid[3] += wkl.wkMsly_paysly;
-                grid[6] += grid[3];
+                grid[6] += wkl.wkMsly_paysly;
             }
 
 
@@ -1566,7 +1566,7 @@ namespace Cost.ModelFrm
             {
                 string date = getMonthFmt(wkl.wkpay_date);
                 decimal[] grid = getdecimalarray(grid1, date);
-
+                grid[4] += wkl.wkpay_money;
                 grid[6] -= wkl.wkpay_money;
 
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 
 namespace Cost.Model.Fctn
@@ -25,11 +26,11 @@ namespace Cost.Model.Fctn
 		private string _splr_remark; 
 
 
-		private IList _PurchaseFixedAssets  = new ArrayList( ) ;
-		private IList _BrowMachineFather  = new ArrayList( ) ;
-		private IList _MaterialStorageFather  = new ArrayList( ) ;
-		private IList _MaterialReturnFather  = new ArrayList( ) ;
-		private IList _Otherexpenses  = new ArrayList( ) ;
+		private IList _PurchaseFixedAssets  = new List<object>( ) ;
+		private IList _BrowMachineFather  = new List<object>( ) ;
+		private IList _MaterialStorageFather  = new List<object>( ) ;
+		private IList _MaterialReturnFather  = new List<object>( ) ;
+		private IList _Otherexpenses  = new List<object>( ) ;
 
 		#endregion //Private Members
 

@@ -34,7 +34,7 @@ namespace Cost.Validate
                     Type type1 = asmList.GetType(InitData);
                     ICriteriaTemplate criteria = action.CreateCriteria(type1);
                     value = "%" + value + "%";
-                    criteria.AddExpression(fkptn, value, EnurmSymble.like);
+                    criteria.AddExpression(fkptn, value, EnurmSymble.Like);
                     IList list = criteria.List();
                     if (list.Count > 0)
                     {

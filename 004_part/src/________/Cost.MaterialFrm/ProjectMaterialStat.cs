@@ -13,8 +13,6 @@ using SourceGrid.Cells.Controllers;
 using devComponents = DevComponents.DotNetBar;
 using devform = DevComponents;
 using SourceGrid;
-using SourceGrid.Cells.Editors;
-using SourceGrid.Cells.Models;
 using DevAge.Drawing;
 
 

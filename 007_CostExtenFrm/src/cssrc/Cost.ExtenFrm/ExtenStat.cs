@@ -250,7 +250,7 @@ namespace Cost.ExtenFrm
                 {
                     grid2.RowsCount += 1;
                     SetGridCellValue(this.grid2, row, 0, row - 1);
-                    SetGridCellValue(this.grid2, row, 1, spy.spy_fkid);
+                    SetGridCellValue(this.grid2, row, 1, spy.spy_id);
                     SetGridCellValue(this.grid2, row, 2, spy.spy_date);
                     SetGridCellValue(this.grid2, row, 3, "付款单");
                     SetGridCellValue(this.grid2, row, 4, spy.spy_num);

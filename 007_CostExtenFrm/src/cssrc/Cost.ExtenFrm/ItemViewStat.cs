@@ -5,7 +5,6 @@ using Cost.Enum;
 using Cost.IDAL;
 using Cost.Model.FinanceFctn;
 using SourceGrid.Cells.Controllers;
-using SourceGrid.Cells.Editors;
 
 namespace Cost.ExtenFrm
 {

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 using SourceGrid.Cells;
 using SourceGrid;
-using SourceGrid.Conditions;
 using DevAge.Drawing;
 
 using Cost.Model;

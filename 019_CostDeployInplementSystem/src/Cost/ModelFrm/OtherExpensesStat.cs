@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DevAge.Windows.Forms;
 using SourceGrid;
 using System.Collections;
-using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using Cost.IDAL;
 using Cost.BLL;
 using Cost.BLL.frm;
-using DevComponents.AdvTree;
 using Cost.Factory;
 using Cost.Model.FinanceFctn;
 using Cost.Model;

@@ -17,9 +17,7 @@ using Cost.Model.MaterialFctn;
 using Cost.IDAL;
 using DevAge.Drawing;
 using SourceGrid.Cells.Controllers;
-using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
-using SourceGrid.Conditions;
 using SourceGrid;
 using SourceGrid.Selection;
 
@@ -76,7 +74,7 @@ namespace Cost.ModelFrm
 
             Type td = Assembly.Load("Cost.Model.FinanceFctn").GetType("Cost.Model.FinanceFctn.Singlepayment");
             _ict = _iact.CreateCriteria(td);
-            _ict.AddExpression("spy_fktype", "供应商", EnurmSymble.Eq);
+            _ict.AddExpression("spy_fktype", "供应商", EnurmSymble.Equal);
             IList il = _ict.List();
             itv.Singlepaymentlist = il;
 

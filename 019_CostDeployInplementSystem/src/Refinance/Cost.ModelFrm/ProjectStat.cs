@@ -9,7 +9,6 @@ using Cost.Model;
 using Cost.BLL;
 using Cost.BLL.frm;
 using SourceGrid;
-using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Controllers;
 using SourceGrid.Cells;
 using Cost.Model.FixAssetsFctn;

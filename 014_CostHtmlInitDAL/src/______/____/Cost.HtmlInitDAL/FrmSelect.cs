@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Controllers;
-using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
 
 using DevAge.Drawing;
@@ -54,7 +53,7 @@ namespace Cost.HtmlInitDAL {
             this._viewHash = ii.BingSourceGrid(item.Element("coloumcollection"), _menucfg, gridx, cdbc,null);
             _idposition = UtilityItemView.getColPostion("主键",this._viewHash); //根据主键来获取每单位的值
             cdbc.idposition = _idposition;
-            string itemname = UtilityMenuCfg.getItemText(_menucfg);
+            UtilityMenuCfg.getItemText(_menucfg);
             InitGridStyle();
 
             //header样式
@@ -258,7 +257,7 @@ namespace Cost.HtmlInitDAL {
             Type t = Assembly.Load(InitModel).GetType(InitData);
 
             IActionTemplate iact = DBFactory.CreateAction();
-            System.Collections.ArrayList list = (System.Collections.ArrayList)(object)(iact).List(t);
+            System.Collections.IList list = (System.Collections.IList)(object)(iact).List(t);
             Type newtype = list[0].GetType();
             PropertyInfo pidis = newtype.GetProperty(fkdis);
             PropertyInfo pivals = newtype.GetProperty(fkValStr);

@@ -47,7 +47,7 @@ namespace Cost.Model.ExtenFctn
         private PayMethod _PayMethod;
         private Account _Account;
         private Unit _Unit;
-        private System.Collections.IList _ExtenCharge = new System.Collections.ArrayList();
+        private System.Collections.IList _ExtenCharge = new System.Collections.Generic.List<object>();
  
 
         #endregion

@@ -24,7 +24,7 @@ namespace Cost.Model.ExtenFctn
       
 
       
-        private System.Collections.IList _ExtenDocument = new System.Collections.ArrayList();
+        private System.Collections.IList _ExtenDocument = new System.Collections.Generic.List<object>();
  
 
         #endregion

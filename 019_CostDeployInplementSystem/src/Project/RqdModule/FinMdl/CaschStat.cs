@@ -6,26 +6,19 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing;
 using SourceGrid;
-using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
 using SourceGrid.Cells.Controllers;
 using Cost.Model;
-using DevComponents.DotNetBar2.Controls;
 using Cost.Factory;
 using Cost.Enum;
 using Cost.BLL.frm;
 using Cost.Model.FinanceFctn;
-using Cost.Model.BaseInfo;
-using Cost.Model.EngnStrutFctn;
-using Cost.Model.EstimFctn;
 using Cost.Model.ExtenFctn;
 using Cost.Model.Fctn;
 using Cost.Model.MachineFctn;
 using Cost.Model.MaterialFctn;
 using Cost.Model.WorkerFctn;
 using Cost.Model.FixAssetsFctn;
-using SourceGrid.Cells;
-using DevAge.Windows.Forms;
 using DevAge.Drawing;
 namespace Cost.ModelFrm
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Cost.Model;
 using Cost.Model.Fctn;
-using Cost.BLL.util;
 using Cost.IDAL;
 using Cost.Enum;
 using Cost.Model.FinanceFctn;

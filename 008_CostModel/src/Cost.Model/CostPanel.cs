@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Cost.Model
+{
+    public class CostPanel : Panel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Cost.Model
+{
+    public class LoginUser
+    {
+        public string username;
+        public string password;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Cost.Model
+{
+    public class ValidateModel
+    {
+        public string errmsg;
+        public bool valflag;
+    }
+}

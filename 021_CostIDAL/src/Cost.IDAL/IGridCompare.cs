@@ -1,0 +1,7 @@
+namespace Cost.IDAL
+{
+    public interface IGridCompare
+    {
+        bool Asc { get; set; }
+    }
+}

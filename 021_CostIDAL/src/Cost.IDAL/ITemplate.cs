@@ -1,0 +1,7 @@
+namespace Cost.IDAL
+{
+    public interface ITemplate
+    {
+        void SaveDataFromTmp(string tmppath, string name);
+    }
+}

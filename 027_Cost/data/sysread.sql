@@ -1,0 +1,45 @@
+-- 只读数据库 (设置 sysread): 菜单/列表配置, 录入页面, 导入模板, 数据库升级脚本, 版本
+-- 运行前已 ATTACH: u = sysdb, s = sysetting, p = origdb (升级脚本取自它们建表的语句)
+CREATE TABLE HtmlOrXmlFace (
+  hox_id INTEGER PRIMARY KEY,
+  hox_name TEXT,
+  hox_content TEXT NOT NULL
+);
+CREATE TABLE template (
+  tp_id INTEGER PRIMARY KEY,
+  tp_name TEXT,
+  tp_data BLOB NOT NULL
+);
+CREATE TABLE DataBaseUpdate (
+  dbu_id INTEGER PRIMARY KEY,
+  dbu_dbname TEXT,
+  dbu_version TEXT,
+  dbu_sqltext TEXT NOT NULL
+);
+CREATE TABLE Version (
+  version_id INTEGER PRIMARY KEY,
+  version_name TEXT
+);
+INSERT INTO HtmlOrXmlFace (hox_name, hox_content) VALUES
+  ('menucfg', CAST(readfile('xml/menucfg.xml') AS TEXT)),
+  ('itemview', CAST(readfile('xml/itemview.xml') AS TEXT)),
+  ('css', CAST(readfile('html/css.css') AS TEXT)),
+  ('jsme', CAST(readfile('html/jsme.js') AS TEXT)),
+  ('nicejs', CAST(readfile('html/nicejs.js') AS TEXT)),
+  ('modelcss', CAST(readfile('html/modelcss.css') AS TEXT)),
+  ('supplierface', CAST(readfile('html/supplierface.html') AS TEXT)),
+  ('extenmasterface', CAST(readfile('html/extenmasterface.html') AS TEXT)),
+  ('workerface', CAST(readfile('html/workerface.html') AS TEXT));
+-- Excel 导入模板, 工作表名同 TmpDAL.SaveDataFromTmp 的 name
+INSERT INTO template (tp_name, tp_data) VALUES
+  ('supplier', readfile('template/supplier.xml')),
+  ('extenmaster', readfile('template/extenmaster.xml')),
+  ('worker', readfile('template/worker.xml'));
+-- DbuDAL.DataUpdate: 列 1 库名, 2 版本, 3 以 ';' 分隔的建表语句 (新建空库后再拷入旧数据)
+INSERT INTO DataBaseUpdate (dbu_dbname, dbu_version, dbu_sqltext)
+  SELECT 'sysdb', '1.0.0', group_concat(sql, ';' || char(10)) FROM (SELECT sql FROM u.sqlite_master WHERE sql IS NOT NULL AND name NOT LIKE 'sqlite!_%' ESCAPE '!' ORDER BY rowid);
+INSERT INTO DataBaseUpdate (dbu_dbname, dbu_version, dbu_sqltext)
+  SELECT 'sysetting', '1.0.0', group_concat(sql, ';' || char(10)) FROM (SELECT sql FROM s.sqlite_master WHERE sql IS NOT NULL AND name NOT LIKE 'sqlite!_%' ESCAPE '!' ORDER BY rowid);
+INSERT INTO DataBaseUpdate (dbu_dbname, dbu_version, dbu_sqltext)
+  SELECT 'project', '1.0.0', group_concat(sql, ';' || char(10)) FROM (SELECT sql FROM p.sqlite_master WHERE sql IS NOT NULL AND name NOT LIKE 'sqlite!_%' ESCAPE '!' ORDER BY rowid);
+INSERT INTO Version (version_id, version_name) VALUES (1, '1.0.0');
