@@ -1,6 +1,10 @@
+using System;
 using System.IO;
 using Cost.Factory;
 using Cost.Utility;
+using Xunit;
+
+[assembly: AssemblyFixture(typeof(Cost.Tests.ShippedProject))]
 
 namespace Cost.Tests
 {
@@ -14,6 +18,24 @@ namespace Cost.Tests
             File.Delete(db);
             File.Delete(db + "-journal");
             File.Copy(UtilityStore.getOrigdb(), db);
+        }
+    }
+
+    // 测试前保存程序打开的项目数据库, 全部测试后还原, 程序仍能打开它
+    public sealed class ShippedProject : IDisposable
+    {
+        readonly string db = UtilityStore.getDbpath();
+
+        public ShippedProject()
+        {
+            File.Copy(db, db + ".keep", true);
+        }
+
+        public void Dispose()
+        {
+            DBFactory.CreateAction().SetSessionFactoryNull();
+            File.Copy(db + ".keep", db, true);
+            File.Delete(db + ".keep");
         }
     }
 }

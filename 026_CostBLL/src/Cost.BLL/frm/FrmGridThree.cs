@@ -14,10 +14,6 @@ namespace Cost.BLL.frm
     /// </summary>
     public partial class FrmGridThree : Form
     {
-        /// <summary>
-        /// 点数据列排序后滚动到的行
-        /// </summary>
-        private SourceGrid.Grid.GridRow _sortbeforerow;
         protected IActionTemplate _iact;
         //查询条件
         protected IList cdslist = new ArrayList();
@@ -36,12 +32,7 @@ namespace Cost.BLL.frm
         {
             InitializeComponent();
 
-            grid1.SortingRangeRows += new SourceGrid.SortRangeRowsEventHandler(this.grid_SortingRangeRows);
-            grid1.SortedRangeRows += new SourceGrid.SortRangeRowsEventHandler(this.grid_SortedRangeRows);
-            grid2.SortingRangeRows += new SourceGrid.SortRangeRowsEventHandler(this.grid_SortingRangeRows);
-            grid2.SortedRangeRows += new SourceGrid.SortRangeRowsEventHandler(this.grid_SortedRangeRows);
-            grid3.SortingRangeRows += new SourceGrid.SortRangeRowsEventHandler(this.grid_SortingRangeRows);
-            grid3.SortedRangeRows += new SourceGrid.SortRangeRowsEventHandler(this.grid_SortedRangeRows);
+            FrmGridCommon.SortKeepRow(grid1, grid2, grid3);
             SourceGrid.Grid.MaxSpan = 40;
 
             gd1celldbclick.grid1clck += new EventHandler(this.gd1celldbclick_grid1clck);
@@ -85,45 +76,7 @@ namespace Cost.BLL.frm
         /// </summary>
         protected virtual void gd3celldbclick_gridxdbclick(object sender, EventArgs e)
         {
-            int row = ((SourceGrid.CellContext)sender).CellRange.Start.Row;
-            object id = grid3[row, 1] == null ? null : grid3[row, 1].Value;
-            SourceGrid.Cells.ICell tpcell = grid3[row, grid3.ColumnsCount - 1];
-            if (id == null || tpcell == null || tpcell.Value == null)
-                return;
-            Hashtable idhash = typehash[tpcell.Value.ToString()] as Hashtable;
-            object obj = idhash == null ? null : idhash[id.ToString()];
-            if (obj == null)
-                return;
-            MenuItemcfg cfg = new MenuItemcfg();
-            cfg.assembly = obj.GetType().FullName;
-            cfg.modelassembly = obj.GetType().Assembly.GetName().Name;
-            UtilityMenuCfg.getItemText(cfg);
-            if (cfg.itemname != null)
-                UtilityFaceForm.btnRaise(cfg.itemname);
-        }
-        #endregion
-
-        #region 网格自动向下滚动
-        private void grid_SortedRangeRows(object sender, SourceGrid.SortRangeRowsEventArgs e)
-        {
-            SourceGrid.Grid grid = (SourceGrid.Grid)sender;
-            int[] rowsSelected = grid.Selection.GetSelectionRegion().GetRowsIndex();
-            if (_sortbeforerow != null && rowsSelected.Length > 0)
-            {
-                int lastsortedrow = grid.Rows.IndexOf(_sortbeforerow);
-                grid.Selection.SelectRow(rowsSelected[0], false);
-                grid.Selection.SelectRow(lastsortedrow, true);
-            }
-        }
-
-        private void grid_SortingRangeRows(object sender, SourceGrid.SortRangeRowsEventArgs e)
-        {
-            IGridCompare icom = (IGridCompare)e.CellComparer;
-            icom.Asc = e.Ascending;
-
-            SourceGrid.Grid grid = (SourceGrid.Grid)sender;
-            int[] rowsSelected = grid.Selection.GetSelectionRegion().GetRowsIndex();
-            _sortbeforerow = rowsSelected.Length > 0 ? grid.Rows[rowsSelected[0]] : null;
+            FrmGridCommon.OpenDocument(grid3, sender, typehash);
         }
         #endregion
 
@@ -133,9 +86,7 @@ namespace Cost.BLL.frm
         /// </summary>
         protected SourceGrid.Cells.ColumnHeader CreateHeader(string headname)
         {
-            SourceGrid.Cells.ColumnHeader chead = new SourceGrid.Cells.ColumnHeader(headname);
-            chead.SortComparer = CompareFactory.GridxCompare();
-            return chead;
+            return FrmGridCommon.CreateHeader(headname);
         }
 
         /// <summary>
@@ -155,31 +106,14 @@ namespace Cost.BLL.frm
 
         protected void SetGridXStyle(SourceGrid.Grid gridx)
         {
-            //设置表格的排列方式
-            gridx.RowsCount = 1;
-            gridx.FixedRows = 2;
-            gridx.FixedColumns = 2;
-            gridx.SelectionMode = SourceGrid.GridSelectionMode.Row;
-            //设置表格的边框
-            DevAge.Drawing.RectangleBorder border = gridx.Selection.Border;
-            border.SetWidth(0);
-            gridx.Selection.Border = border;
-            //关闭shift和ctrl多选
-            gridx.Selection.EnableMultiSelection = false;
+            FrmGridCommon.SetGridXStyle(gridx);
         }
         #endregion
 
         #region 查询统计
         private void linklabsearch_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            FrmSingleSearchView frm = getFssV();
-            if (frm != null && frm.ShowDialog() == DialogResult.OK)
-            {
-                if (cdslist.Count <= 0)
-                {
-                    this.searchtextlab.Text = "全部";
-                }
-            }
+            FrmGridCommon.Search(getFssV(), cdslist, searchtextlab);
         }
         #endregion
 
@@ -206,12 +140,7 @@ namespace Cost.BLL.frm
 
         private void checkstretch_CheckedChanged(object sender, EventArgs e)
         {
-            this.grid1.AutoStretchColumnsToFitWidth = checkstretch.Checked;
-            this.grid1.AutoSizeCells();
-            this.grid2.AutoStretchColumnsToFitWidth = checkstretch.Checked;
-            this.grid2.AutoSizeCells();
-            this.grid3.AutoStretchColumnsToFitWidth = checkstretch.Checked;
-            this.grid3.AutoSizeCells();
+            FrmGridCommon.Stretch(checkstretch.Checked, grid1, grid2, grid3);
         }
     }
 }
