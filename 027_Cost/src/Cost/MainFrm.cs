@@ -77,6 +77,8 @@ namespace Cost
                 if (selectnew && frm is FrmItemFace)
                     ((FrmItemFace)frm).OpenFace(null);
             }
+            else
+                frm.Dispose();
             if (selectnew)
                 UtilityFaceForm.clear();
         }
@@ -89,7 +91,8 @@ namespace Cost
             SideBarPanelItem panel = (SideBarPanelItem)sender;
             sideBar1.ExpandedPanel = panel;
             foreach (string name in UtilityFaceForm.MenuNameList)
-                bar1.Items[name].Visible = name == "top_" + panel.Name;
+                if (sideBar1.Panels.Contains(name.Substring(4)))
+                    bar1.Items[name].Visible = name == "top_" + panel.Name;
         }
 
         private void closeAllTab()
