@@ -33,38 +33,11 @@ namespace DevComponents.DotNetBar
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
     }
 
-    // a panel with a title bar; a click on the title collapses it to the bar or opens it again
+    // a panel with a title; the program keeps it hidden, so only its values are held
     public class ExpandablePanel : PanelEx
     {
-        const int TitleHeight = 26;
-        string _title; bool _expanded = true; int _height;
-        public ExpandablePanel() { SetStyle(ControlStyles.ResizeRedraw, true); }
         public ItemStyle TitleStyle { get; } = new ItemStyle();
-        public string TitleText { get { return _title; } set { _title = value; Invalidate(); } }
-        public bool Expanded
-        {
-            get { return _expanded; }
-            set
-            {
-                if (_expanded == value) return;
-                _expanded = value;
-                if (value) Height = _height; else { _height = Height; Height = TitleHeight; }
-            }
-        }
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            var r = new Rectangle(0, 0, Width, TitleHeight);
-            e.Graphics.FillRectangle(SystemBrushes.ControlLight, r);
-            e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, TitleHeight - 1);
-            TextRenderer.DrawText(e.Graphics, (_expanded ? "▼ " : "▲ ") + TitleText, TitleStyle.Font ?? Font, r, ForeColor,
-                TextFormatFlags.VerticalCenter | (TitleStyle.Alignment == StringAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left));
-        }
-        protected override void OnMouseClick(MouseEventArgs e)
-        {
-            base.OnMouseClick(e);
-            if (e.Y < TitleHeight) Expanded = !Expanded;
-        }
+        public string TitleText { get; set; }
     }
 
     public class LabelX : Label

@@ -101,7 +101,7 @@ namespace SourceGrid
             public int Count { get { return List.Count; } }
             public GridRow this[int index] { get { return List[index]; } }
             public void Insert(int index) { List.Insert(index, new GridRow(_g)); _g.Renumber(); }
-            public void Clear() { while (List.Count > 0) _g.RemoveRow(List.Count - 1); _g.Selection.Clear(); _g.Renumber(); }
+            public void Clear() { while (List.Count > 0) _g.RemoveRow(List.Count - 1); _g.Renumber(); }
             public int IndexOf(RowInfo row) { return List.IndexOf(row as GridRow); }
             public IEnumerator GetEnumerator() { return List.GetEnumerator(); }
         }
@@ -218,6 +218,7 @@ namespace SourceGrid
             foreach (Cell c in _rows.List[i].Cells) Unbind(c);
             _rows.List[i].index = -1;
             _rows.List.RemoveAt(i);
+            Selection.Clear();
         }
 
         internal void Renumber()
