@@ -26,7 +26,7 @@ namespace Cost.Tests
     {
         const string Sup = "Cost.Model.Fctn.Supplier";
 
-        static MainFrm Open(params object[] saved)
+        internal static MainFrm Open(params object[] saved)
         {
             TestDb.Reset();
             string sql = File.ReadAllText(Path.Combine(Application.StartupPath, "../027_Cost/data/dbdll.sql"));
@@ -39,6 +39,26 @@ namespace Cost.Tests
             f.Show();
             Application.DoEvents();
             return f;
+        }
+
+        // 计时器在 act 弹出的模态框里按确定, 返回其标题
+        internal static string Answer(Action act)
+        {
+            string asked = null;
+            using (Timer t = new Timer { Interval = 100 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal);
+                    if (box == null) return;
+                    t.Stop();
+                    asked = box.Text;
+                    box.DialogResult = DialogResult.OK;
+                };
+                t.Start();
+                act();
+            }
+            return asked;
         }
 
         static T Ctl<T>(Control f, string name) where T : Control { return (T)f.Controls[name]; }
@@ -165,22 +185,8 @@ namespace Cost.Tests
                 Assert.Equal(new[] { "乙", "甲" }, names().OrderBy(s => s, StringComparer.Ordinal));
 
                 ((SourceGrid.Cells.CheckBox)g[Array.IndexOf(names(), "甲") + 1, 0]).Checked = true;
-                // 删除先问 "确定删除选中的记录?" (MessageBox); 计时器在确认框里按确定
-                string asked = null;
-                using (Timer t = new Timer { Interval = 100 })
-                {
-                    t.Tick += (s, e) =>
-                    {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal);
-                        if (box == null) return;
-                        t.Stop();
-                        asked = box.Text;
-                        box.DialogResult = DialogResult.OK;
-                    };
-                    t.Start();
-                    ((Button)face.Controls.Find("btndel", true).Single()).PerformClick();
-                }
-                Assert.Equal("提示", asked);
+                // 删除先问 "确定删除选中的记录?" (MessageBox)
+                Assert.Equal("提示", Answer(((Button)face.Controls.Find("btndel", true).Single()).PerformClick));
                 Assert.Equal(new[] { "乙" }, DBFactory.CreateAction().List(typeof(Supplier)).Cast<Supplier>().Select(s => s.splr_name));
                 Assert.Equal(new[] { "乙" }, names());
             }

@@ -47,6 +47,7 @@ namespace Cost.DBDAL
 
         public static void ReleaseConn()
         {
+            if (_conn == null) return;
             _conn.Close();
             _conn.Dispose();
             _conn = null;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Cost.BLL.frm;
+using Cost.Enum;
 using Cost.Factory;
 using Cost.IDAL;
 using Cost.Model;
@@ -29,6 +30,8 @@ namespace Cost
 
         private void MainFrm_Load(object sender, EventArgs e)
         {
+            dbUpdate("sysdb", BsnsFactory.CreateLoginUser().uVersion, ConnEnum.LoginUser);
+            dbUpdate("sysetting", BsnsFactory.CreateCostNumber().sVersion, ConnEnum.Data);
             BsnsFactory.CreateMenuClass().CreateMenu(sideBar1, bar1, new EventHandler(itemClick), new EventHandler(panelClick));
             //多选界面的添加按钮 (btnsupplier, btnextenmaster)
             foreach (BaseItem panel in sideBar1.Panels)
@@ -36,12 +39,33 @@ namespace Cost
                     UtilityFaceForm.btnAdd("btn" + item.Name.Substring(item.Name.IndexOf('_') + 1), item);
             if (sideBar1.Panels.Count > 0)
                 panelClick(sideBar1.Panels[0], EventArgs.Empty);
-            showProject(BsnsFactory.CreateProjectDAL().OpenProject(UtilityStore.getDbpath()));
+            openProject();
         }
 
         private void showProject(ProjectInfo pjinfo)
         {
             UtilityMainFrm.PjName.Text = pjinfo.pjif_name;
+        }
+
+        /// <summary>
+        /// 数据库版本与只读库 DataBaseUpdate 中的不同时升级
+        /// </summary>
+        private static void dbUpdate(string dbname, string version, ConnEnum conn)
+        {
+            Dbu dbu = UtilityDBU.GetDbu(dbname);
+            if (dbu.dbu_version != version)
+                BsnsFactory.CreateDbu().DataUpdate(dbu, conn);
+        }
+
+        /// <summary>
+        /// 打开配置 (dbdll) 中的项目: 先释放旧项目的连接, 再升级, 再由 NHibernate 打开
+        /// </summary>
+        private void openProject()
+        {
+            DBFactory.CreateSqliteTemplate().ReleaseConn(ConnEnum.UserProject);
+            IProject ipj = BsnsFactory.CreateProjectDAL();
+            dbUpdate("project", ipj.PjVersion, ConnEnum.UserProject);
+            showProject(ipj.OpenProject(UtilityStore.getDbpath()));
         }
 
         /// <summary>
@@ -114,12 +138,25 @@ namespace Cost
             sfd.Filter = pjFilter;
             if (sfd.ShowDialog() != DialogResult.OK)
                 return;
-            string pjpath = Path.GetDirectoryName(sfd.FileName);
-            string pjname = Path.GetFileNameWithoutExtension(sfd.FileName);
+            newProject(sfd.FileName);
+        }
+
+        private void newProject(string filename)
+        {
+            string pjpath = Path.GetDirectoryName(filename);
+            string pjname = Path.GetFileNameWithoutExtension(filename);
+            try
+            {
+                BsnsFactory.CreateProjectDAL().CreateNewProject(new ProjectInfo { pjif_name = pjname }, pjpath);
+            }
+            catch (IOException ex)
+            {
+                //已有同名项目文件: 不覆盖, 仍开原项目
+                MessageBox.Show("新建项目失败：" + ex.Message, "提示");
+                return;
+            }
             closeAllTab();
-            IProject ipj = BsnsFactory.CreateProjectDAL();
-            ipj.CreateNewProject(new ProjectInfo { pjif_name = pjname }, pjpath);
-            showProject(ipj.OpenProject(UtilityStore.getDbpath()));
+            openProject();
         }
 
         private void btnopenpj_Click(object sender, EventArgs e)
@@ -129,9 +166,14 @@ namespace Cost
             ofd.Filter = pjFilter;
             if (ofd.ShowDialog() != DialogResult.OK)
                 return;
+            openProjectFile(ofd.FileName);
+        }
+
+        private void openProjectFile(string filename)
+        {
             closeAllTab();
-            UtilityFileOpt.UpdateDbInConfig(ofd.FileName);
-            showProject(BsnsFactory.CreateProjectDAL().OpenProject(ofd.FileName));
+            UtilityFileOpt.UpdateDbInConfig(filename);
+            openProject();
         }
 
         private void btnbackup_Click(object sender, EventArgs e)
@@ -152,7 +194,7 @@ namespace Cost
                 return;
             closeAllTab();
             UtilityFileOpt.ComeBack(ofd.FileName, UtilityStore.getDbpath());
-            showProject(BsnsFactory.CreateProjectDAL().OpenProject(UtilityStore.getDbpath()));
+            openProject();
         }
 
         private void btnexit_Click(object sender, EventArgs e)
