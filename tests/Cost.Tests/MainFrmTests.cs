@@ -26,7 +26,7 @@ namespace Cost.Tests
     {
         const string Sup = "Cost.Model.Fctn.Supplier";
 
-        static MainFrm Open(params object[] saved)
+        internal static MainFrm Open(params object[] saved)
         {
             TestDb.Reset();
             string sql = File.ReadAllText(Path.Combine(Application.StartupPath, "../027_Cost/data/dbdll.sql"));
@@ -62,7 +62,7 @@ namespace Cost.Tests
                 Assert.True(f.Visible && bar.Visible && f.Controls["sideBar1"].Visible && f.Controls["tabControl1"].Visible);
                 BaseItem sys = bar.Items["btnsystem"];
                 Assert.Equal(new[] { "系统", "帮助" }, new[] { sys.Text, bar.Items["btnhelp"].Text });
-                Assert.Equal(new[] { "新建项目", "打开项目", "备份", "恢复", "退出" }, sys.SubItems.Select(i => i.Text));
+                Assert.Equal(new[] { "新建项目", "打开项目", "备份", "恢复", "自动备份设置", "编号规则", "退出" }, sys.SubItems.Select(i => i.Text));
                 Assert.Equal("示例工程", UtilityMainFrm.PjName.Text);
                 Assert.Same(f.Controls["statusStrip1"], UtilityMainFrm.PjName.Owner);
             }

@@ -31,8 +31,14 @@ namespace Cost
             this.btnopenpj = new DevComponents.DotNetBar.ButtonItem();
             this.btnbackup = new DevComponents.DotNetBar.ButtonItem();
             this.btncomeback = new DevComponents.DotNetBar.ButtonItem();
+            this.btnautobak = new DevComponents.DotNetBar.ButtonItem();
+            this.btncostnumber = new DevComponents.DotNetBar.ButtonItem();
             this.btnexit = new DevComponents.DotNetBar.ButtonItem();
             this.btnhelp = new DevComponents.DotNetBar.ButtonItem();
+            this.btnhelpdoc = new DevComponents.DotNetBar.ButtonItem();
+            this.btnssweb = new DevComponents.DotNetBar.ButtonItem();
+            this.btnadvice = new DevComponents.DotNetBar.ButtonItem();
+            this.btnabout = new DevComponents.DotNetBar.ButtonItem();
             this.sideBar1 = new DevComponents.DotNetBar.SideBar();
             this.tabControl1 = new DevComponents.DotNetBar.TabControl();
             this.tabItemContextMenuStrip1 = new Cost.Model.TabItemContextMenuStrip(this.components);
@@ -62,6 +68,8 @@ namespace Cost
             this.btnopenpj,
             this.btnbackup,
             this.btncomeback,
+            this.btnautobak,
+            this.btncostnumber,
             this.btnexit});
             this.btnsystem.Text = "系统";
             // 
@@ -90,6 +98,19 @@ namespace Cost
             this.btncomeback.Text = "恢复";
             this.btncomeback.Click += new System.EventHandler(this.btncomeback_Click);
             // 
+            // btnautobak
+            // 
+            this.btnautobak.Name = "btnautobak";
+            this.btnautobak.Text = "自动备份设置";
+            this.btnautobak.Click += new System.EventHandler(this.btnautobak_Click);
+            // 
+            // btncostnumber
+            // 
+            this.btncostnumber.BeginGroup = true;
+            this.btncostnumber.Name = "btncostnumber";
+            this.btncostnumber.Text = "编号规则";
+            this.btncostnumber.Click += new System.EventHandler(this.btncostnumber_Click);
+            // 
             // btnexit
             // 
             this.btnexit.BeginGroup = true;
@@ -100,8 +121,37 @@ namespace Cost
             // btnhelp
             // 
             this.btnhelp.Name = "btnhelp";
+            this.btnhelp.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
+            this.btnhelpdoc,
+            this.btnssweb,
+            this.btnadvice,
+            this.btnabout});
             this.btnhelp.Text = "帮助";
-            this.btnhelp.Click += new System.EventHandler(this.btnhelp_Click);
+            // 
+            // btnhelpdoc
+            // 
+            this.btnhelpdoc.Name = "btnhelpdoc";
+            this.btnhelpdoc.Text = "帮助文档";
+            this.btnhelpdoc.Click += new System.EventHandler(this.btnhelpdoc_Click);
+            // 
+            // btnssweb
+            // 
+            this.btnssweb.Name = "btnssweb";
+            this.btnssweb.Text = "访问网站";
+            this.btnssweb.Click += new System.EventHandler(this.btnssweb_Click);
+            // 
+            // btnadvice
+            // 
+            this.btnadvice.Name = "btnadvice";
+            this.btnadvice.Text = "意见反馈";
+            this.btnadvice.Click += new System.EventHandler(this.btnadvice_Click);
+            // 
+            // btnabout
+            // 
+            this.btnabout.BeginGroup = true;
+            this.btnabout.Name = "btnabout";
+            this.btnabout.Text = "关于";
+            this.btnabout.Click += new System.EventHandler(this.btnabout_Click);
             // 
             // sideBar1
             // 
@@ -173,8 +223,14 @@ namespace Cost
         private DevComponents.DotNetBar.ButtonItem btnopenpj;
         private DevComponents.DotNetBar.ButtonItem btnbackup;
         private DevComponents.DotNetBar.ButtonItem btncomeback;
+        private DevComponents.DotNetBar.ButtonItem btnautobak;
+        private DevComponents.DotNetBar.ButtonItem btncostnumber;
         private DevComponents.DotNetBar.ButtonItem btnexit;
         private DevComponents.DotNetBar.ButtonItem btnhelp;
+        private DevComponents.DotNetBar.ButtonItem btnhelpdoc;
+        private DevComponents.DotNetBar.ButtonItem btnssweb;
+        private DevComponents.DotNetBar.ButtonItem btnadvice;
+        private DevComponents.DotNetBar.ButtonItem btnabout;
         private DevComponents.DotNetBar.SideBar sideBar1;
         private DevComponents.DotNetBar.TabControl tabControl1;
         private Cost.Model.TabItemContextMenuStrip tabItemContextMenuStrip1;

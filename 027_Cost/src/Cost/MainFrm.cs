@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,6 +38,7 @@ namespace Cost
             if (sideBar1.Panels.Count > 0)
                 panelClick(sideBar1.Panels[0], EventArgs.Empty);
             showProject(BsnsFactory.CreateProjectDAL().OpenProject(UtilityStore.getDbpath()));
+            UtilityFileOpt.AutoBackUp();
         }
 
         private void showProject(ProjectInfo pjinfo)
@@ -155,12 +157,39 @@ namespace Cost
             showProject(BsnsFactory.CreateProjectDAL().OpenProject(UtilityStore.getDbpath()));
         }
 
+        private void btnautobak_Click(object sender, EventArgs e)
+        {
+            using (FrmAutoBak frm = new FrmAutoBak())
+                frm.ShowDialog(this);
+        }
+
+        private void btncostnumber_Click(object sender, EventArgs e)
+        {
+            using (FrmCostNumber frm = new FrmCostNumber())
+                frm.ShowDialog(this);
+        }
+
         private void btnexit_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        private void btnhelp_Click(object sender, EventArgs e)
+        private void btnhelpdoc_Click(object sender, EventArgs e)
+        {
+            Process.Start(Path.Combine(UtilityStore.getApplicationPath(), UtilityStore.getHelp()));
+        }
+
+        private void btnssweb_Click(object sender, EventArgs e)
+        {
+            Process.Start(UtilityStore.getSSWeb());
+        }
+
+        private void btnadvice_Click(object sender, EventArgs e)
+        {
+            Process.Start(UtilityStore.getAdvice());
+        }
+
+        private void btnabout_Click(object sender, EventArgs e)
         {
             MessageBox.Show("版本：" + UtilityStore.getVersion(), "帮助");
         }

@@ -3,6 +3,8 @@ using System.Configuration;
 using System.Linq;
 using System.IO;
 using System.Xml.Linq;
+using Cost.Factory;
+using Cost.Model;
 using Cost.Model.Fctn;
 using System.Windows.Forms;
 
@@ -24,11 +26,11 @@ namespace Cost.Utility
         /// 备份文件
         /// </summary>
         /// <returns></returns>
-        public static bool BackUp(string projectpath)
+        public static bool BackUp(string projectpath, bool auto = false)
         {
             try
             {
-                string fullfn = UtilityStore.getDbName() + "_" + GetFileFlag() + UtilityStore.getBackupsfix();
+                string fullfn = UtilityStore.getDbName() + "_" + (auto ? burndatename() : GetFileFlag()) + UtilityStore.getBackupsfix();
                 var cbssaveFileName = Path.Combine(projectpath, fullfn);
                 if (File.Exists(cbssaveFileName))
                 {
@@ -38,6 +40,7 @@ namespace Cost.Utility
                 }
                 var currfile = UtilityStore.getDbpath();
                 File.Copy(currfile, cbssaveFileName, true);
+                File.SetLastWriteTime(cbssaveFileName, DateTime.Now);
                 return true;
             }
             catch (Exception ex)
@@ -46,6 +49,25 @@ namespace Cost.Utility
 
                 return false;
             }
+        }
+
+        /// <summary>
+        /// 自动备份: 开启且目标文件夹中最新的备份已有 daybak 天 (或没有备份) 时备份当前项目, 只留最新的 maxcount 个
+        /// </summary>
+        public static bool AutoBackUp()
+        {
+            AutoMatismBackUp ambu = BsnsFactory.CreateAutoBak().GetAmbu();
+            if (!ambu.unlock)
+                return false;
+            Directory.CreateDirectory(ambu.targetpath);
+            var baks = new DirectoryInfo(ambu.targetpath).GetFiles("*" + UtilityStore.getBackupsfix()).OrderByDescending(f => f.LastWriteTime).ToList();
+            if (baks.Count > 0 && (DateTime.Today - baks[0].LastWriteTime.Date).Days < ambu.daybak)
+                return false;
+            if (!BackUp(ambu.targetpath, true))
+                return false;
+            foreach (FileInfo old in baks.Skip(ambu.maxcount - 1))
+                old.Delete();
+            return true;
         }
 
         public static bool ComeBack(string targetpath, string cppath)
