@@ -32,9 +32,9 @@ INSERT INTO HtmlOrXmlFace (hox_name, hox_content) VALUES
   ('workerface', CAST(readfile('html/workerface.html') AS TEXT));
 -- Excel 导入模板, 工作表名同 TmpDAL.SaveDataFromTmp 的 name
 INSERT INTO template (tp_name, tp_data) VALUES
-  ('supplier', readfile('template/supplier.xml')),
-  ('extenmaster', readfile('template/extenmaster.xml')),
-  ('worker', readfile('template/worker.xml'));
+  ('supplier', readfile('template/supplier.xls')),
+  ('extenmaster', readfile('template/extenmaster.xls')),
+  ('worker', readfile('template/worker.xls'));
 -- DbuDAL.DataUpdate: 列 1 库名, 2 版本, 3 以 ';' 分隔的建表语句 (新建空库后再拷入旧数据)
 INSERT INTO DataBaseUpdate (dbu_dbname, dbu_version, dbu_sqltext)
   SELECT 'sysdb', '1.0.0', group_concat(sql, ';' || char(10)) FROM (SELECT sql FROM u.sqlite_master WHERE sql IS NOT NULL AND name NOT LIKE 'sqlite!_%' ESCAPE '!' ORDER BY rowid);

@@ -26,6 +26,10 @@ namespace Cost.BLL.frm
         {
             this.pnltop = new System.Windows.Forms.Panel();
             this.btnimport = new System.Windows.Forms.Button();
+            this.btntemplate = new System.Windows.Forms.Button();
+            this.cmbxcolumn = new System.Windows.Forms.ComboBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.txtkeyword = new System.Windows.Forms.TextBox();
             this.btndel = new System.Windows.Forms.Button();
             this.btnnew = new System.Windows.Forms.Button();
             this.gridx = new SourceGrid.Grid();
@@ -34,12 +38,17 @@ namespace Cost.BLL.frm
             this.btnback = new System.Windows.Forms.Button();
             this.btnsave = new System.Windows.Forms.Button();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.pnltop.SuspendLayout();
             this.pnlbtn.SuspendLayout();
             this.SuspendLayout();
             // 
             // pnltop
             // 
+            this.pnltop.Controls.Add(this.txtkeyword);
+            this.pnltop.Controls.Add(this.label1);
+            this.pnltop.Controls.Add(this.cmbxcolumn);
+            this.pnltop.Controls.Add(this.btntemplate);
             this.pnltop.Controls.Add(this.btnimport);
             this.pnltop.Controls.Add(this.btndel);
             this.pnltop.Controls.Add(this.btnnew);
@@ -78,6 +87,43 @@ namespace Cost.BLL.frm
             this.btnimport.Text = "导入";
             this.btnimport.UseVisualStyleBackColor = true;
             this.btnimport.Click += new System.EventHandler(this.btnimport_Click);
+            // 
+            // btntemplate
+            // 
+            this.btntemplate.Location = new System.Drawing.Point(249, 5);
+            this.btntemplate.Name = "btntemplate";
+            this.btntemplate.Size = new System.Drawing.Size(75, 23);
+            this.btntemplate.TabIndex = 3;
+            this.btntemplate.Text = "模板";
+            this.btntemplate.UseVisualStyleBackColor = true;
+            this.btntemplate.Click += new System.EventHandler(this.btntemplate_Click);
+            // 
+            // cmbxcolumn
+            // 
+            this.cmbxcolumn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbxcolumn.FormattingEnabled = true;
+            this.cmbxcolumn.Location = new System.Drawing.Point(336, 6);
+            this.cmbxcolumn.Name = "cmbxcolumn";
+            this.cmbxcolumn.Size = new System.Drawing.Size(100, 20);
+            this.cmbxcolumn.TabIndex = 4;
+            this.cmbxcolumn.SelectionChangeCommitted += new System.EventHandler(this.cmbxcolumn_SelectionChangeCommitted);
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(442, 11);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(53, 12);
+            this.label1.TabIndex = 5;
+            this.label1.Text = "关键字：";
+            // 
+            // txtkeyword
+            // 
+            this.txtkeyword.Location = new System.Drawing.Point(498, 6);
+            this.txtkeyword.Name = "txtkeyword";
+            this.txtkeyword.Size = new System.Drawing.Size(95, 21);
+            this.txtkeyword.TabIndex = 6;
+            this.txtkeyword.TextChanged += new System.EventHandler(this.txtkeyword_TextChanged);
             // 
             // gridx
             // 
@@ -133,6 +179,11 @@ namespace Cost.BLL.frm
             this.openFileDialog1.Filter = "Excel文件(*.xls)|*.xls";
             this.openFileDialog1.Title = "导入";
             // 
+            // saveFileDialog1
+            // 
+            this.saveFileDialog1.Filter = "Excel文件(*.xls)|*.xls";
+            this.saveFileDialog1.Title = "模板";
+            // 
             // FrmItemFace
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -143,6 +194,7 @@ namespace Cost.BLL.frm
             this.Name = "FrmItemFace";
             this.Load += new System.EventHandler(this.FrmItemFace_Load);
             this.pnltop.ResumeLayout(false);
+            this.pnltop.PerformLayout();
             this.pnlbtn.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -154,11 +206,16 @@ namespace Cost.BLL.frm
         private System.Windows.Forms.Button btnnew;
         private System.Windows.Forms.Button btndel;
         private System.Windows.Forms.Button btnimport;
+        private System.Windows.Forms.Button btntemplate;
+        private System.Windows.Forms.ComboBox cmbxcolumn;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.TextBox txtkeyword;
         private SourceGrid.Grid gridx;
         private System.Windows.Forms.WebBrowser webface;
         private System.Windows.Forms.Panel pnlbtn;
         private System.Windows.Forms.Button btnsave;
         private System.Windows.Forms.Button btnback;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog1;
     }
 }

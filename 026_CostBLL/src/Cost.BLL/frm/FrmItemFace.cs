@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Cost.Enum;
@@ -12,7 +13,7 @@ using Cost.Utility;
 namespace Cost.BLL.frm
 {
     /// <summary>
-    /// 录入界面：记录列表(新增/删除/导入)，双击或新增时在浏览器中打开html界面(保存/返回)
+    /// 录入界面：记录列表(新增/删除/导入/模板, 简单查询)，双击或新增时在浏览器中打开html界面(保存/返回)
     /// </summary>
     public partial class FrmItemFace : Form
     {
@@ -48,7 +49,60 @@ namespace Cost.BLL.frm
             cdbc.gridxdbclick += new EventHandler(cdbc_gridxdbclick);
             IItemView ii = BsnsFactory.CreateItemView();
             _viewHash = ii.BingSourceGrid(UtilityItemView.ItemViewCfg.Element(_menucfg.assembly).Element("coloumcollection"), _menucfg, gridx, cdbc, null);
+            gridx.AutoStretchColumnsToFitWidth = UtilityItemView.getStretchState(_menucfg.assembly);
             gridx.AutoSizeCells();
+            InitColumnCmbx();
+        }
+
+        /// <summary>
+        /// 简单查询的列: 可见的列, 预选列表设置(itvconfig)中的列, 没有设置时预选itemview中标记smpsearch的列
+        /// </summary>
+        private void InitColumnCmbx()
+        {
+            string colname = UtilityItemView.getSmpSearchColname(_menucfg.assembly);
+            ArrayList cols = new ArrayList();
+            CmbxBindClass preset = null;
+            foreach (DictionaryEntry de in _viewHash)
+            {
+                ViewCol vc = (ViewCol)de.Value;
+                if (!vc.gdcolumn.Visible)
+                    continue;
+                CmbxBindClass item = new CmbxBindClass() { display = vc.name, valueint = (int)de.Key };
+                cols.Add(item);
+                if (vc.name == colname || (colname == null && vc.smpsearchcolname))
+                    preset = item;
+            }
+            cmbxcolumn.DataSource = cols;
+            cmbxcolumn.DisplayMember = "display";
+            cmbxcolumn.ValueMember = "valueint";
+            if (preset != null)
+                cmbxcolumn.SelectedItem = preset;
+            txtkeyword_TextChanged(null, null);
+        }
+
+        /// <summary>
+        /// 用户选了另一列: 记入列表设置, 下次启动时预选
+        /// </summary>
+        private void cmbxcolumn_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            UtilityItemView.ChangeItvCfg(_menucfg.assembly, ((CmbxBindClass)cmbxcolumn.SelectedItem).display);
+            txtkeyword_TextChanged(null, null);
+        }
+
+        /// <summary>
+        /// 隐藏查询列中不含关键字的行, 关键字为空时全部显示
+        /// </summary>
+        private void txtkeyword_TextChanged(object sender, EventArgs e)
+        {
+            if (cmbxcolumn.SelectedItem == null)
+                return;
+            int colpos = ((CmbxBindClass)cmbxcolumn.SelectedItem).valueint;
+            string keyword = txtkeyword.Text;
+            for (int i = 1; i < gridx.RowsCount; i++)
+            {
+                object cellval = gridx[i, colpos].Value;
+                gridx.Rows[i].Visible = keyword.Trim().Length == 0 || (cellval != null && cellval.ToString().IndexOf(keyword) != -1);
+            }
         }
 
         private object getRowId(int row)
@@ -110,6 +164,21 @@ namespace Cost.BLL.frm
                 return;
             BsnsFactory.CreateTmp().SaveDataFromTmp(openFileDialog1.FileName, ItemType.Name.ToLower());
             BindGrid();
+        }
+
+        private void btntemplate_Click(object sender, EventArgs e)
+        {
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                SaveTemplate(saveFileDialog1.FileName);
+        }
+
+        /// <summary>
+        /// 把导入用的模板(工作表名同导入)存为文件
+        /// </summary>
+        public void SaveTemplate(string path)
+        {
+            using (FileStream fs = new FileStream(path, FileMode.Create))
+                UtilityHtmlOrXmlFace.GetTemplate(ItemType.Name.ToLower(), fs);
         }
 
         private void webface_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
