@@ -29,7 +29,18 @@ INSERT INTO HtmlOrXmlFace (hox_name, hox_content) VALUES
   ('modelcss', CAST(readfile('html/modelcss.css') AS TEXT)),
   ('supplierface', CAST(readfile('html/supplierface.html') AS TEXT)),
   ('extenmasterface', CAST(readfile('html/extenmasterface.html') AS TEXT)),
-  ('workerface', CAST(readfile('html/workerface.html') AS TEXT));
+  ('workerface', CAST(readfile('html/workerface.html') AS TEXT)),
+  ('unitface', CAST(readfile('html/unitface.html') AS TEXT)),
+  ('accountface', CAST(readfile('html/accountface.html') AS TEXT)),
+  ('materialtypeface', CAST(readfile('html/materialtypeface.html') AS TEXT)),
+  ('storageface', CAST(readfile('html/storageface.html') AS TEXT)),
+  ('materialface', CAST(readfile('html/materialface.html') AS TEXT)),
+  ('materialstoragefatherface', CAST(readfile('html/materialstoragefatherface.html') AS TEXT)),
+  ('materialreturnfatherface', CAST(readfile('html/materialreturnfatherface.html') AS TEXT)),
+  ('materiallibraryfatherface', CAST(readfile('html/materiallibraryfatherface.html') AS TEXT)),
+  ('materialbrokenfatherface', CAST(readfile('html/materialbrokenfatherface.html') AS TEXT)),
+  ('machineface', CAST(readfile('html/machineface.html') AS TEXT)),
+  ('browmachinefatherface', CAST(readfile('html/browmachinefatherface.html') AS TEXT));
 -- Excel 导入模板, 工作表名同 TmpDAL.SaveDataFromTmp 的 name
 INSERT INTO template (tp_name, tp_data) VALUES
   ('supplier', readfile('template/supplier.xml')),

@@ -26,7 +26,7 @@ namespace Cost.Tests
     {
         const string Sup = "Cost.Model.Fctn.Supplier";
 
-        static MainFrm Open(params object[] saved)
+        internal static MainFrm Open(params object[] saved)
         {
             TestDb.Reset();
             string sql = File.ReadAllText(Path.Combine(Application.StartupPath, "../027_Cost/data/dbdll.sql"));
@@ -43,12 +43,12 @@ namespace Cost.Tests
 
         static T Ctl<T>(Control f, string name) where T : Control { return (T)f.Controls[name]; }
 
-        static TabControl SonTabs(MainFrm f, string group)
+        internal static TabControl SonTabs(MainFrm f, string group)
         {
             return (TabControl)Ctl<TabControl>(f, "tabControl1").Tabs[group].AttachedControl.Controls["tabControlSon" + group];
         }
 
-        static Form Screen(TabControl son, string item)
+        internal static Form Screen(TabControl son, string item)
         {
             return son.Tabs[item].AttachedControl.Controls.OfType<Form>().Single();
         }

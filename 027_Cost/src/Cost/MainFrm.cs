@@ -75,7 +75,7 @@ namespace Cost
             {
                 frm.Show();
                 if (selectnew && frm is FrmItemFace)
-                    ((FrmItemFace)frm).OpenFace(null);
+                    ((FrmItemFace)frm).OpenFace(FrmItemFace.SelectDocument);
             }
             else
                 frm.Dispose();

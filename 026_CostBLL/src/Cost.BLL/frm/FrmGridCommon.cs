@@ -66,7 +66,7 @@ namespace Cost.BLL.frm
         }
 
         /// <summary>
-        /// 单据表格双击行：按主键(第1列)和类型(最后一列)找到单据，打开它的菜单项
+        /// 单据表格双击行：按主键(第1列)和类型(最后一列)找到单据，在它的菜单项录入界面中打开
         /// </summary>
         internal static void OpenDocument(SourceGrid.Grid gridx, object sender, Hashtable typehash)
         {
@@ -83,8 +83,14 @@ namespace Cost.BLL.frm
             cfg.assembly = obj.GetType().FullName;
             cfg.modelassembly = obj.GetType().Assembly.GetName().Name;
             UtilityMenuCfg.getItemText(cfg);
-            if (cfg.itemname != null)
-                UtilityFaceForm.btnRaise(cfg.itemname);
+            if (cfg.itemname == null)
+                return;
+            IActionTemplate iact = DBFactory.CreateAction();
+            FrmItemFace.SelectDocument = iact.Get(obj.GetType(), int.Parse(id.ToString()));
+            iact.closeSession();
+            UtilityFaceForm.IsSelectNew = true;
+            UtilityFaceForm.btnRaise(cfg.itemname);
+            FrmItemFace.SelectDocument = null;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Cost.Enum;
@@ -19,6 +20,12 @@ namespace Cost.BLL.frm
         MenuItemcfg _menucfg;
         SortedList _viewHash;
         object _entity;
+        IList _sons = new ArrayList();
+
+        /// <summary>
+        /// 统计界面双击的单据: 主窗口打开本界面时打开它 (见 FrmGridCommon.OpenDocument)
+        /// </summary>
+        public static object SelectDocument { get; set; }
 
         public FrmItemFace(MenuItemcfg menucfg)
         {
@@ -30,6 +37,29 @@ namespace Cost.BLL.frm
         private Type ItemType
         {
             get { return Assembly.Load(_menucfg.modelassembly).GetType(_menucfg.assembly); }
+        }
+
+        /// <summary>
+        /// 父子单据的明细行类型 (菜单 config 的 facetype), 没有时为 null
+        /// </summary>
+        private Type SonType
+        {
+            get { return String.IsNullOrEmpty(_menucfg.facetype) ? null : Assembly.Load(_menucfg.modelassembly).GetType(_menucfg.facetype); }
+        }
+
+        /// <summary>
+        /// 明细行中指向父单据的属性
+        /// </summary>
+        private PropertyInfo FatherProperty
+        {
+            get { return SonType.GetProperties().First(p => p.PropertyType == ItemType); }
+        }
+
+        private IList GetSons(IActionTemplate iact, object father)
+        {
+            ICriteriaTemplate ict = iact.CreateCriteria(SonType);
+            ict.AddExpression(FatherProperty.Name, father, EnurmSymble.Equal);
+            return ict.List();
         }
 
         private void FrmItemFace_Load(object sender, EventArgs e)
@@ -71,12 +101,18 @@ namespace Cost.BLL.frm
         public void OpenFace(object entity)
         {
             _entity = entity;
+            if (entity != null && SonType != null)
+            {
+                IActionTemplate iact = DBFactory.CreateAction();
+                _sons = GetSons(iact, entity);
+                iact.closeSession();
+            }
             UtilityContent.ShowBrowser(webface, pnlbtn, this);
             webface.DocumentText = BsnsFactory.CreateHtmlFace().GetHtmlContent(_menucfg.face);
         }
 
         /// <summary>
-        /// 删除勾选的记录
+        /// 删除勾选的记录 (单据连同其明细行)
         /// </summary>
         public void DeleteChecked()
         {
@@ -84,8 +120,13 @@ namespace Cost.BLL.frm
             IList dellist = new ArrayList();
             for (int i = 1; i < gridx.RowsCount; i++)
             {
-                if (true.Equals(gridx[i, 0].Value))
-                    dellist.Add(iact.Get(ItemType, getRowId(i)));
+                if (!true.Equals(gridx[i, 0].Value))
+                    continue;
+                object entity = iact.Get(ItemType, getRowId(i));
+                if (SonType != null)
+                    foreach (object son in GetSons(iact, entity))
+                        dellist.Add(son);
+                dellist.Add(entity);
             }
             if (dellist.Count > 0)
                 iact.Delete(dellist);
@@ -115,21 +156,55 @@ namespace Cost.BLL.frm
         private void webface_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             HtmlDocument doc = webface.Document;
+            InitElements(doc.All, doc, null);
+            HtmlElement addrow = doc.GetElementById("addrow");
+            if (addrow != null)
+                addrow.Click += delegate { AddRow(doc); };
+            if (_entity == null)
+                return;
+            IUnBox unbox = DBFactory.CreateUnBox(_menucfg.unbox);
+            unbox.UnBoxing(doc, _entity);
+            HtmlElement content = doc.GetElementById("content");
+            if (content == null)
+                return;
+            //明细行: 父子单据的各子行, mult 界面为本记录
+            IList rows = SonType == null ? new ArrayList { _entity } : _sons;
+            for (int i = 1; i < rows.Count; i++)
+                AddRow(doc);
+            if (rows.Count > 0)
+                unbox.UnBoxing(content.FirstChild.Children, doc, rows);
+        }
+
+        /// <summary>
+        /// 初始化有 InitType 的元素 (skip 类型除外)
+        /// </summary>
+        private void InitElements(HtmlElementCollection all, HtmlDocument doc, string skip)
+        {
             List<HtmlElement> eles = new List<HtmlElement>();
-            foreach (HtmlElement el in doc.All)
+            foreach (HtmlElement el in all)
                 eles.Add(el);
             foreach (HtmlElement el in eles)
             {
                 string inittype = el.GetAttribute("InitType");
-                if (inittype != "")
+                if (inittype != "" && inittype != skip)
                 {
                     IHtmlInit hi = HtmlInitFactory.CreateHtmlInit(inittype);
                     if (hi != null)
                         hi.DataInit(el, doc);
                 }
             }
-            if (_entity != null)
-                DBFactory.CreateUnBox(_menucfg.unbox).UnBoxing(doc, _entity);
+        }
+
+        /// <summary>
+        /// 明细表增加一行 (脚本 addRow 复制最后一行), 初始化新行的元素: select 的选项已随行复制, 编号接上一行
+        /// </summary>
+        private void AddRow(HtmlDocument doc)
+        {
+            doc.InvokeScript("addRow");
+            HtmlElementCollection trs = doc.GetElementById("content").FirstChild.Children;
+            UtilityMember.IsMultNum = true;
+            InitElements(trs[trs.Count - 1].All, doc, "select");
+            UtilityMember.IsMultNum = false;
         }
 
         private void btnsave_Click(object sender, EventArgs e)
@@ -151,11 +226,54 @@ namespace Cost.BLL.frm
                     }
                 }
             }
-            object entity = _entity ?? Activator.CreateInstance(ItemType);
-            IList lst = DBFactory.CreateBox(_menucfg.box).Boxing(doc, entity);
-            DBFactory.CreateAction().SaveOrUpdate(lst);
+            SaveFace(doc);
             MessageBox.Show("保存成功", "提示");
             btnback_Click(null, null);
+        }
+
+        /// <summary>
+        /// 表头装入记录; content 表的各行: 父子单据装入指向它的子行, mult 界面各行(加表头)各为一条记录; 一起保存,
+        /// 打开时有而已删去的子行从库中删除
+        /// </summary>
+        private void SaveFace(HtmlDocument doc)
+        {
+            IBox box = DBFactory.CreateBox(_menucfg.box);
+            HtmlElement content = doc.GetElementById("content");
+            Type sontype = SonType;
+            IList lst = new ArrayList();
+            if (content == null || sontype != null)
+                lst = box.Boxing(doc, _entity ?? Activator.CreateInstance(ItemType));
+            if (content != null)
+            {
+                HtmlElementCollection trs = content.FirstChild.Children;
+                for (int i = 1; i < trs.Count; i++)
+                {
+                    object row = Activator.CreateInstance(sontype ?? ItemType);
+                    if (sontype == null)
+                        box.Boxing(doc, row);
+                    else
+                        FatherProperty.SetValue(row, lst[0], null);
+                    box.Boxing(trs[i], doc, row);
+                    lst.Add(row);
+                }
+            }
+            IActionTemplate iact = DBFactory.CreateAction();
+            iact.SaveOrUpdate(lst);
+            if (sontype == null || _sons.Count == 0)
+                return;
+            //子行主键: 每行第一格的隐藏元素
+            string eleid = content.FirstChild.Children[1].FirstChild.GetAttribute("eleid");
+            string idname = eleid.Substring(0, eleid.LastIndexOf('.'));
+            PropertyInfo pid = sontype.GetProperty(idname);
+            ArrayList kept = new ArrayList(), gone = new ArrayList();
+            foreach (object o in lst)
+                if (sontype.IsInstanceOfType(o))
+                    kept.Add(pid.GetValue(o, null));
+            foreach (object o in _sons)
+                if (!kept.Contains(pid.GetValue(o, null)))
+                    gone.Add(pid.GetValue(o, null));
+            if (gone.Count > 0)
+                iact.Delete(_sons[0], idname, gone);
         }
 
         private void btnback_Click(object sender, EventArgs e)
