@@ -43,10 +43,15 @@ namespace Cost.Tests
             return UtilityItemView.ItemViewCfg.Element(entity).Element("coloumcollection").Elements("coloum").Select(c => c.Attribute("name").Value);
         }
 
+        static PropertyInfo Prop(Type t, string name)
+        {
+            return t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        }
+
         [Fact]
         public void EveryFaceItem_OpensItsListThroughMainWindow()
         {
-            using (MainFrm f = MainFrmTests.Open(FaceItems.Select(i => Activator.CreateInstance(Entity(i, "assembly"))).ToArray()))
+            using (MainFrm f = MainFrmTests.Open())
             {
                 foreach (XElement item in FaceItems)
                 {
@@ -56,7 +61,7 @@ namespace Cost.Tests
                     Grid g = (Grid)face.Controls.Find("gridx", true).Single();
                     Assert.True(face is FrmItemFace && face.Visible, name);
                     Assert.Equal(Heads(Cfg(item, "assembly")), Enumerable.Range(1, g.ColumnsCount - 1).Select(c => g[0, c].Value.ToString()));
-                    Assert.Equal(2, g.RowsCount);
+                    Assert.Equal(1, g.RowsCount);
                 }
             }
         }
@@ -72,6 +77,9 @@ namespace Cost.Tests
             {
                 XElement html = XElement.Parse(UtilityHtmlOrXmlFace.GetSysreadStr(Cfg(item, "face")));
                 Type head = Entity(item, "assembly"), row = Entity(item, "facetype") ?? head;
+                foreach (XElement c in UtilityItemView.ItemViewCfg.Element(head.FullName).Element("coloumcollection").Elements("coloum"))
+                    if ((string)c.Attribute("coltype") != "fix" && (string)c.Attribute("coltype") != "totle")
+                        Assert.True(Prop(head, c.Attribute("colum").Value) != null, head.Name + ": " + c.Attribute("colum").Value);
                 foreach (XElement el in html.Descendants())
                 {
                     bool inrow = el.Ancestors("table").Any(t => (string)t.Attribute("id") == "content");
@@ -80,19 +88,20 @@ namespace Cost.Tests
                         if (key == null || key == "content" || key == "addrow")
                             continue;
                         string prop = inrow ? key.Substring(0, key.LastIndexOf('.')) : key;
-                        PropertyInfo p = (inrow ? row : head).GetProperty(prop, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                        PropertyInfo p = Prop(inrow ? row : head, prop);
                         Assert.True(p != null && p.CanWrite && !typeof(IList).IsAssignableFrom(p.PropertyType), Cfg(item, "face") + ": " + key);
                     }
                     if (el.Attribute("eleid") != null)
                         Assert.Equal(el.Attribute("eleid").Value, (string)el.Elements().First().Attribute("id"));
                     string type = (string)el.Attribute("InitType"), data = (string)el.Attribute("InitData");
-                    if (data != null)
-                        Assert.NotNull(Assembly.Load(el.Attribute("InitModel").Value).GetType(data));
+                    Type target = data == null || type == "fkmultform" ? null : Assembly.Load(el.Attribute("InitModel").Value).GetType(data, true);
                     if (type == "fkform")
                     {
                         Assert.True(hasItem(data), data);
                         Assert.Contains("主键", Heads(data));
                         Assert.Contains(el.Attribute("fkDis").Value.Split(',')[1], Heads(data));
+                        Assert.NotNull(Prop(target, el.Attribute("fkDis").Value.Split(',')[2]));
+                        Assert.NotNull(Prop(target, el.Attribute("fkVal").Value.Split(',')[2]));
                     }
                     if (type == "fkmultform")
                         foreach (XElement cc in UtilityItemView.ItemViewCfg.Element(data).Elements("coloumcollection"))
