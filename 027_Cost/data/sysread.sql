@@ -29,7 +29,18 @@ INSERT INTO HtmlOrXmlFace (hox_name, hox_content) VALUES
   ('modelcss', CAST(readfile('html/modelcss.css') AS TEXT)),
   ('supplierface', CAST(readfile('html/supplierface.html') AS TEXT)),
   ('extenmasterface', CAST(readfile('html/extenmasterface.html') AS TEXT)),
-  ('workerface', CAST(readfile('html/workerface.html') AS TEXT));
+  ('workerface', CAST(readfile('html/workerface.html') AS TEXT)),
+  ('extentypeface', CAST(readfile('html/extentypeface.html') AS TEXT)),
+  ('extendocumentface', CAST(readfile('html/extendocumentface.html') AS TEXT)),
+  ('extenchargeface', CAST(readfile('html/extenchargeface.html') AS TEXT)),
+  ('workerdaysalaryface', CAST(readfile('html/workerdaysalaryface.html') AS TEXT)),
+  ('workermounthsalaryface', CAST(readfile('html/workermounthsalaryface.html') AS TEXT)),
+  ('workerloadface', CAST(readfile('html/workerloadface.html') AS TEXT)),
+  ('workerchargeface', CAST(readfile('html/workerchargeface.html') AS TEXT)),
+  ('workerpayface', CAST(readfile('html/workerpayface.html') AS TEXT)),
+  ('fixedassetsface', CAST(readfile('html/fixedassetsface.html') AS TEXT)),
+  ('purchasefixedassetsface', CAST(readfile('html/purchasefixedassetsface.html') AS TEXT)),
+  ('depreciationfixastface', CAST(readfile('html/depreciationfixastface.html') AS TEXT));
 -- Excel 导入模板, 工作表名同 TmpDAL.SaveDataFromTmp 的 name
 INSERT INTO template (tp_name, tp_data) VALUES
   ('supplier', readfile('template/supplier.xml')),

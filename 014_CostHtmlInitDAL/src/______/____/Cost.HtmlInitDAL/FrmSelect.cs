@@ -214,7 +214,7 @@ namespace Cost.HtmlInitDAL {
         public void DataInit(HtmlElement element,HtmlDocument hdoc) {
             string InitModel = element.GetAttribute("InitModel");
             string InitData = element.GetAttribute("InitData");
-            string burnid = element.GetAttribute("id");
+            string burnid = element.GetAttribute("id").Split('.')[0];
             Type t = Assembly.Load(InitModel).GetType(InitData);
             ICostNumber ic = BsnsFactory.CreateCostNumber();
             string burnInitVal = "";

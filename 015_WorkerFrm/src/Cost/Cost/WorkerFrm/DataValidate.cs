@@ -26,7 +26,7 @@ namespace Cost.WorkerFrm
             {
                 return;
             }
-            string[] filds = hele.GetAttribute("field").Split('|');
+            string[] filds = Cost.Utility.UtilityHtmlInit.getmultid(hele.GetAttribute("id"), hele.GetAttribute("field").Split('|'));
             HtmlElement datestartele = hdoc.All[filds[0]];
             HtmlElement dateendele = hdoc.All[filds[1]];
             string fkVal = dateendele.GetAttribute("fkVal");
