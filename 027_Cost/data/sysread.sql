@@ -29,7 +29,20 @@ INSERT INTO HtmlOrXmlFace (hox_name, hox_content) VALUES
   ('modelcss', CAST(readfile('html/modelcss.css') AS TEXT)),
   ('supplierface', CAST(readfile('html/supplierface.html') AS TEXT)),
   ('extenmasterface', CAST(readfile('html/extenmasterface.html') AS TEXT)),
-  ('workerface', CAST(readfile('html/workerface.html') AS TEXT));
+  ('workerface', CAST(readfile('html/workerface.html') AS TEXT)),
+  ('initializeaccountface', CAST(readfile('html/initializeaccountface.html') AS TEXT)),
+  ('initializecaschface', CAST(readfile('html/initializecaschface.html') AS TEXT)),
+  ('initializepaysingleface', CAST(readfile('html/initializepaysingleface.html') AS TEXT)),
+  ('collectiontypeface', CAST(readfile('html/collectiontypeface.html') AS TEXT)),
+  ('otexpstypeface', CAST(readfile('html/otexpstypeface.html') AS TEXT)),
+  ('depositslipsface', CAST(readfile('html/depositslipsface.html') AS TEXT)),
+  ('slipface', CAST(readfile('html/slipface.html') AS TEXT)),
+  ('singletaxesfeesface', CAST(readfile('html/singletaxesfeesface.html') AS TEXT)),
+  ('singlecollectionface', CAST(readfile('html/singlecollectionface.html') AS TEXT)),
+  ('singleborrowface', CAST(readfile('html/singleborrowface.html') AS TEXT)),
+  ('singlerepayface', CAST(readfile('html/singlerepayface.html') AS TEXT)),
+  ('otherexpensesface', CAST(readfile('html/otherexpensesface.html') AS TEXT)),
+  ('singlepaymentface', CAST(readfile('html/singlepaymentface.html') AS TEXT));
 -- Excel 导入模板, 工作表名同 TmpDAL.SaveDataFromTmp 的 name
 INSERT INTO template (tp_name, tp_data) VALUES
   ('supplier', readfile('template/supplier.xml')),
