@@ -22,6 +22,7 @@ namespace Cost.BLL.frm
         SortedList _viewHash;
         object _entity;
         IList _sons = new ArrayList();
+        string _multnum; //本界面明细行上一个编号 (UtilityMember.MultNum 为各界面共用)
 
         /// <summary>
         /// 统计界面双击的单据: 主窗口打开本界面时打开它 (见 FrmGridCommon.OpenDocument)
@@ -226,6 +227,7 @@ namespace Cost.BLL.frm
         {
             HtmlDocument doc = webface.Document;
             InitElements(doc.All, doc, null);
+            _multnum = UtilityMember.MultNum;
             HtmlElement addrow = doc.GetElementById("addrow");
             if (addrow != null)
                 addrow.Click += delegate { AddRow(doc); };
@@ -271,9 +273,11 @@ namespace Cost.BLL.frm
         {
             doc.InvokeScript("addRow");
             HtmlElementCollection trs = doc.GetElementById("content").FirstChild.Children;
+            UtilityMember.MultNum = _multnum;
             UtilityMember.IsMultNum = true;
             InitElements(trs[trs.Count - 1].All, doc, "select");
             UtilityMember.IsMultNum = false;
+            _multnum = UtilityMember.MultNum;
         }
 
         private void btnsave_Click(object sender, EventArgs e)
