@@ -86,7 +86,7 @@ namespace Cost.BLL.frm
         }
 
         /// <summary>
-        /// 简单查询的列: 可见的列, 预选列表设置(itvconfig)中的列, 没有设置时预选itemview中标记smpsearch的列
+        /// 简单查询的列: 可见的列, 预选列表设置(itvconfig)中的列
         /// </summary>
         private void InitColumnCmbx()
         {
@@ -100,7 +100,7 @@ namespace Cost.BLL.frm
                     continue;
                 CmbxBindClass item = new CmbxBindClass() { display = vc.name, valueint = (int)de.Key };
                 cols.Add(item);
-                if (vc.name == colname || (colname == null && vc.smpsearchcolname))
+                if (vc.name == colname)
                     preset = item;
             }
             cmbxcolumn.DataSource = cols;
