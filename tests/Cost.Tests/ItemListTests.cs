@@ -74,13 +74,21 @@ namespace Cost.Tests
         }
 
         [Fact]
-        public void Template_WritesStoredTemplateBytes()
+        public void Template_WritesStoredTemplateBytes_ImportAndTemplateShownOnlyOnListsWithImport()
         {
             string path = Path.GetTempFileName();
             try
             {
                 using (FrmItemFace f = Open())
+                {
+                    Assert.True(Ctl<Button>(f, "btnimport").Visible && Ctl<Button>(f, "btntemplate").Visible);
                     f.SaveTemplate(path);
+                }
+                using (FrmItemFace f = new FrmItemFace(UtilityMenuCfg.getMenuItemcfg("project", "unit")))
+                {
+                    f.Show();
+                    Assert.False(Ctl<Button>(f, "btnimport").Visible || Ctl<Button>(f, "btntemplate").Visible);
+                }
                 byte[] stored = File.ReadAllBytes(Path.Combine(Application.StartupPath, "../027_Cost/data/template/supplier.xls"));
                 Assert.Equal(stored, File.ReadAllBytes(path));
             }

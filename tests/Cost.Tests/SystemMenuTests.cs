@@ -61,22 +61,22 @@ namespace Cost.Tests
         }
 
         [Fact]
-        public void Start_BacksUpWhenDue_NotWhenNot_KeepsMaxcount()
+        public void Start_BacksUpWhenDue_NotWhenNot_KeepsMaxcount_OtherProjectsBackupsLeft()
         {
             Assert.True(BsnsFactory.CreateAutoBak().SaveAmbuSetting(new AutoMatismBackUp { unlock = true, targetpath = _dir, maxcount = 2, daybak = 2 }));
             Directory.CreateDirectory(_dir);
-            foreach (int d in new[] { 4, 3, 2 })
+            foreach (string n in new[] { "project_4", "project_3", "project_2", "other_1" })
             {
-                File.WriteAllText(Path.Combine(_dir, d + ".bak"), "");
-                File.SetLastWriteTime(Path.Combine(_dir, d + ".bak"), DateTime.Now.AddDays(-d));
+                File.WriteAllText(Path.Combine(_dir, n + ".bak"), "");
+                File.SetLastWriteTime(Path.Combine(_dir, n + ".bak"), DateTime.Now.AddDays(-(n[n.Length - 1] - '0')));
             }
-            Func<string[]> baks = () => Directory.GetFiles(_dir).Select(Path.GetFileName).OrderBy(n => n).ToArray();
+            Func<string[]> baks = () => Directory.GetFiles(_dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
             using (MainFrm f = MainFrmTests.Open()) f.Close();
             string[] after = baks();
-            Assert.Equal(2, after.Length);
-            Assert.Equal("2.bak", after[0]);
-            Assert.Matches(new Regex(@"^project_\d+\.bak$"), after[1]);
-            Assert.Equal(new FileInfo(UtilityStore.getDbpath()).Length, new FileInfo(Path.Combine(_dir, after[1])).Length);
+            Assert.Equal(3, after.Length);
+            Assert.Equal(new[] { "other_1.bak", "project_2.bak" }, after.Take(2));
+            Assert.Matches(new Regex(@"^project_\d+\.bak$"), after[2]);
+            Assert.Equal(new FileInfo(UtilityStore.getDbpath()).Length, new FileInfo(Path.Combine(_dir, after[2])).Length);
 
             using (MainFrm f = MainFrmTests.Open()) f.Close();
             Assert.Equal(after, baks());

@@ -5,7 +5,7 @@ document.onkeydown = function (e) {
     if ((e.keyCode || e.which) != 13 || !el.form || el.tagName == "TEXTAREA") return true;
     var f = el.form.elements;
     for (var i = 0; i < f.length; i++) {
-        if (f[i] == el) { for (var j = i + 1; j < f.length; j++) { if (!f[j].readOnly) { f[j].focus(); break; } } break; }
+        if (f[i] == el) { for (var j = i + 1; j < f.length; j++) { if (!f[j].readOnly && !f[j].disabled && f[j].type != "hidden") { f[j].focus(); break; } } break; }
     }
     return false;
 };

@@ -34,6 +34,7 @@ namespace Cost.BLL.frm
             InitializeComponent();
             _menucfg = menucfg;
             this.Text = menucfg.itemtext;
+            btnimport.Visible = btntemplate.Visible = new[] { "worker", "extenmaster", "supplier" }.Contains(ItemType.Name.ToLower()); //TmpDAL.SaveDataFromTmp 能导入的
         }
 
         private Type ItemType

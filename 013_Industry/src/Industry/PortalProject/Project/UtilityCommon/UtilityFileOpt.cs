@@ -52,7 +52,7 @@ namespace Cost.Utility
         }
 
         /// <summary>
-        /// 自动备份: 开启且目标文件夹中最新的备份已有 daybak 天 (或没有备份) 时备份当前项目, 只留最新的 maxcount 个
+        /// 自动备份: 开启且目标文件夹中当前项目最新的备份已有 daybak 天 (或没有备份) 时备份当前项目, 只留最新的 maxcount 个
         /// </summary>
         public static bool AutoBackUp()
         {
@@ -60,7 +60,7 @@ namespace Cost.Utility
             if (!ambu.unlock)
                 return false;
             Directory.CreateDirectory(ambu.targetpath);
-            var baks = new DirectoryInfo(ambu.targetpath).GetFiles("*" + UtilityStore.getBackupsfix()).OrderByDescending(f => f.LastWriteTime).ToList();
+            var baks = new DirectoryInfo(ambu.targetpath).GetFiles(UtilityStore.getDbName() + "_*" + UtilityStore.getBackupsfix()).OrderByDescending(f => f.LastWriteTime).ToList();
             if (baks.Count > 0 && (DateTime.Today - baks[0].LastWriteTime.Date).Days < ambu.daybak)
                 return false;
             if (!BackUp(ambu.targetpath, true))
