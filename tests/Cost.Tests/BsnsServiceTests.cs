@@ -253,6 +253,30 @@ namespace Cost.Tests
         }
 
         [Fact]
+        public void Dbu_DataUpdate_FailedStep_LeavesTheDatabaseAndReportsFalse()
+        {
+            FreshProject();
+            Save(new ProjectInfo { pjif_name = "升级", pjif_version = "1.0.0" }, Sup("GYS-1"));
+            IDbu idbu = BsnsFactory.CreateDbu();
+            Dbu dbu = (Dbu)idbu.GetDbuHash()["project"];
+            string script = dbu.dbu_sqltext;
+            dbu.dbu_version = "9.9.9";
+            dbu.dbu_sqltext = script + ";not a statement";                         // 升级脚本出错
+            Assert.False(idbu.DataUpdate(dbu, ConnEnum.UserProject));
+            dbu.dbu_sqltext = script.Replace("splr_hpname TEXT,", "");             // 新表少一列: 导入行失败
+            Assert.False(idbu.DataUpdate(dbu, ConnEnum.UserProject));
+            Assert.Equal("1.0.0", BsnsFactory.CreateProjectDAL().PjVersion);
+            Reopen();
+            Assert.Equal("GYS-1", ((Supplier)DBFactory.CreateAction().List(typeof(Supplier)).Cast<object>().Single()).splr_num);
+            Reopen();
+            File.WriteAllText(_db, "不是数据库");                                   // 读不出原库
+            dbu.dbu_sqltext = script;
+            Assert.False(idbu.DataUpdate(dbu, ConnEnum.UserProject));
+            Assert.Equal("不是数据库", File.ReadAllText(_db));
+            Assert.False(File.Exists(Path.Combine(Bin, "ncetfxocm.log")));
+        }
+
+        [Fact]
         public void Dbu_DataUpdate_SysDb_KeepsUsersAndWritesVersion()
         {
             string sysdb = UtilityStore.SysDbPath, keep = sysdb + ".bsnstest";
@@ -329,6 +353,9 @@ namespace Cost.Tests
             Worker w = new Worker { wk_name = "王五", PayType = pt };
             Save(w);
             Save(new WorkerMounthSalary { Worker = w, wkMsly_paysly = 1200.5m, wkMsly_paidsly = 200m });
+            Worker w2 = new Worker { wk_name = "赵六" };   // 无结算方式: 路径中间为空
+            Save(w2);
+            Save(new WorkerMounthSalary { Worker = w2, wkMsly_paysly = 100m, wkMsly_paidsly = 0m });
             XElement cols = new XElement("coloumcollection",
                 Col("主键", "wkMsly_id", "coltype", "id", "visible", "false"),
                 Col("结算方式", "Worker", "coltype", "fk", "value", "PayType.paytp_typ"),
@@ -339,9 +366,10 @@ namespace Cost.Tests
             MenuItemcfg cfg = new MenuItemcfg { modelassembly = "Cost.Model.WorkerFctn", assembly = typeof(WorkerMounthSalary).FullName };
             Grid g = NewGrid();
             SortedList vc = BsnsFactory.CreateItemView().BingSourceGrid(cols, cfg, g, null, null);
-            Assert.Equal(2, g.RowsCount);
+            Assert.Equal(3, g.RowsCount);
             Assert.Equal(new object[] { "按月", "1,200.50", "1000.5", "月工资" },
                 new[] { Cell(g, 1, "结算方式", vc), Cell(g, 1, "应付", vc), Cell(g, 1, "未付", vc), Cell(g, 1, "类别", vc) });
+            Assert.Equal(new object[] { null, "100" }, new[] { Cell(g, 2, "结算方式", vc), Cell(g, 2, "未付", vc) });
         }
 
         [Fact]

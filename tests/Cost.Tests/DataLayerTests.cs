@@ -2,8 +2,15 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Security.Cryptography;
+using System.Security.Cryptography.Xml;
+using System.Threading;
+using System.Xml;
+using Cost.DBDAL;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Cost.Enum;
 using Cost.Factory;
@@ -27,6 +34,73 @@ namespace Cost.Tests
         {
             Assert.Equal("Cost.DBDAL", UtilityMySetting.GetSettings("dbdal"));
             Assert.Throws<InvalidOperationException>(() => UtilityMySetting.GetSettings("nosuchkey"));
+        }
+
+        [Fact]
+        public void XmlDecrypt_SettingsEncryptedForThisMachinesKey()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<mysetting><add key=\"dbdal\" value=\"Cost.DBDAL\" /></mysetting>");
+            // 按 EncryptedXml 的做法: 会话密钥加密内容, 本机密钥容器 asyncKey 的 RSA 公钥加密会话密钥
+            if (CryptoConfig.CreateFromName(EncryptedXml.XmlEncAES256Url) == null)   // Mono 的 CryptoConfig 没有 xmlenc 的算法名
+                CryptoConfig.AddAlgorithm(typeof(AesManaged), EncryptedXml.XmlEncAES256Url);
+            using (Aes session = Aes.Create())
+            {
+                EncryptedData ed = new EncryptedData { Type = EncryptedXml.XmlEncElementUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncAES256Url) };
+                EncryptedKey ek = new EncryptedKey { CipherData = new CipherData(EncryptedXml.EncryptKey(session.Key, new RSACryptoServiceProvider(new CspParameters { KeyContainerName = "asyncKey" }), false)),
+                    EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncRSA15Url) };
+                ek.KeyInfo.AddClause(new KeyInfoName("asyncKey"));
+                ed.KeyInfo.AddClause(new KeyInfoEncryptedKey(ek));
+                ed.CipherData.CipherValue = new EncryptedXml().EncryptData(doc.DocumentElement, session, false);
+                EncryptedXml.ReplaceElement(doc.DocumentElement, ed, false);
+            }
+            Assert.DoesNotContain("Cost.DBDAL", doc.OuterXml);
+            Assert.Equal("<mysetting><add key=\"dbdal\" value=\"Cost.DBDAL\" /></mysetting>", UtilityXmlDecrypt.DecryptXml(doc.OuterXml));
+        }
+
+        [Fact]
+        public void Sessions_SetConfig_MovesTheFactoryToTheConfiguredProject()
+        {
+            TestDb.Reset();
+            string shipped = UtilityStore.getDbpath(), other = Path.Combine(UtilityStore.getApplicationPath(), "setconfig-test.cost");
+            File.Copy(UtilityStore.getOrigdb(), other, true);
+            try
+            {
+                Assert.Empty(DBFactory.CreateAction().List(typeof(Supplier)));
+                UtilityFileOpt.UpdateDbInConfig(other);
+                Sessions.SetConfig();
+                DBFactory.CreateAction().Save(NewSupplier("丙公司"));
+                UtilityFileOpt.UpdateDbInConfig(shipped);
+                Sessions.SetConfig();
+                Assert.Empty(DBFactory.CreateAction().List(typeof(Supplier)));
+                UtilityFileOpt.UpdateDbInConfig(other);
+                Sessions.SetConfig();
+                Assert.Equal("丙公司", DBFactory.CreateAction().List(typeof(Supplier)).Cast<Supplier>().Single().splr_name);
+            }
+            finally
+            {
+                UtilityFileOpt.UpdateDbInConfig(shipped);
+                DBFactory.CreateAction().SetSessionFactoryNull();
+                File.Delete(other);
+            }
+        }
+
+        [Fact]
+        public void Sessions_FactoryThatCannotBeBuilt_ThrowsTheCause()
+        {
+            FieldInfo models = typeof(UtilityStore).GetField("_modellist", BindingFlags.NonPublic | BindingFlags.Static);
+            string[] shipped = UtilityStore.ModelList;
+            DBFactory.CreateAction().SetSessionFactoryNull();
+            models.SetValue(null, new[] { "Cost.Model.NoSuchAssembly" });   // 菜单配置指向不存在的实体程序集
+            try
+            {
+                Assert.NotNull(Record.Exception(() => Sessions.Factory));
+            }
+            finally
+            {
+                models.SetValue(null, shipped);
+                DBFactory.CreateAction().SetSessionFactoryNull();
+            }
         }
 
         [Fact]
@@ -125,6 +199,9 @@ namespace Cost.Tests
             Assert.Equal(new[] { (string)DBFactory.CreateActionSqlite().GetHtmlOrXmlFace("css", ConnEnum.Sysread), "css" }, rows[0]);
             // 列号超出列数: 返回 null
             Assert.Null(sql.SqlReaderGetString("select * from HtmlOrXmlFace", ConnEnum.Sysread, 1, 3));
+            // 非文本列与空值照样读出; 查询出错: 返回 null
+            Assert.Equal(new[] { "1", null }, sql.SqlReaderGetString("select 1, null", ConnEnum.Sysread, 0, 1).Single());
+            Assert.Null(sql.SqlReaderGetString("select * from NoSuchTable", ConnEnum.Sysread, 0));
         }
 
         [Fact]
@@ -142,7 +219,10 @@ namespace Cost.Tests
         {
             TestDb.Reset();
             DBFactory.CreateAction().Save(NewSupplier("O'Neil 公司"));
+            InitializeCasch cash = new InitializeCasch(); cash.inslzcs_money = 12.5m;
+            DBFactory.CreateAction().Save(cash);
             ISqliteTemplate sql = DBFactory.CreateSqliteTemplate();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             string tmp = Path.Combine(UtilityStore.getApplicationPath(), "translate-test.db");
             File.Delete(tmp);
             sql.CreateNewDB(tmp);
@@ -151,13 +231,26 @@ namespace Cost.Tests
                 // 如 DbuDAL.DataUpdate: 先在新库建表, 再导入
                 List<string> schema = sql.SqlReaderGetString("select sql from sqlite_master where type='table' and name <> 'sqlite_sequence'", ConnEnum.Systmpt, 0).Select(r => r[0]).ToList();
                 Assert.True(sql.ExecuteNoQueryList(schema, ConnEnum.Sysnew));
-                sql.TranslateData(ConnEnum.Systmpt, ConnEnum.Sysnew);
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");   // 小数点为逗号
+                Assert.True(sql.TranslateData(ConnEnum.Systmpt, ConnEnum.Sysnew));
                 Assert.Equal(new[] { "O'Neil 公司" }, sql.SqlReaderGetString("select splr_name from Supplier", ConnEnum.Sysnew, 0).Select(r => r[0]));
+                Assert.Equal("12.5", sql.SqlReaderGetString("select inslzcs_money from InitializeCasch", ConnEnum.Sysnew, 0).Single()[0]);
+                // 目标库缺表: 插入失败, 报告 false
+                Assert.False(sql.TranslateData(ConnEnum.Sysread, ConnEnum.Sysnew));
+
+                // 二进制列 (只读库的导入模板) 原样拷贝
+                sql.CreateNewDB(tmp + "2");
+                Assert.True(sql.ExecuteNoQueryList(sql.SqlReaderGetString("select sql from sqlite_master where type='table' and name <> 'sqlite_sequence'", ConnEnum.Sysread, 0).Select(r => r[0]).ToList(), ConnEnum.Sysnew));
+                Assert.True(sql.TranslateData(ConnEnum.Sysread, ConnEnum.Sysnew));
+                string blobs = "select hex(tp_data) from template order by 1";
+                Assert.Equal(sql.SqlReaderGetString(blobs, ConnEnum.Sysread, 0).Select(r => r[0]), sql.SqlReaderGetString(blobs, ConnEnum.Sysnew, 0).Select(r => r[0]));
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = culture;
                 sql.ReleaseConn(ConnEnum.Sysnew);
                 File.Delete(tmp);
+                File.Delete(tmp + "2");
             }
         }
 

@@ -62,9 +62,9 @@ namespace Cost.Tests
                 new MaterialLibrarySon { MaterialLibraryFather = lb1, Material = m2, Storage = st1, mtrlbrson_count = 5 },
                 new MaterialBrokenSon { MaterialBrokenFather = bk1, Material = m2, Storage = st1, mtrbrkson_count = 1 } });
 
-            // 固定资产: 挖掘机 (购置 PF1, 折旧 D01 D02), 发电机 (PF2, D03), 空压机 无单据
+            // 固定资产: 空压机 无单据 (列在最前), 挖掘机 (购置 PF1, 折旧 D01 D02), 发电机 (PF2, D03)
             FixedAssets f1 = new FixedAssets { fixast_num = "F01", fixast_name = "挖掘机", Unit = u }, f2 = new FixedAssets { fixast_num = "F02", fixast_name = "发电机" };
-            all.AddRange(new object[] { f1, f2, new FixedAssets { fixast_num = "F03", fixast_name = "空压机" },
+            all.AddRange(new object[] { new FixedAssets { fixast_num = "F03", fixast_name = "空压机" }, f1, f2,
                 new PurchaseFixedAssets { FixedAssets = f1, pcsfa_num = "PF1", pcsfa_date = "2011-01-20", pcsfa_count = 2, pcsfa_money = 3000, pcsfa_paied = 1000, pcsfa_willpay = 2000, pcsfa_paymethod = chq.pmthd_id, Supplier = s2, Account = a2 },
                 new PurchaseFixedAssets { FixedAssets = f2, pcsfa_num = "PF2", pcsfa_date = "2011-02-02", pcsfa_count = 1, pcsfa_money = 1200, pcsfa_paied = 1200, pcsfa_paymethod = cash.pmthd_id },
                 Dpt(f1, "D01", "2011-01-21", "2011-01-31", 10, 2, 110), Dpt(f1, "D02", "2011-02-01", "2011-02-10", 10, 2, 100),

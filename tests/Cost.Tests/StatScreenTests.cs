@@ -98,6 +98,7 @@ namespace Cost.Tests
                 Grid g1 = G(f, "grid1"), g2 = G(f, "grid2");
                 Rows(g1, "3/6", C(7, 8, 9), "挖掘机/台:2|3000|210", "发电机/:1|1200|10");
                 Assert.Equal("4200|220", Total(g1, C(8, 9)));
+                Assert.Equal("固定资产挖掘机折旧明细", g2[0, 0].Value);   // 打开时: grid1 第一行的明细
                 Click(g1, g2, "3/6", "挖掘机/台");
                 Rows(g2, "2", C(5, 6, 7), "D01:10|2|110", "D02:10|2|100");
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using NHibernate;
 using NHibernate.Cfg;
 using Cost.Utility;
@@ -52,6 +53,7 @@ namespace Cost.DBDAL
                             {
                                 string er = e.StackTrace;
                                 string ey = e.Message;
+                                throw;
                             }
                         }
                     }
@@ -73,8 +75,8 @@ namespace Cost.DBDAL
 
 
             ((NHibernate.Engine.ISessionFactoryImplementor)_factory).ConnectionProvider.GetConnection().Close();
-            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).Settings.ConnectionProvider.GetConnection().ConnectionString = connStr;
-            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).ConnectionProvider.GetConnection().Open(); 
+            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).Settings.ConnectionProvider.Configure(new Dictionary<string, string> { { "connection.connection_string", connStr }, { "connection.driver_class", UtilityMySetting.GetSettings("hibernate.connection.driver_class") } });
+            ((NHibernate.Engine.ISessionFactoryImplementor)_factory).ConnectionProvider.GetConnection().Close(); 
         }
         public static void SetNull()
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Text;
+using System.Globalization;
 using System.Data.Common;
 using Cost.IDAL;
 using Cost.Enum;
@@ -26,11 +27,12 @@ namespace Cost.DBDAL
             SQLiteCommand cmd = conn.CreateCommand();
 
             IList<string[]> strlist = new List<string[]>();
+            SQLiteDataReader sr = null;
             try
             {
                 cmd.CommandText = sqlstr;
 
-                SQLiteDataReader sr = cmd.ExecuteReader();
+                sr = cmd.ExecuteReader();
                 while (sr.Read())
                 {
                     string[] lstr = new string[index.Length];
@@ -41,7 +43,7 @@ namespace Cost.DBDAL
                             sr.Close();
                             return null;
                         }
-                        lstr[i] = sr.GetString(index[i]);
+                        lstr[i] = sr.IsDBNull(index[i]) ? null : Convert.ToString(sr.GetValue(index[i]), CultureInfo.InvariantCulture);
                     }
                     strlist.Add(lstr);
                 }
@@ -50,9 +52,11 @@ namespace Cost.DBDAL
             catch (Exception e)
             {
                 string s = e.Message;
+                strlist = null;
             }
             finally
             {
+                if (sr != null) sr.Close();
                 cmd.Dispose();
                 conn.Close();
             }
@@ -127,11 +131,11 @@ namespace Cost.DBDAL
             }
         }
 
-        public void TranslateData(ConnEnum connSource, ConnEnum connObj)
+        public bool TranslateData(ConnEnum connSource, ConnEnum connObj)
         {
             IList<string> list = GetInsertSql(connSource);
 
-            ExecuteNoQueryList(list, connObj);
+            return list != null && ExecuteNoQueryList(list, connObj);
         }
 
         /// <summary>
@@ -177,6 +181,7 @@ namespace Cost.DBDAL
             catch (Exception e)
             {
                 string s = e.Message;
+                list = null;
             }
             finally
             {
@@ -243,6 +248,12 @@ namespace Cost.DBDAL
                 sb.Replace("'", "''");
                 return "'" + sb.ToString() + "'";
             }
+            if (obj is DateTime)
+                return "'" + ((DateTime)obj).ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) + "'";
+            if (obj is byte[])
+                return "X'" + BitConverter.ToString((byte[])obj).Replace("-", "") + "'";
+            if (obj is IFormattable)
+                return ((IFormattable)obj).ToString(null, CultureInfo.InvariantCulture);
             return obj.ToString();
 
 

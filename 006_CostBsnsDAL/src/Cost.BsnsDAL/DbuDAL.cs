@@ -42,14 +42,15 @@ namespace Cost.BsnsDAL
             ISqliteTemplate sqliteTemplate = DBFactory.CreateSqliteTemplate();
             sqliteTemplate.CreateNewDB(tempdbpath);
             IList<string> sqllist = dbu.dbu_sqltext.Split(new Char[] { ';' }).ToList();
-           sqliteTemplate.ExecuteNoQueryList(sqllist, Enum.ConnEnum.Temp);
-           sqliteTemplate.TranslateData(ConnSource, Enum.ConnEnum.Temp);
+           bool ok = sqliteTemplate.ExecuteNoQueryList(sqllist, Enum.ConnEnum.Temp)
+               && sqliteTemplate.TranslateData(ConnSource, Enum.ConnEnum.Temp);
            //修改版本号
            string versionsql = UpdateVersionSql(ConnSource,sqliteTemplate, dbu.dbu_version);
-           sqliteTemplate.ExecuteNoQuery(versionsql, Enum.ConnEnum.Temp);
-           File.Copy(tempdbpath, UtilityStore.Getdbpt(ConnSource), true);
+           ok = ok && sqliteTemplate.ExecuteNoQuery(versionsql, Enum.ConnEnum.Temp);
+           if (ok)//有一步失败时不覆盖原数据库
+               File.Copy(tempdbpath, UtilityStore.Getdbpt(ConnSource), true);
            File.Delete(tempdbpath);
-           return true;
+           return ok;
         }
 
         private string UpdateVersionSql(Enum.ConnEnum conntype, ISqliteTemplate sqlitetp, string version)

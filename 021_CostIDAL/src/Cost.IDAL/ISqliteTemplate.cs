@@ -9,7 +9,7 @@ namespace Cost.IDAL
         bool ExecuteNoQuery(string sqlstr, ConnEnum conntype);
         void CreateNewDB(string dbpath);
         bool ExecuteNoQueryList(IList<string> sqllist, ConnEnum conntype);
-        void TranslateData(ConnEnum connSource, ConnEnum connObj);
+        bool TranslateData(ConnEnum connSource, ConnEnum connObj);
         void ReleaseConn(ConnEnum conn);
     }
 }

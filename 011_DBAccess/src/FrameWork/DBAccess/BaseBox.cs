@@ -218,7 +218,7 @@ namespace Cost.DBAccess
                 }
             }
             string baseval = fkelele.GetAttribute("value");
-            pyInfo.SetValue(entity, baseval, null);
+            pyInfo.SetValue(entity, baseval == "" ? null : Convert.ChangeType(baseval, pyInfo.PropertyType), null);
         }
 
         #endregion

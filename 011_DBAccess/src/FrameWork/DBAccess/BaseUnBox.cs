@@ -186,10 +186,10 @@ namespace Cost.DBAccess
                 string dvalue = selele.GetAttribute(sonarr[0]);
                 PropertyInfo perpy = entity.GetType().GetProperty(sonarr[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
                 object perpyvalue = perpy.GetValue(entity, null);
-                selele.SetAttribute(sonarr[0], perpyvalue.ToString());
+                selele.SetAttribute(sonarr[0], Convert.ToString(perpyvalue));
             }
 
-            selele.SetAttribute("value", pyInfo.GetValue(entity, null).ToString());//最后
+            selele.SetAttribute("value", Convert.ToString(pyInfo.GetValue(entity, null)));//最后
         }
 
     }

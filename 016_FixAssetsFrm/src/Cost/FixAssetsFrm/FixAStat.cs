@@ -117,9 +117,9 @@ namespace Cost.FixAssetsFrm
             grid1[newrow, 9] = new Cell(itv.GetMoneyFormat(dtotl));
 
             grid1.AutoSizeCells();
-            if (objlist.Count > 0)
+            if (fxastlist.Count > 0)
             {
-                InitGrid2(objlist[0] as FixedAssets);
+                InitGrid2(fxastlist[0] as FixedAssets);
             }
         }
         private void InitGrid2(FixedAssets obj)

@@ -653,7 +653,7 @@ namespace Cost.BsnsDAL
                 System.Reflection.PropertyInfo pyinfo = tp.GetProperty(fkcol[count],
                                     System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
                 object outer = pyinfo.GetValue(fkobj, null);
-                retobj = getFkValue(fkhash ,outer, fkcol, count + 1);
+                retobj = outer == null ? null : getFkValue(fkhash ,outer, fkcol, count + 1);
             }
             return retobj;
         }

@@ -257,8 +257,9 @@ namespace Cost.HtmlInitDAL {
             Type t = Assembly.Load(InitModel).GetType(InitData);
 
             IActionTemplate iact = DBFactory.CreateAction();
+            try {
             System.Collections.IList list = (System.Collections.IList)(object)(iact).List(t);
-            Type newtype = list[0].GetType();
+            Type newtype = t;
             PropertyInfo pidis = newtype.GetProperty(fkdis);
             PropertyInfo pivals = newtype.GetProperty(fkValStr);
             foreach (object o in list) {
@@ -271,7 +272,9 @@ namespace Cost.HtmlInitDAL {
                 element.AppendChild(helex);
                 
             }
+            } finally {
             iact.closeSession();
+            }
 
         }
 

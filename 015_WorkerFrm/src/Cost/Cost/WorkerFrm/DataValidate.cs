@@ -41,6 +41,8 @@ namespace Cost.WorkerFrm
             string bllname = dateendele.GetAttribute("InitModel");
 
             IActionTemplate action = DBFactory.CreateAction();
+            try
+            {
             Worker wkmodel = (Worker)action.Load(Assembly.Load(bllname).CreateInstance(modelname).GetType(), int.Parse(workid));
 
            DateTime vsdate = DateTime.Parse(vstart);
@@ -63,7 +65,7 @@ namespace Cost.WorkerFrm
                         return;
                     }
 
-                    if(stdate1.CompareTo(vedate)<=0&&endate2.CompareTo(vedate)>=0)
+                    if(stdate1.CompareTo(vedate)<=0&&endate2.CompareTo(vsdate)>=0)
                     {
                         valimodel.errmsg = "结束时间与该工人已有记录有冲突";
                         valimodel.valflag = false;
@@ -91,7 +93,7 @@ namespace Cost.WorkerFrm
                       return;
                   }
 
-                  if (stdate1.CompareTo(vedate) <= 0 && endate2.CompareTo(vedate) >= 0)
+                  if (stdate1.CompareTo(vedate) <= 0 && endate2.CompareTo(vsdate) >= 0)
                   {
                       valimodel.errmsg = "结束时间与该工人已有记录有冲突";
                       valimodel.valflag = false;
@@ -100,7 +102,11 @@ namespace Cost.WorkerFrm
                   }
               }
             }
+            }
+            finally
+            {
             action.closeSession();
+            }
     }
         /// <summary>
         /// 表格多行录入时，检查该工人在其他行的时间是否冲突
@@ -169,7 +175,7 @@ namespace Cost.WorkerFrm
                         return false;
                     }
 
-                    if (dtstart.CompareTo(vedate) <= 0 && dtenbd.CompareTo(vedate) >= 0)
+                    if (dtstart.CompareTo(vedate) <= 0 && dtenbd.CompareTo(vsdate) >= 0)
                     {
                         valimodel.errmsg = "结束时间与该工人第" + rownum + "行已有记录有冲突";
                         valimodel.valflag = false;
