@@ -33,7 +33,7 @@ namespace Cost.Tests
         public void SessionFactory_MapsEveryModelAssembly()
         {
             TestDb.Reset();
-            Assert.NotNull(Sessions.Factory); // Sessions 吞掉异常: 映射出错时为 null
+            Assert.NotNull(Sessions.Factory); // 映射出错时 Sessions.Factory 抛出该异常
             Assert.Equal(new[] { "Cost.Model.ExtenFctn", "Cost.Model.Fctn", "Cost.Model.FinanceFctn", "Cost.Model.FixAssetsFctn",
                 "Cost.Model.MachineFctn", "Cost.Model.MaterialFctn", "Cost.Model.WorkerFctn" }, UtilityStore.ModelList.OrderBy(s => s));
             IActionTemplate iact = DBFactory.CreateAction();
@@ -48,6 +48,26 @@ namespace Cost.Tests
                 }
             }
             iact.closeSession();
+        }
+
+        [Fact]
+        public void Entities_EqualAndHashOnlyWithTheSameId()
+        {
+            TestDb.Reset();
+            foreach (string asm in UtilityStore.ModelList)
+                foreach (string cls in MappedClasses(Assembly.Load(asm)))
+                {
+                    System.Type t = Assembly.Load(asm).GetType(cls);
+                    PropertyInfo id = t.GetProperty(Sessions.Factory.GetClassMetadata(cls).IdentifierPropertyName);
+                    object a = System.Activator.CreateInstance(t), b = System.Activator.CreateInstance(t);
+                    id.SetValue(a, 1, null);
+                    id.SetValue(b, 2, null);
+                    Assert.False(a.Equals(b), cls);
+                    Assert.Equal(2, new HashSet<object> { a, b }.Count);
+                    id.SetValue(b, 1, null);
+                    Assert.True(a.Equals(b), cls);
+                    Assert.Equal(a.GetHashCode(), b.GetHashCode());
+                }
         }
 
         static void SaveAll(params object[] objs) { DBFactory.CreateAction().Save(objs.ToList()); }

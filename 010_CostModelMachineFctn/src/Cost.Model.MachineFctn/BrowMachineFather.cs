@@ -162,7 +162,7 @@ namespace Cost.Model.MachineFctn
         
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _bwmcnf_id.GetHashCode();
         }
         #endregion
     }

@@ -132,7 +132,7 @@ namespace Cost.Model.MachineFctn
         
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _bwmcns_id.GetHashCode();
         }
         #endregion
     }

@@ -118,7 +118,7 @@ namespace Cost.Model.MachineFctn
         
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _machine_id.GetHashCode();
         }
         #endregion
     }

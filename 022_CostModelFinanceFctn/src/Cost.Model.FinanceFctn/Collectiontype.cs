@@ -47,7 +47,7 @@ namespace Cost.Model.FinanceFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _clcttp_id.GetHashCode();
         }
 
         #endregion

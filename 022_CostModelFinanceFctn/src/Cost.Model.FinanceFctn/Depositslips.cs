@@ -72,7 +72,7 @@ namespace Cost.Model.FinanceFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _dtsp_id.GetHashCode();
         }
 
         #endregion

@@ -55,7 +55,7 @@ namespace Cost.Model.FinanceFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _otexpstp_id.GetHashCode();
         }
 
         #endregion

@@ -132,7 +132,7 @@ namespace Cost.Model.FinanceFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _otexps_id.GetHashCode();
         }
 
         #endregion

@@ -108,7 +108,7 @@ namespace Cost.Model.FinanceFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _spy_id.GetHashCode();
         }
 
         #endregion

@@ -110,7 +110,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _material_id.GetHashCode();
         }
 
         #endregion

@@ -53,7 +53,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _mtrbrkf_id.GetHashCode();
         }
 
         #endregion

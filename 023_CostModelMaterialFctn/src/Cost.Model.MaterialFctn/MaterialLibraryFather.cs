@@ -53,7 +53,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _mtrlbrf_id.GetHashCode();
         }
 
         #endregion

@@ -83,7 +83,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _mtrlbrson_id.GetHashCode();
         }
 
         #endregion

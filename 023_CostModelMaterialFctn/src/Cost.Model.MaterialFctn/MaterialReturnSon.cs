@@ -95,7 +95,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _mtrrtson_id.GetHashCode();
         }
 
         #endregion

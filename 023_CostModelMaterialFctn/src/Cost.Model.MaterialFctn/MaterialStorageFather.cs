@@ -102,7 +102,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _mtrsgf_id.GetHashCode();
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _materialtype_id.GetHashCode();
         }
 
         #endregion

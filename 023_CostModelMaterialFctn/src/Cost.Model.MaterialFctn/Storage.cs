@@ -73,7 +73,7 @@ namespace Cost.Model.MaterialFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _storage_id.GetHashCode();
         }
 
         #endregion

@@ -89,7 +89,7 @@ namespace Cost.Model.FixAssetsFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _dptfa_id.GetHashCode();
         }
 
         #endregion

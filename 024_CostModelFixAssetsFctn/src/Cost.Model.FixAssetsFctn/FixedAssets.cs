@@ -92,7 +92,7 @@ namespace Cost.Model.FixAssetsFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _fixast_id.GetHashCode();
         }
 
         #endregion

@@ -120,7 +120,7 @@ namespace Cost.Model.FixAssetsFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _pcsfa_id.GetHashCode();
         }
 
         #endregion

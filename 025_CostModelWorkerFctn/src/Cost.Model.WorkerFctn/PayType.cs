@@ -47,7 +47,7 @@ namespace Cost.Model.WorkerFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _paytp_id.GetHashCode();
         }
 
         #endregion

@@ -133,7 +133,7 @@ namespace Cost.Model.WorkerFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _wk_id.GetHashCode();
         }
 
         #endregion

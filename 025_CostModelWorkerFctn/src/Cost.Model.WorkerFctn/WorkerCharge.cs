@@ -65,7 +65,7 @@ namespace Cost.Model.WorkerFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _wkcng_id.GetHashCode();
         }
 
         #endregion

@@ -71,7 +71,7 @@ namespace Cost.Model.WorkerFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _wlod_id.GetHashCode();
         }
 
         #endregion

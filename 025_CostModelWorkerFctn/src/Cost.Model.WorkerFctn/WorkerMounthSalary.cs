@@ -89,7 +89,7 @@ namespace Cost.Model.WorkerFctn
 
         public override int GetHashCode()
         {
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _wkMsly_id.GetHashCode();
         }
 
         #endregion

@@ -136,6 +136,7 @@ namespace Cost.Model.Fctn
 			// type is loosely equivalent to the combination of namespace and object name
 			System.Type objType = this.GetType() ; 
 			hashCode += objType.FullName.GetHashCode() ;
+			hashCode += _hox_id.GetHashCode() ;
 
 			return hashCode ;
 		}

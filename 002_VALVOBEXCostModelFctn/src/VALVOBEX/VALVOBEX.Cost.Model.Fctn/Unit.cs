@@ -174,6 +174,7 @@ namespace Cost.Model.Fctn
 			// type is loosely equivalent to the combination of namespace and object name
 			System.Type objType = this.GetType() ; 
 			hashCode += objType.FullName.GetHashCode() ;
+			hashCode += _unit_id.GetHashCode() ;
 
 			return hashCode ;
 		}

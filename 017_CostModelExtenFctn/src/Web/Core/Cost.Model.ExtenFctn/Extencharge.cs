@@ -108,7 +108,7 @@ namespace Cost.Model.ExtenFctn
         public override int GetHashCode()
         {
 
-            return this.GetType().FullName.GetHashCode();
+            return this.GetType().FullName.GetHashCode() + _etcng_id.GetHashCode();
 
         }
 

@@ -230,7 +230,7 @@ namespace Cost.Model.ExtenFctn
         public override int GetHashCode()
         {
             
-                return this.GetType().FullName.GetHashCode();
+                return this.GetType().FullName.GetHashCode() + _etdoc_id.GetHashCode();
             
         }
 

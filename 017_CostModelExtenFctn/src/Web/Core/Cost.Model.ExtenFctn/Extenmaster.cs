@@ -120,7 +120,7 @@ namespace Cost.Model.ExtenFctn
         public override int GetHashCode()
         {
             
-                return this.GetType().FullName.GetHashCode();
+                return this.GetType().FullName.GetHashCode() + _etmst_id.GetHashCode();
             
         }
 

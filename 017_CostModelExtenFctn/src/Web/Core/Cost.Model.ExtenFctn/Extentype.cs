@@ -84,7 +84,7 @@ namespace Cost.Model.ExtenFctn
         public override int GetHashCode()
         {
             
-                return this.GetType().FullName.GetHashCode();
+                return this.GetType().FullName.GetHashCode() + _ettype_id.GetHashCode();
             
         }
 
