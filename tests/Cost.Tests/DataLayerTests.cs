@@ -8,10 +8,10 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Threading;
 using System.Xml;
-using Cost.DBDAL;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Cost.DBDAL;
 using Cost.Enum;
 using Cost.Factory;
 using Cost.IDAL;
@@ -229,8 +229,8 @@ namespace Cost.Tests
             try
             {
                 // 如 DbuDAL.DataUpdate: 先在新库建表, 再导入
-                List<string> schema = sql.SqlReaderGetString("select sql from sqlite_master where type='table' and name <> 'sqlite_sequence'", ConnEnum.Systmpt, 0).Select(r => r[0]).ToList();
-                Assert.True(sql.ExecuteNoQueryList(schema, ConnEnum.Sysnew));
+                Func<ConnEnum, List<string>> schema = c => sql.SqlReaderGetString("select sql from sqlite_master where type='table' and name <> 'sqlite_sequence'", c, 0).Select(r => r[0]).ToList();
+                Assert.True(sql.ExecuteNoQueryList(schema(ConnEnum.Systmpt), ConnEnum.Sysnew));
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");   // 小数点为逗号
                 Assert.True(sql.TranslateData(ConnEnum.Systmpt, ConnEnum.Sysnew));
                 Assert.Equal(new[] { "O'Neil 公司" }, sql.SqlReaderGetString("select splr_name from Supplier", ConnEnum.Sysnew, 0).Select(r => r[0]));
@@ -240,7 +240,7 @@ namespace Cost.Tests
 
                 // 二进制列 (只读库的导入模板) 原样拷贝
                 sql.CreateNewDB(tmp + "2");
-                Assert.True(sql.ExecuteNoQueryList(sql.SqlReaderGetString("select sql from sqlite_master where type='table' and name <> 'sqlite_sequence'", ConnEnum.Sysread, 0).Select(r => r[0]).ToList(), ConnEnum.Sysnew));
+                Assert.True(sql.ExecuteNoQueryList(schema(ConnEnum.Sysread), ConnEnum.Sysnew));
                 Assert.True(sql.TranslateData(ConnEnum.Sysread, ConnEnum.Sysnew));
                 string blobs = "select hex(tp_data) from template order by 1";
                 Assert.Equal(sql.SqlReaderGetString(blobs, ConnEnum.Sysread, 0).Select(r => r[0]), sql.SqlReaderGetString(blobs, ConnEnum.Sysnew, 0).Select(r => r[0]));
