@@ -25,7 +25,7 @@ namespace Cost.Tests
 
         static string Data(string file)
         {
-            return File.ReadAllText(Path.Combine(Application.StartupPath, "../027_Cost/data/" + file));
+            return File.ReadAllText(Path.Combine(Application.StartupPath, "../src/Cost/data/" + file));
         }
 
         [Fact]

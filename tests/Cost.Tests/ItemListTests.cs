@@ -89,7 +89,7 @@ namespace Cost.Tests
                     f.Show();
                     Assert.False(Ctl<Button>(f, "btnimport").Visible || Ctl<Button>(f, "btntemplate").Visible);
                 }
-                byte[] stored = File.ReadAllBytes(Path.Combine(Application.StartupPath, "../027_Cost/data/template/supplier.xls"));
+                byte[] stored = File.ReadAllBytes(Path.Combine(Application.StartupPath, "../src/Cost/data/template/supplier.xls"));
                 Assert.Equal(stored, File.ReadAllBytes(path));
             }
             finally

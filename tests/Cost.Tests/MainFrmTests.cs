@@ -29,7 +29,7 @@ namespace Cost.Tests
         internal static MainFrm Open(params object[] saved)
         {
             TestDb.Reset();
-            string sql = File.ReadAllText(Path.Combine(Application.StartupPath, "../027_Cost/data/dbdll.sql"));
+            string sql = File.ReadAllText(Path.Combine(Application.StartupPath, "../src/Cost/data/dbdll.sql"));
             Assert.True(DBFactory.CreateSqliteTemplate().ExecuteNoQuery(sql, ConnEnum.UserProject));
             IActionTemplate act = DBFactory.CreateAction();
             foreach (object o in saved) act.Save(o);
