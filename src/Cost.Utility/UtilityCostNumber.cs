@@ -21,8 +21,8 @@ namespace Cost.Utility
                     {
                         if (_costnumbercfg == null)
                         {
-                            string neu = UtilityMySetting.GetSettings("costnumber");
-                            string xstr = UtilityHtmlOrXmlFace.GetSysettingStr(neu);
+                            string keyname = UtilityMySetting.GetSettings("costnumber");
+                            string xstr = UtilityHtmlOrXmlFace.GetSysettingStr(keyname);
                             TextReader tr = new StringReader(xstr);
                             _costnumbercfg = XElement.Load(tr);
                         }
@@ -33,56 +33,55 @@ namespace Cost.Utility
         }
         public static Number GetNumberModel(string modelname)
         {
-            var vsv = CostNumberCfg.Elements("numitem").Where(ele => ele.Attribute("value").Value == modelname).First();
-            string connstr = vsv.Element("connstr").Attribute("value") != null ? vsv.Element("connstr").Attribute("value").Value : "";
+            var numitem = CostNumberCfg.Elements("numitem").Where(ele => ele.Attribute("value").Value == modelname).First();
+            string connstr = numitem.Element("connstr").Attribute("value") != null ? numitem.Element("connstr").Attribute("value").Value : "";
             Number numb = new Number{connstr = connstr,
-                                                                    regulars = CreateRegular(vsv.Element("regular")) };
+                                                                    regulars = CreateRegular(numitem.Element("regular")) };
             return numb;
         }
         private static List<Regular> CreateRegular(XElement regularele)
         {
-            var vsv = from item in regularele.Elements("member")
+            var regulars = from item in regularele.Elements("member")
                      select new Regular() { type = item.Attribute("type").Value, 
                                                                     position = int.Parse(item.Attribute("position").Value), 
                                                                     value = item.Attribute("value") != null ? item.Attribute("value").Value : ""};
-            var vvs = vsv.ToList();
-            IComparer<Regular> retu = CompareFactory.ReqularCompare();
-            vvs.Sort(retu);
-            return vvs;
+            var regularlist = regulars.ToList();
+            regularlist.Sort(CompareFactory.ReqularCompare());
+            return regularlist;
         }
        
         public static void GetNumList(Hashtable hash)
         {
-            var vsv = CostNumberCfg.Elements("numitem").GetEnumerator();
-            while (vsv.MoveNext())
+            var numitems = CostNumberCfg.Elements("numitem").GetEnumerator();
+            while (numitems.MoveNext())
             {
                 string[] s = new string[2];
-                s[0] = vsv.Current.Attribute("value").Value;
-                s[1] = vsv.Current.Attribute("group").Value;
-                hash.Add(vsv.Current.Attribute("name").Value, s);
+                s[0] = numitems.Current.Attribute("value").Value;
+                s[1] = numitems.Current.Attribute("group").Value;
+                hash.Add(numitems.Current.Attribute("name").Value, s);
             }
         }
         public static void SaveNumber(Number numb, string modelname)
         {
-            XElement xstr = CostNumberCfg;
-            var vsv = xstr.Elements("numitem").Where(ele => ele.Attribute("value").Value == modelname).First();
+            XElement numbercfg = CostNumberCfg;
+            var numitem = numbercfg.Elements("numitem").Where(ele => ele.Attribute("value").Value == modelname).First();
 
             string connstr = numb.connstr.ToString();
-            vsv.Element("connstr").Attribute("value").Value = connstr;
-            XElement xple = vsv.Element("regular");
-            xple.RemoveNodes();
-            foreach (Regular rgum in numb.regulars)
+            numitem.Element("connstr").Attribute("value").Value = connstr;
+            XElement regularele = numitem.Element("regular");
+            regularele.RemoveNodes();
+            foreach (Regular regular in numb.regulars)
             {
-                XElement xGurl = new XElement("member", new XAttribute("type", rgum.type),
-                                                                                    new XAttribute("position", rgum.position),
-                                                                                    new XAttribute("value", rgum.value));
-                xple.Add(xGurl);
+                XElement member = new XElement("member", new XAttribute("type", regular.type),
+                                                                                    new XAttribute("position", regular.position),
+                                                                                    new XAttribute("value", regular.value));
+                regularele.Add(member);
             }
 
             {
-                string neu = UtilityMySetting.GetSettings("costnumber");
-                string orggroup = xstr.ToString();
-                UtilityHtmlOrXmlFace.UpdateSysettingStr(neu, orggroup);
+                string keyname = UtilityMySetting.GetSettings("costnumber");
+                string orggroup = numbercfg.ToString();
+                UtilityHtmlOrXmlFace.UpdateSysettingStr(keyname, orggroup);
                 _costnumbercfg = null;
             }
         }
