@@ -43,10 +43,8 @@ namespace Cost.Utility
                 File.SetLastWriteTime(cbssaveFileName, DateTime.Now);
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var tmpp = ex.Message;
-
                 return false;
             }
         }
