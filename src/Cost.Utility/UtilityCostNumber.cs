@@ -46,7 +46,7 @@ namespace Cost.Utility
                                                                     position = int.Parse(item.Attribute("position").Value), 
                                                                     value = item.Attribute("value") != null ? item.Attribute("value").Value : ""};
             var regularlist = regulars.ToList();
-            regularlist.Sort(CompareFactory.ReqularCompare());
+            regularlist.Sort(CompareFactory.RegularCompare());
             return regularlist;
         }
        

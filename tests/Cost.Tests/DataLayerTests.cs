@@ -261,7 +261,7 @@ namespace Cost.Tests
             menus.Sort(CompareFactory.MenuCompare());
             Assert.Equal(new[] { 1, 2, 3 }, menus.Select(m => m.position));
             List<Regular> regs = new List<Regular> { new Regular { position = 2 }, new Regular { position = 0 }, new Regular { position = 1 } };
-            regs.Sort(CompareFactory.ReqularCompare());
+            regs.Sort(CompareFactory.RegularCompare());
             Assert.Equal(new[] { 0, 1, 2 }, regs.Select(r => r.position));
         }
 

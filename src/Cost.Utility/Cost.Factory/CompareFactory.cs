@@ -24,7 +24,7 @@ namespace Cost.Factory
         }
 
 
-        public static IComparer<Regular> ReqularCompare()
+        public static IComparer<Regular> RegularCompare()
         {
             string ClassNamespace = cmpstr + ".RegularCompare";
             IComparer<Regular> rc = (IComparer<Regular>)Assembly.Load(cmpstr).CreateInstance(ClassNamespace);
