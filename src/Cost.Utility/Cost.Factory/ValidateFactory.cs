@@ -12,13 +12,13 @@ namespace Cost.Factory
 		public static IValidate CreateVaildate(ValidateEnum vldenum)
 		{
 			string ClassNamespace=vldenum.ToString();
-            Object objType = validatehash[ClassNamespace];
-            if (objType == null)
+            Object validator = validatehash[ClassNamespace];
+            if (validator == null)
 			{
-				objType=Assembly.Load(vldstr).CreateInstance(vldstr+"."+ClassNamespace);
-                validatehash.Add(ClassNamespace, objType);
+				validator=Assembly.Load(vldstr).CreateInstance(vldstr+"."+ClassNamespace);
+                validatehash.Add(ClassNamespace, validator);
             }
-    		return (IValidate)objType;
+    		return (IValidate)validator;
 		}
         
         private static Hashtable validatehash=new Hashtable();
