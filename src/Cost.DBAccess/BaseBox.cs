@@ -93,24 +93,24 @@ namespace Cost.DBAccess
                         break;
                 }
                 Type ptype = pyInfo.PropertyType;
-                bool b = pyVal == "" ? true : false;
+                bool isEmpty = pyVal == "";
                 switch (ptype.Name)
                 {
                     case "String":
-                        if (b)
+                        if (isEmpty)
                         {
                             pyVal = null;
                         }
                         break;
                     case "Int32":
-                        if (b)
+                        if (isEmpty)
                         {
                             pyVal = "0"; //本方法中可以直接返回null,但是由于我们从DAL中得到的查询对象集合中，相关对象即便没有也应该有对象类
                             //实例，只是没有属性值而已。
                         }
                         break;
                     case "Decimal":
-                        if (b)
+                        if (isEmpty)
                         {
                             pyVal = "0";
                         }
