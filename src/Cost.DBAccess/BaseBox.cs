@@ -87,7 +87,7 @@ namespace Cost.DBAccess
                         dealfkform(pyInfo, entity, helement, pyVal);
                         return;
                     case "fkmultform":
-                        dealfkmutform(pyInfo, entity, helement, pyVal);
+                        dealfkmultform(pyInfo, entity, helement, pyVal);
                         return;
                     default:
                         break;
@@ -184,7 +184,7 @@ namespace Cost.DBAccess
         /// <param name="entity"></param>
         /// <param name="fkelele"></param>
         /// <param name="seleleval"></param>
-        private void dealfkmutform(PropertyInfo pyInfo, object entity, HtmlElement fkelele, string seleleval)
+        private void dealfkmultform(PropertyInfo pyInfo, object entity, HtmlElement fkelele, string seleleval)
         {
             string fksave = fkelele.GetAttribute("fksave");
             string[] savearr = fksave.Split('|');
