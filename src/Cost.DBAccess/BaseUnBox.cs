@@ -44,14 +44,14 @@ namespace Cost.DBAccess
                     {
                         propertypath = eleid.Substring(0, l);  //Order
                     }
-                    object a = ht[propertypath];
-                    if (a == null)
+                    object pyobj = ht[propertypath];
+                    if (pyobj == null)
                     {
                         PropertyInfo py = t.GetProperty(propertypath, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
                         ht.Add(propertypath, py);
-                        a = py;
+                        pyobj = py;
                     }
-                    SetVal(ele, (PropertyInfo)a, entity, hdoc);
+                    SetVal(ele, (PropertyInfo)pyobj, entity, hdoc);
                 }
                 i++;
             }
