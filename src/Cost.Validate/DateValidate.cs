@@ -27,8 +27,8 @@ namespace Cost.Validate
                 {
                     DateTime dtStart = DateTime.Parse(startdate);
                     DateTime dtEnd=DateTime.Parse(enddate);
-                    TimeSpan vitaspatspan=dtEnd.Subtract(dtStart);
-                    if (vitaspatspan.Days < 0)
+                    TimeSpan span=dtEnd.Subtract(dtStart);
+                    if (span.Days < 0)
                     {
                         valimodel.errmsg = "开始日期不能大于结束日期";
                         valimodel.valflag = false;
