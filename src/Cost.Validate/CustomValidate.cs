@@ -16,9 +16,8 @@ namespace Cost.Validate
             if (datamethod != "")
             {
                 string[] strcmd = datamethod.Split(',');
-                object objddl = UtilityStore.GetFctnAssembly(strcmd[0]).CreateInstance(strcmd[1]);
-                IValidate ddl = (IValidate)objddl;
-                ddl.Validate(hdoc, hele, valimodel);
+                IValidate validate = (IValidate)UtilityStore.GetFctnAssembly(strcmd[0]).CreateInstance(strcmd[1]);
+                validate.Validate(hdoc, hele, valimodel);
             }
         }
 

@@ -30,9 +30,8 @@ namespace Cost.Validate
                     string InitData = hele.GetAttribute("InitData");
                     string InitModel = hele.GetAttribute("InitModel");
                     IActionTemplate action = DBFactory.CreateAction();
-                    Assembly asmList = Assembly.Load(InitModel);
-                    Type type1 = asmList.GetType(InitData);
-                    ICriteriaTemplate criteria = action.CreateCriteria(type1);
+                    Type type = Assembly.Load(InitModel).GetType(InitData);
+                    ICriteriaTemplate criteria = action.CreateCriteria(type);
                     value = "%" + value + "%";
                     criteria.AddExpression(fkptn, value, EnurmSymble.Like);
                     IList list = criteria.List();
