@@ -258,10 +258,9 @@ namespace Cost.HtmlInitDAL {
 
             IActionTemplate iact = DBFactory.CreateAction();
             try {
-            System.Collections.IList list = (System.Collections.IList)(object)(iact).List(t);
-            Type newtype = t;
-            PropertyInfo pidis = newtype.GetProperty(fkdis);
-            PropertyInfo pivals = newtype.GetProperty(fkValStr);
+            IList list = iact.List(t);
+            PropertyInfo pidis = t.GetProperty(fkdis);
+            PropertyInfo pivals = t.GetProperty(fkValStr);
             foreach (object o in list) {
                 string dis = pidis.GetValue(o, null).ToString();
                 string vals = pivals.GetValue(o, null).ToString();
