@@ -76,10 +76,10 @@ namespace Cost.HtmlInitDAL {
 
             System.Collections.ArrayList tmpadd = new ArrayList();
 
-            foreach (Grid.GridRow stvi in gridx.Rows) {
+            foreach (Grid.GridRow grdrow in gridx.Rows) {
 
-                if (gridx[stvi.Index, 0].View is SourceGrid.Cells.Views.Header) {
-                    _colheadcount = stvi.Index;
+                if (gridx[grdrow.Index, 0].View is SourceGrid.Cells.Views.Header) {
+                    _colheadcount = grdrow.Index;
                     break;
                 }
             }
@@ -183,8 +183,8 @@ namespace Cost.HtmlInitDAL {
 
             int fkdispos = getCellposition(gridx, fkdisstr);
             object pkval = gridx[rowposition, idposition].Value;
-            object dis1 = gridx[rowposition, fkdispos].Value;
-            _hele.SetAttribute(fkdisarry[0], dis1.ToString());
+            object dis = gridx[rowposition, fkdispos].Value;
+            _hele.SetAttribute(fkdisarry[0], dis.ToString());
             _hele.SetAttribute(fkvalarry[0], pkval.ToString());
 
         }

@@ -130,9 +130,9 @@ namespace Cost.HtmlInitDAL {
         private void InitColumnCmbx() {
             System.Collections.ArrayList tmpadd = new ArrayList();
 
-            foreach (SourceGrid.Grid.GridRow stvi in gridx.Rows) {
-                if (gridx[stvi.Index, 0].View is SourceGrid.Cells.Views.Header) {
-                    _colheadcount = stvi.Index;
+            foreach (SourceGrid.Grid.GridRow grdrow in gridx.Rows) {
+                if (gridx[grdrow.Index, 0].View is SourceGrid.Cells.Views.Header) {
+                    _colheadcount = grdrow.Index;
                     break;
                 }
             }
