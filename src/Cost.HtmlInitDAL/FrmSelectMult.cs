@@ -53,9 +53,7 @@ namespace Cost.HtmlInitDAL {
             cdbc.grid1clck += new EventHandler(cdbc_grid1clck);
 
 
-            var endcoloum = item.Elements("coloumcollection").GetEnumerator();
-            while (endcoloum.MoveNext()) {
-                System.Xml.Linq.XElement col = endcoloum.Current;
+            foreach (System.Xml.Linq.XElement col in item.Elements("coloumcollection")) {
                 string[] assemb = col.Attribute("type").Value.Split(',');
                 _menucfg.modelassembly = assemb[0];
                 _menucfg.assembly = assemb[1];
