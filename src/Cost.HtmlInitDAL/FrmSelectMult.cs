@@ -53,9 +53,7 @@ namespace Cost.HtmlInitDAL {
             cdbc.grid1clck += new EventHandler(cdbc_grid1clck);
 
 
-            var endcoloum = item.Elements("coloumcollection").GetEnumerator();
-            while (endcoloum.MoveNext()) {
-                System.Xml.Linq.XElement col = endcoloum.Current;
+            foreach (System.Xml.Linq.XElement col in item.Elements("coloumcollection")) {
                 string[] assemb = col.Attribute("type").Value.Split(',');
                 _menucfg.modelassembly = assemb[0];
                 _menucfg.assembly = assemb[1];
@@ -130,9 +128,9 @@ namespace Cost.HtmlInitDAL {
         private void InitColumnCmbx() {
             System.Collections.ArrayList tmpadd = new ArrayList();
 
-            foreach (SourceGrid.Grid.GridRow stvi in gridx.Rows) {
-                if (gridx[stvi.Index, 0].View is SourceGrid.Cells.Views.Header) {
-                    _colheadcount = stvi.Index;
+            foreach (SourceGrid.Grid.GridRow grdrow in gridx.Rows) {
+                if (gridx[grdrow.Index, 0].View is SourceGrid.Cells.Views.Header) {
+                    _colheadcount = grdrow.Index;
                     break;
                 }
             }
