@@ -1,5 +1,5 @@
 /*****************************************************
- * File Name:  Extendocument
+ * File Name:  ExtenDocument
  * Create Date： 2008.12.19
  * 
  * Description:  变更管理

@@ -1,5 +1,5 @@
 /*****************************************************
- * File Name:  Extencharge
+ * File Name:  ExtenCharge
  * Create Date： 2008.12.19
  * 
  * Description:  变更费用

@@ -1,5 +1,5 @@
 /*****************************************************
- * File Name:  Extenmaster
+ * File Name:  ExtenMaster
  * Create Date： 2008.12.19
  * 
  * Description:  委托单位

@@ -1,5 +1,5 @@
 /*****************************************************
- * File Name:  Extentype
+ * File Name:  ExtenType
  * Create Date： 2008.12.19
  * 
  * Description:  工作类型
