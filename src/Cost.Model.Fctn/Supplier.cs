@@ -277,7 +277,7 @@ namespace Cost.Model.Fctn
 		public override bool Equals( object obj )
 		{
 			// if the references are the same, objects are obviously identical
-				if((object)this == obj)
+				if(this == obj)
 				return(true);
 
 			// if the other object is null OR if its type doesn't match
