@@ -43,9 +43,8 @@ namespace Cost.DBDAL
                 }
                 trans.Commit();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string svMessage=e.Message;
                 trans.Rollback();
 
                 throw new Exception("删除出错!");

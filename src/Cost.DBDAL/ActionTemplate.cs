@@ -138,9 +138,8 @@ namespace Cost.DBDAL
                 ISession OpenSession = GetSession();
                 return OpenSession.Load(type, id);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s = e.Message;
                 return null;
             }
         }
@@ -176,9 +175,8 @@ namespace Cost.DBDAL
                 IQuery queryAll = OpenSession.CreateQuery("from " + type.ToString());
                 return queryAll.List();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s= e.Message;
                 return null;
             }
         }

@@ -49,10 +49,8 @@ namespace Cost.DBDAL
                                 }
                                 _factory = Conf.BuildSessionFactory();
                             }
-                            catch (Exception e)
+                            catch (Exception)
                             {
-                                string er = e.StackTrace;
-                                string ey = e.Message;
                                 throw;
                             }
                         }
@@ -114,10 +112,8 @@ namespace Cost.DBDAL
 
                                 _conn.ConnectionString = csb.ToString();
                             }
-                            catch(Exception e)
+                            catch(Exception)
                             {
-                                string ee=e.StackTrace;
-                                string eee=e.Message;
                             }
                         }
                     }

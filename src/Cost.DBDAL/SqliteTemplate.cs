@@ -49,9 +49,8 @@ namespace Cost.DBDAL
                 }
                 sr.Close();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s = e.Message;
                 strlist = null;
             }
             finally
@@ -77,9 +76,8 @@ namespace Cost.DBDAL
                 trans.Commit();
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s = e.Message;
                 trans.Rollback();
                 return false;
             }
@@ -117,9 +115,8 @@ namespace Cost.DBDAL
                 trans.Commit();
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string ss = e.Message;
                 trans.Rollback();
                 return false;
             }
@@ -178,9 +175,8 @@ namespace Cost.DBDAL
                     GetInsertSql(tablename, cmd, list);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s = e.Message;
                 list = null;
             }
             finally

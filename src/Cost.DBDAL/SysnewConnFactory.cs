@@ -49,10 +49,8 @@ namespace Cost.DBDAL
 
                                 _conn.ConnectionString = csb.ToString();
                             }
-                            catch (Exception e)
+                            catch (Exception)
                             {
-                                string des = e.StackTrace;
-                                string dee=e.Message;
                             }
                         }
                     }

@@ -33,10 +33,8 @@ namespace Cost.DBDAL
 
                                 _conn.ConnectionString = csb.ToString();
                             }
-                            catch (Exception e)
+                            catch (Exception)
                             {
-                                string exx = e.StackTrace;
-                                string eee=e.Message;
                             }
                         }
                     }
