@@ -151,13 +151,13 @@ namespace Cost.DBDAL
         #region private
 
         //向指定连接中导入源数据库的表
-        private IList<string> GetInsertSql(ConnEnum conn)
+        private IList<string> GetInsertSql(ConnEnum conntype)
         {
-            SQLiteConnection conn2 = ConnFactory.CreateConnection(conn);
+            SQLiteConnection conn = ConnFactory.CreateConnection(conntype);
 
             IList<string> list = new List<string>();
-            conn2.Open();
-            SQLiteCommand cmd = conn2.CreateCommand();
+            conn.Open();
+            SQLiteCommand cmd = conn.CreateCommand();
             try
             {
 
@@ -182,7 +182,7 @@ namespace Cost.DBDAL
             finally
             {
                 cmd.Dispose();
-                conn2.Close();
+                conn.Close();
             }
             return list;
         }
@@ -198,23 +198,23 @@ namespace Cost.DBDAL
             StringBuilder valuesbuilder = new StringBuilder();
             StringBuilder namesbuilder = new StringBuilder();
             string hql2 = "insert into " + tablename + "({0}) values({1})";
-            int s = sr.FieldCount;
+            int fieldCount = sr.FieldCount;
             while (sr.Read())
             {
-                for (int i = 0; i < s; i++)
+                for (int i = 0; i < fieldCount; i++)
                 {
                     string name = sr.GetName(i);
                     object o = sr.GetValue(i);
 
-                    if (i == s - 1)//最后一个不加','
+                    if (i == fieldCount - 1)//最后一个不加','
                     {
                         namesbuilder.Append(name);
                         valuesbuilder.Append(getValStr(o));
                     }
                     else
                     {
-                        namesbuilder.Append(name + ","); ;
-                        valuesbuilder.Append(getValStr(o) + ","); ;
+                        namesbuilder.Append(name + ",");
+                        valuesbuilder.Append(getValStr(o) + ",");
                     }
                 }
                 string tempvals = valuesbuilder.ToString();
