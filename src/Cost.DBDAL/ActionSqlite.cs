@@ -64,15 +64,13 @@ namespace Cost.DBDAL
             cmd.CommandText = hql;
             cmd.Parameters.AddWithValue("@name", keyname);
             SQLiteDataReader sr = cmd.ExecuteReader();
-            string o = null;
+            string content = null;
             if (sr.Read())
-                o = sr.GetString(2);
+                content = sr.GetString(2);
             sr.Close();
 
             conn.Close();
-            if (o != null)
-                return o;
-            return null;
+            return content;
         }
 
 

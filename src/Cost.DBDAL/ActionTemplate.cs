@@ -68,7 +68,6 @@ namespace Cost.DBDAL
         }
         public virtual void Delete(string classname, string idname, object id)
         {
-            string shortclassname = classname.Substring(classname.LastIndexOf('.') + 1);
             string hql = "from " + classname + " where " + idname + " = ?";
             ISession OpenSession = GetSession();
             ITransaction transaction = null;
@@ -146,8 +145,7 @@ namespace Cost.DBDAL
         public virtual object Get(System.Type type, object id)
         {
             ISession OpenSession = GetSession();
-            object obj = OpenSession.Get(type, id);
-            return obj;
+            return OpenSession.Get(type, id);
         }
         public virtual void SaveOrUpdate(object obj)
         {
@@ -191,8 +189,7 @@ namespace Cost.DBDAL
         public virtual ICriteriaTemplate CreateCriteria(Type type)
         {
             ISession OpenSession = GetSession();
-            CriteriaTemplate criteria = new CriteriaTemplate(OpenSession, type);
-            return criteria;
+            return new CriteriaTemplate(OpenSession, type);
         }
         public virtual void closeSession()
         {
