@@ -36,18 +36,18 @@ namespace Cost.DBDAL
         /// <param name="eSymble">比较符号</param>
         public void AddExpression(string propertyName, object value, EnurmSymble eSymble)
         {
-            string ed = eSymble.ToString();
+            string symbol = eSymble.ToString();
             if (value == null)
             {
                 throw new ArgumentNullException("value", "值不能为空");
             }
             PropertyInfo info = CheckProperty(propertyName);
 
-            if (ed == "In" && !(value is object[]))
+            if (symbol == "In" && !(value is object[]))
             {
                 throw new ArgumentException("value", "当使用In操作时，参数必须为数组。");
             }
-            if (ed != "In" && info.PropertyType != value.GetType())
+            if (symbol != "In" && info.PropertyType != value.GetType())
             {
                 try
                 {
@@ -58,7 +58,7 @@ namespace Cost.DBDAL
                     throw new ArgumentException("value", "Value值类型于参数类型不一致。");
                 }
             }
-            switch (ed)
+            switch (symbol)
             {
                 case "Equal":
                     Criteria = Criteria.Add(Expression.Eq(propertyName, value));
