@@ -36,7 +36,7 @@ namespace Cost.BsnsDAL
             TabItem tabItem=null;
 
             this.setTablControlFatherSetting(tabControl);
-            if (FindTab(fatherName, hasFatherTab))
+            if (IsNewTab(fatherName, hasFatherTab))
             {
                 tabItem = new TabItem();
                 DevComponents.DotNetBar.TabControlPanel tcpnl = new DevComponents.DotNetBar.TabControlPanel();
@@ -122,7 +122,7 @@ namespace Cost.BsnsDAL
             hasFatherSonTab.Remove(panelname);
         }
 
-        private bool FindTab(string itemName,Hashtable hasTable)
+        private bool IsNewTab(string itemName,Hashtable hasTable)
         {
             if (hasTable.ContainsKey(itemName))
                 return false;
@@ -138,7 +138,7 @@ namespace Cost.BsnsDAL
         private void createSonTab(Image img,Control contentctl, TabControl tabControl, string itemName, string itemText,string FatherName)
         {
             DevComponents.DotNetBar.TabItem tabItem = null; ;
-            if (this.FindTab(itemName, (Hashtable)hasFatherSonTab[FatherName]))
+            if (this.IsNewTab(itemName, (Hashtable)hasFatherSonTab[FatherName]))
             {
                 tabItem = new TabItem();
                 TabControlPanel tabControlPanel1 = new DevComponents.DotNetBar.TabControlPanel();
