@@ -72,7 +72,6 @@ namespace Cost.BsnsDAL
             }
             else
             {
-                Hashtable sonNames=(Hashtable)hasFatherSonTab[fatherName];
                 tabItem = (TabItem)hasFatherTab[fatherName];
                 TabControl tabControlson = FindSonTablControl(tabItem);
                 createSonTab(img,contentctl, tabControlson, itemName, itemText, fatherName);
@@ -113,7 +112,6 @@ namespace Cost.BsnsDAL
 
         private void tabControl_ControlRemoved(object sender, System.Windows.Forms.ControlEventArgs e)
         {
-            TabControl tabControl = (TabControl)sender;
             TabControlPanel tcp = e.Control as TabControlPanel;
             string panelname = tcp.TabItem.Name;
 
@@ -137,7 +135,7 @@ namespace Cost.BsnsDAL
 
         private void createSonTab(Image img,Control contentctl, TabControl tabControl, string itemName, string itemText,string FatherName)
         {
-            DevComponents.DotNetBar.TabItem tabItem = null; ;
+            DevComponents.DotNetBar.TabItem tabItem = null;
             if (this.IsNewTab(itemName, (Hashtable)hasFatherSonTab[FatherName]))
             {
                 tabItem = new TabItem();
@@ -180,7 +178,6 @@ namespace Cost.BsnsDAL
                 
                 Control.ControlCollection cc= tabItem.AttachedControl.Controls;
 
-                string ctlname = cc[0].Name;
                 if (UtilityFaceForm.IsSelectNew)
                 {
                     cc.RemoveAt(0);
@@ -197,7 +194,6 @@ namespace Cost.BsnsDAL
         private void tabItem_MouseUp(object sender, MouseEventArgs e)
         {
             var tabitem = (TabItem)sender;
-            var tabcollection = ((TabControl)tabitem.Parent.Parent).Tabs;
             int h = tabitem.Parent.Bottom;
             if (e.Y < h)
             {
