@@ -54,43 +54,43 @@ namespace Cost.BsnsDAL
             
         }
 
-        private string getExampleStr(Number nmb,Hashtable cppt)
+        private string getExampleStr(Number nmb,Hashtable segmentTypes)
         {
             StringBuilder sb = new StringBuilder();
-            splitelsit.Clear();
+            splitLengths.Clear();
             string connstr = nmb.connstr;
             IList<Regular> regulars = nmb.regulars;
             int position = 0;
             int lastindex = regulars.Count * 2 - 1;
             foreach (Regular regular in regulars)
             {
-                string res = getRegularValue(regular,position,cppt);
+                string res = getRegularValue(regular,position,segmentTypes);
                 sb.Append(res);
-                splitelsit.Add(res.Length);
+                splitLengths.Add(res.Length);
                 if ((connstr!="")&&(position != lastindex-1))
                 {
                     position++;
                     sb.Append(connstr);
-                    splitelsit.Add(connstr.Length);
-                    cppt.Add(position, "connstr");
+                    splitLengths.Add(connstr.Length);
+                    segmentTypes.Add(position, "connstr");
                 }
                 position++;
             }
             return sb.ToString();
         }
 
-        private string getRegularValue(Regular rgl,int i,Hashtable cppt)
+        private string getRegularValue(Regular rgl,int i,Hashtable segmentTypes)
         {
             string type = rgl.type;
             string val = rgl.value;
             switch (type)
             {
                 case "date":
-                    cppt.Add(i, "date");
+                    segmentTypes.Add(i, "date");
                     val = DateTime.Now.ToString(val);
                     break;
                 case "increase":
-                    cppt.Add(i, "increase");
+                    segmentTypes.Add(i, "increase");
                     _hasincrease = true;
                     int l = val.Length;
                     int v = int.Parse(val);
@@ -99,16 +99,16 @@ namespace Cost.BsnsDAL
                     val = v.ToString("D"+l);
                     break;
                 default:
-                    cppt.Add(i, "fixtext");
+                    segmentTypes.Add(i, "fixtext");
                     break;
 
             }
             return val;
         }
 
-        private List<int> splitelsit = new List<int>();
+        private List<int> splitLengths = new List<int>();
 
-        private bool CompareNum(string[] examples,string[] objs,Hashtable cppt)
+        private bool CompareNum(string[] examples,string[] objs,Hashtable segmentTypes)
         {
             int exl = examples.Length;
             int objl = objs.Length;
@@ -121,9 +121,9 @@ namespace Cost.BsnsDAL
                 string objstr = objs[i];
                 if (egstr.Length != objstr.Length)
                     return false;
-                if (cppt.ContainsKey(i))
+                if (segmentTypes.ContainsKey(i))
                 {
-                    string type = cppt[i].ToString();
+                    string type = segmentTypes[i].ToString();
                     bool isOkey = false;
                     switch (type)
                     {
@@ -147,12 +147,12 @@ namespace Cost.BsnsDAL
 
         
         //比较ID最大的值
-        private void SetMaxNum(string[] objs, Hashtable cppt,Hashtable maxhash)
+        private void SetMaxNum(string[] objs, Hashtable segmentTypes,Hashtable maxhash)
         {
             int l = objs.Length;
             for (int i = 0; i < l; i++)
             {
-                if ((cppt.ContainsKey(i)) && (cppt[i].ToString() == "increase"))
+                if ((segmentTypes.ContainsKey(i)) && (segmentTypes[i].ToString() == "increase"))
                 {
                     int val = int.Parse(objs[i]);
                     if (maxhash.ContainsKey(i))
@@ -185,9 +185,9 @@ namespace Cost.BsnsDAL
                 UtilityCostNumber.SaveNumber(_nmb, _modelname);
                 _isModefy = false;
             }
-            int de =examples.Length;
+            int count =examples.Length;
             StringBuilder sb = new StringBuilder();
-            for(int i=0;i<de;i++)
+            for(int i=0;i<count;i++)
             {
                 sb.Append(examples[i]);
             }
@@ -204,7 +204,7 @@ namespace Cost.BsnsDAL
                 //有连接符
                 int c = 1;
                 int index = position;
-                if (regulars.Count != splitelsit.Count)
+                if (regulars.Count != splitLengths.Count)
                 {
                     c = 2;
                     index = position - position / c;
@@ -218,10 +218,10 @@ namespace Cost.BsnsDAL
 
         private string[] splite(string value)
         {
-            string[] data = new string[splitelsit.Count];
+            string[] data = new string[splitLengths.Count];
             int l = 0;
             int Pos = 0;
-            foreach(int single in splitelsit)
+            foreach(int single in splitLengths)
             {
                 data[l] = value.Substring(Pos,single);
                 Pos += single;
