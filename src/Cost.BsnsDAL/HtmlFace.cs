@@ -20,14 +20,14 @@ namespace Cost.BsnsDAL
 
         public string GetHtmlContent(string keyname)
         {
-            string path = UtilityHtmlOrXmlFace.GetSysreadStr(keyname);
-            return dueConten(path);
+            string html = UtilityHtmlOrXmlFace.GetSysreadStr(keyname);
+            return dueConten(html);
         }
 
         public string GetHtmlModelContent(string keyname)
         {
-            string path = UtilityHtmlOrXmlFace.GetSysreadStr(keyname);
-            return dueModelConten(path);
+            string html = UtilityHtmlOrXmlFace.GetSysreadStr(keyname);
+            return dueModelConten(html);
         }
 
         private string dueConten(string content)
