@@ -31,7 +31,7 @@ namespace Cost.BsnsDAL
         private void CreateDoNetMenuBar(Bar Bar, Delegate myevent)
         {
             if (_menu == null)
-                _menu = Cost.Utility.UtilityMenuCfg.createMenu();;
+                _menu = Cost.Utility.UtilityMenuCfg.createMenu();
 
 
             //读取配置
@@ -41,7 +41,7 @@ namespace Cost.BsnsDAL
             while (enumerator.MoveNext())
             {
                 var buttonItem = new ButtonItem();
-                Cost.Model.Menu menu = (Cost.Model.Menu)enumerator.Current;
+                Cost.Model.Menu menu = enumerator.Current;
                 if (menu.type == "left")
                     continue;
                 if(menu.type != "none")
@@ -69,7 +69,7 @@ namespace Cost.BsnsDAL
         private void CreateDoNetBar(SideBar siderBar, Delegate myevent, Delegate colspanevent)
         {
             if (_menu == null)
-                _menu = Cost.Utility.UtilityMenuCfg.createMenu(); ;
+                _menu = Cost.Utility.UtilityMenuCfg.createMenu();
 
 
             //读取配置
@@ -79,7 +79,7 @@ namespace Cost.BsnsDAL
             while (enumerator.MoveNext())
             {
                 var panel = new SideBarPanelItem();
-                Cost.Model.Menu menu = (Cost.Model.Menu)enumerator.Current;
+                Cost.Model.Menu menu = enumerator.Current;
                 if(menu.type=="none" || menu.type=="top")
                     continue;
                 panel.Click += (EventHandler)(colspanevent);
@@ -128,7 +128,7 @@ namespace Cost.BsnsDAL
             {
                 var menuItem = (ButtonItem)enumerator.Current;
                 menuItem.BeginGroup = false;
-                var name = (menuItem).Name;
+                var name = menuItem.Name;
                 UtilityFaceForm.btnAdd(name.Substring(name.IndexOf('_') + 1), menuItem);
                 menuItem.Click += (EventHandler)(myevent);
                 dbpi.SubItems.Add(menuItem);
@@ -169,8 +169,7 @@ namespace Cost.BsnsDAL
                             BeginGroup = item.begingroup
                         };
              
-            var enumerator = items.GetEnumerator();
-            return enumerator;
+            return items.GetEnumerator();
 
 
         }
