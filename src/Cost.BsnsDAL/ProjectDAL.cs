@@ -37,7 +37,7 @@ namespace Cost.BsnsDAL
              {
                  pkinfo.pjif_username = UtilityLogin.LoginName;
                  actionTemplate.Update(pkinfo);
-             };
+             }
             return pkinfo;
    
         }
