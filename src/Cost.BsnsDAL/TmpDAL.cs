@@ -79,8 +79,7 @@ namespace Cost.BsnsDAL
         /// <param name="dt"></param>
         private void SaveWorker(DataTable dt)
         {
-            DataTable dtx = dt;
-            if (dtx != null && dtx.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
                 IList lstWk = new List<Worker>();
                 PayType pyTp = new PayType();
@@ -94,7 +93,7 @@ namespace Cost.BsnsDAL
                 {
                     paytp_typhas.Add(payx.paytp_typ, payx);
                 }
-                foreach (DataRow r in dtx.Rows)
+                foreach (DataRow r in dt.Rows)
                 {
                     string wk_name = r["工人姓名"].ToString();
                     string wk_payTp = r["工资结算方式"].ToString();
@@ -232,8 +231,7 @@ namespace Cost.BsnsDAL
         /// <returns></returns>
         private string BurnFirstNumber(Type tp, string idname)
         {
-            string numVal = icn.getNumberVal(tp, idname);
-            return numVal;
+            return icn.getNumberVal(tp, idname);
         }
 
         /// <summary>
@@ -244,8 +242,7 @@ namespace Cost.BsnsDAL
         /// <returns></returns>
         private string BurnNumber(Type tp, string firstnum)
         {
-            string numVal = icn.NumberGrow(tp, firstnum);
-            return numVal;
+            return icn.NumberGrow(tp, firstnum);
         }
     }
 
@@ -532,8 +529,7 @@ namespace Cost.BsnsDAL
                         }
                         Type tp = classobj.GetType();
                         System.Reflection.MethodInfo mthx = tp.GetMethod(method);
-                        object vlx = mthx.Invoke(classobj, getParams(pyInfo, obj, freakxele));
-                        val = vlx;
+                        val = mthx.Invoke(classobj, getParams(pyInfo, obj, freakxele));
                     }
                     break;
                 case "totle":
@@ -554,8 +550,7 @@ namespace Cost.BsnsDAL
                 case "fix":
                     {
                         System.Xml.Linq.XElement totlexele = viewCol.colxele;
-                        object getVal = totlexele.Attribute("colum").Value;
-                        val = getVal;
+                        val = totlexele.Attribute("colum").Value;
                     }
                     break;
                 default:
@@ -643,9 +638,8 @@ namespace Cost.BsnsDAL
                                      System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
                     retobj = pyinfo.GetValue(fkobj, null);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string scx = e.Message;
                 }
             }
             else
