@@ -373,16 +373,16 @@ namespace Cost.BsnsDAL
                     {
                         gridx[gridxrowcount, 0] = new SourceGrid.Cells.CheckBox(" " + gridxrowcount, false);
                     }
-                    for (int rwy = 1; rwy < gridx.ColumnsCount; rwy++)
+                    for (int col = 1; col < gridx.ColumnsCount; col++)
                     {
-                        object val = GetPyInfoValue(rwy, gridxrowcount, gridx, lstx, pyinfohas, colpostionhas, freakhash, fkhash);
-                        if (rwy == idposition && objhash!=null)
+                        object val = GetPyInfoValue(col, gridxrowcount, gridx, lstx, pyinfohas, colpostionhas, freakhash, fkhash);
+                        if (col == idposition && objhash!=null)
                         {
                             objhash.Add(val.ToString(), lstx);
                         }
-                        gridx[gridxrowcount, rwy] = new SourceGrid.Cells.Cell(val);
-                        gridx[gridxrowcount, rwy].View = viewNormal;
-                        gridx[gridxrowcount, rwy].AddController(dbclickController);
+                        gridx[gridxrowcount, col] = new SourceGrid.Cells.Cell(val);
+                        gridx[gridxrowcount, col].View = viewNormal;
+                        gridx[gridxrowcount, col].AddController(dbclickController);
                     }
                     gridxrowcount++;
                 }
