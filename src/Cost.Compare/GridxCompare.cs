@@ -18,8 +18,7 @@ namespace Cost.Compare
             {
                 _Flag = -1;
             }
-            int temp = CustomCompare(x, y);
-            return temp;
+            return CustomCompare(x, y);
         }
         bool IGridCompare.Asc
         {
