@@ -94,10 +94,10 @@ namespace Cost.Compare
         }
         public bool isTotle(object obj)
         {
-            SourceGrid.Cells.ICell _Cell = (SourceGrid.Cells.ICell)obj;
-            SourceGrid.Grid grd = _Cell.Grid;
-            object vy = grd[((SourceGrid.RowInfo)_Cell.Row).Index, 0].Value;
-            if (vy != null && vy.ToString() == "合计")
+            SourceGrid.Cells.ICell cell = (SourceGrid.Cells.ICell)obj;
+            SourceGrid.Grid grd = cell.Grid;
+            object rowHead = grd[((SourceGrid.RowInfo)cell.Row).Index, 0].Value;
+            if (rowHead != null && rowHead.ToString() == "合计")
             {
                 return true;
             }
