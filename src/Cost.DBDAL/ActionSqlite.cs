@@ -43,9 +43,8 @@ namespace Cost.DBDAL
                 }
                 trans.Commit();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string svMessage=e.Message;
                 trans.Rollback();
 
                 throw new Exception("删除出错!");
@@ -65,15 +64,13 @@ namespace Cost.DBDAL
             cmd.CommandText = hql;
             cmd.Parameters.AddWithValue("@name", keyname);
             SQLiteDataReader sr = cmd.ExecuteReader();
-            string o = null;
+            string content = null;
             if (sr.Read())
-                o = sr.GetString(2);
+                content = sr.GetString(2);
             sr.Close();
 
             conn.Close();
-            if (o != null)
-                return o;
-            return null;
+            return content;
         }
 
 

@@ -68,7 +68,6 @@ namespace Cost.DBDAL
         }
         public virtual void Delete(string classname, string idname, object id)
         {
-            string shortclassname = classname.Substring(classname.LastIndexOf('.') + 1);
             string hql = "from " + classname + " where " + idname + " = ?";
             ISession OpenSession = GetSession();
             ITransaction transaction = null;
@@ -138,17 +137,15 @@ namespace Cost.DBDAL
                 ISession OpenSession = GetSession();
                 return OpenSession.Load(type, id);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s = e.Message;
                 return null;
             }
         }
         public virtual object Get(System.Type type, object id)
         {
             ISession OpenSession = GetSession();
-            object obj = OpenSession.Get(type, id);
-            return obj;
+            return OpenSession.Get(type, id);
         }
         public virtual void SaveOrUpdate(object obj)
         {
@@ -176,9 +173,8 @@ namespace Cost.DBDAL
                 IQuery queryAll = OpenSession.CreateQuery("from " + type.ToString());
                 return queryAll.List();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string s= e.Message;
                 return null;
             }
         }
@@ -193,8 +189,7 @@ namespace Cost.DBDAL
         public virtual ICriteriaTemplate CreateCriteria(Type type)
         {
             ISession OpenSession = GetSession();
-            CriteriaTemplate criteria = new CriteriaTemplate(OpenSession, type);
-            return criteria;
+            return new CriteriaTemplate(OpenSession, type);
         }
         public virtual void closeSession()
         {
