@@ -20,13 +20,13 @@ namespace Cost.ExtenFrm
 
         public decimal[] getMoney(Cost.Model.ExtenFctn.ExtenMaster emst)
         {
-            decimal[] ss = new decimal[3];
+            decimal[] money = new decimal[3];
             if (emst == null)
             {
-                ss[0] = decimal.Parse("0");
-                ss[1] = decimal.Parse("0");
-                ss[2] = decimal.Parse("0");
-                return ss;
+                money[0] = decimal.Parse("0");
+                money[1] = decimal.Parse("0");
+                money[2] = decimal.Parse("0");
+                return money;
             }
             System.Collections.IList etdcs = emst.ExtenDocuments;            
             if (etdcs.Count > 0)
@@ -37,19 +37,19 @@ namespace Cost.ExtenFrm
                     etdoc_money = etdoc.etdoc_money;
                     etdoc_levpay = etdoc.etdoc_levpay;
                     etcharge = getEtcharge(etdoc.ExtenCharges);
-                    ss[0] += etdoc_money - etcharge;
-                    ss[1] += etdoc.etdoc_alreadypay;
-                    ss[2] += etdoc_levpay - etcharge;
+                    money[0] += etdoc_money - etcharge;
+                    money[1] += etdoc.etdoc_alreadypay;
+                    money[2] += etdoc_levpay - etcharge;
                 }
-                decimal singlepaymentlist = getSinglepayment(emst);
-                ss[1] += singlepaymentlist;
-                ss[2] -= singlepaymentlist;
-                return ss;
+                decimal paid = getSinglepayment(emst);
+                money[1] += paid;
+                money[2] -= paid;
+                return money;
             }
-            ss[0] = decimal.Parse("0");
-            ss[1] = decimal.Parse("0");
-            ss[2] = decimal.Parse("0");
-            return ss;
+            money[0] = decimal.Parse("0");
+            money[1] = decimal.Parse("0");
+            money[2] = decimal.Parse("0");
+            return money;
         }
 
         private decimal getSinglepayment(Cost.Model.ExtenFctn.ExtenMaster emst)  
@@ -76,12 +76,12 @@ namespace Cost.ExtenFrm
             }
             if (etcgs.Count > 0)
             {
-                decimal etdoc_money = new decimal(0);
+                decimal charges = new decimal(0);
                 foreach (Cost.Model.ExtenFctn.ExtenCharge etcg in etcgs)
                 {
-                    etdoc_money += etcg.etcng_money;
+                    charges += etcg.etcng_money;
                 }
-                return etdoc_money;
+                return charges;
             }            
             return decimal.Parse("0");
         }
