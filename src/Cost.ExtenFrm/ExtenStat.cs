@@ -101,7 +101,7 @@ namespace Cost.ExtenFrm
             this.grid1.Columns[1].Visible = false;
 
             itv.CreateViewCol(this.grid1, 1, 1);
-            totlcolumn = itv.GetColumnList(new int[] { 4, 5, 6 });
+            totlcolumn = itv.GetColumnList(4, 5, 6);
             decimal sbndpy = new decimal(0), etmst_payed = new decimal(0), etmst_notpy = new decimal(0);
             for (int i = 2; i < this.grid1.RowsCount; i++)
             {
