@@ -107,7 +107,7 @@ namespace Cost.WorkerFrm
             //鼠标移动到上面有说明
             itv.CreateViewCol(grid1, 1, 1);
             //定义统计列
-            totlcolumn = itv.GetColumnList(new int[7] { 4, 5, 6, 7, 8, 9, 10 });
+            totlcolumn = itv.GetColumnList(4, 5, 6, 7, 8, 9, 10);
             _date = null;
             decimal mycrkday = 0;//日工工数
             decimal mycrkdaycharge = 0;//日工折款
