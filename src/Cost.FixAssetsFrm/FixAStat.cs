@@ -80,7 +80,7 @@ namespace Cost.FixAssetsFrm
             grid1[1, 1].Column.Visible = false;
             itv.CreateViewCol(grid1, 1, 1);
 
-            totlcolumn = itv.GetColumnList(new int[] { 8, 9 });
+            totlcolumn = itv.GetColumnList(8, 9);
 
             Decimal alltotl = 0;
             Decimal dtotl = 0;
