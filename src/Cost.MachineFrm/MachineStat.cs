@@ -93,7 +93,7 @@ namespace Cost.MachineFrm
             //列视图
             itv.CreateViewCol(grid1, 1, 1);
             //求和列，列数（索引）
-            totlcolumn = itv.GetColumnList(new int[] { 8 });
+            totlcolumn = itv.GetColumnList(8);
 
             //数据行
             decimal Alltotle = 0;
