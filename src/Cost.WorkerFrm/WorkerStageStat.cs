@@ -127,13 +127,13 @@ namespace Cost.WorkerFrm
                 if (wmodel.PayType.paytp_typ == "按工作量")
                 {
                     System.Collections.IList workload = wmodel.WorkerLoads;
-                    decimal dayall = decimal.Parse(itv.getWorkDay(workload).ToString());
+                    decimal dayall = itv.getWorkDay(workload);
                     mycrkday += dayall;
                     SetGridCellValue(grid1, i, 4, dayall);
-                    decimal moneyall = decimal.Parse(itv.getMenAll(workload).ToString());
+                    decimal moneyall = itv.getMenAll(workload);
                     SetGridCellValue(grid1, i, 5, itv.GetMoneyFormat(moneyall));
                     mycrkdaycharge += moneyall;
-                    decimal moneypay = decimal.Parse(itv.getWorkPay(workload).ToString());
+                    decimal moneypay = itv.getWorkPay(workload);
                     SetGridCellValue(grid1, i, 6, itv.GetMoneyFormat(moneypay));
                     mycrkcharge += moneypay;
                     decimal allmnchrg = decimal.Parse(grid1[i, 5].Value.ToString()) + decimal.Parse(grid1[i, 6].Value.ToString());
@@ -143,19 +143,17 @@ namespace Cost.WorkerFrm
                 else
                 {
                     SetGridCellValue(grid1, i, 4, null);
-                    decimal salaryall = itv.getwkmsdsly(wmodel, _date);
-                    decimal mothsly = decimal.Parse(salaryall.ToString());
+                    decimal mothsly = itv.getwkmsdsly(wmodel, _date);
                     SetGridCellValue(grid1, i, 5, itv.GetMoneyFormat(mothsly));
                     mycrkdaycharge += mothsly;
                     SetGridCellValue(grid1, i, 6, null);
                     SetGridCellValue(grid1, i, 7, itv.GetMoneyFormat(mothsly));
                     manpowercharge += mothsly;
                 }
-                decimal temppay = itv.getPay(wmodel, _date);
-                decimal pay = decimal.Parse(temppay.ToString());
+                decimal pay = itv.getPay(wmodel, _date);
                 SetGridCellValue(grid1, i, 8, itv.GetMoneyFormat(pay));
                 wkpay += pay;
-                decimal crg = decimal.Parse(itv.getCharege(wmodel, _date).ToString());
+                decimal crg = itv.getCharege(wmodel, _date);
                 SetGridCellValue(grid1, i, 9, itv.GetMoneyFormat(crg));
                 wkcharge += crg;
                 decimal wages = decimal.Parse(grid1[i, 7].Value.ToString())
@@ -234,13 +232,13 @@ namespace Cost.WorkerFrm
 
                     System.Collections.IList workload = getWorkLoad(wk.WorkerLoads, _date);
 
-                    decimal dayall = decimal.Parse(itv.getWorkDay(workload).ToString());
+                    decimal dayall = itv.getWorkDay(workload);
                     mycrkday += dayall;
                     SetGridCellValue(grid2, irow, 3, dayall);
-                    decimal moneyall = decimal.Parse(itv.getMenAll(workload).ToString());
+                    decimal moneyall = itv.getMenAll(workload);
                     SetGridCellValue(grid2, irow, 4, itv.GetMoneyFormat(moneyall));
                     mycrkdaycharge += moneyall;
-                    decimal moneypay = decimal.Parse(itv.getWorkPay(workload).ToString());
+                    decimal moneypay = itv.getWorkPay(workload);
                     SetGridCellValue(grid2, irow, 5,itv.GetMoneyFormat( moneypay));
                     mycrkcharge += moneypay;
                     decimal allmnchrg = decimal.Parse(grid2[irow, 4].Value.ToString()) + decimal.Parse(grid2[irow, 5].Value.ToString());
@@ -254,8 +252,7 @@ namespace Cost.WorkerFrm
 
                     SetGridCellValue(grid2, irow, 3, null);
 
-                    decimal monthsly = itv.getwkmsdsly(wk, _date);
-                    decimal mothsly = decimal.Parse(monthsly.ToString());
+                    decimal mothsly = itv.getwkmsdsly(wk, _date);
                     SetGridCellValue(grid2, irow, 4, itv.GetMoneyFormat(mothsly));
                     mycrkdaycharge += mothsly;
                     SetGridCellValue(grid2, irow, 5, null);
@@ -263,11 +260,10 @@ namespace Cost.WorkerFrm
                     manpowercharge += mothsly;
 
                 }
-                decimal temppay = itv.getPay(wk, _date);//工人支款
-                decimal pay = decimal.Parse(temppay.ToString());
+                decimal pay = itv.getPay(wk, _date);//工人支款
                 SetGridCellValue(grid2, irow, 7, itv.GetMoneyFormat(pay));
                 wkpay += pay;
-                decimal crg = decimal.Parse(itv.getCharege(wk, _date).ToString());//工人扣款
+                decimal crg = itv.getCharege(wk, _date);//工人扣款
                 SetGridCellValue(grid2, irow, 8, itv.GetMoneyFormat(crg));
                 wkcharge += crg;
                 decimal wages = decimal.Parse(grid2[irow, 6].Value.ToString())
