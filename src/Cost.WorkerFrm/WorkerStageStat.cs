@@ -47,8 +47,8 @@ namespace Cost.WorkerFrm
         protected override void gd1celldbclick_grid1clck(object sender, EventArgs e)
         {
             SourceGrid.CellContext c1 = (SourceGrid.CellContext)sender;
-            int id = c1.CellRange.Start.Row;
-             InitGrid2((Worker)wkhash[grid1[id, 1].Value]);
+            int row = c1.CellRange.Start.Row;
+             InitGrid2((Worker)wkhash[grid1[row, 1].Value]);
                         
         }
         #endregion
