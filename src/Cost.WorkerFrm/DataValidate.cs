@@ -28,17 +28,17 @@ namespace Cost.WorkerFrm
             }
             string[] filds = Cost.Utility.UtilityHtmlInit.getmultid(hele.GetAttribute("id"), hele.GetAttribute("field").Split('|'));
             HtmlElement datestartele = hdoc.All[filds[0]];
-            HtmlElement dateendele = hdoc.All[filds[1]];
-            string fkVal = dateendele.GetAttribute("fkVal");
+            HtmlElement workerele = hdoc.All[filds[1]];
+            string fkVal = workerele.GetAttribute("fkVal");
             string dbname = fkVal.Split(',')[0];
-            string workid = dateendele.GetAttribute(dbname);//要保存工人的ID
+            string workid = workerele.GetAttribute(dbname);//要保存工人的ID
             string vstart = datestartele.GetAttribute("value");
             string vend=hele.GetAttribute("value");
             if (vstart == "" || vend == ""||workid=="")
                 return;
             //日工还是月的工资统计
-            string modelname = dateendele.GetAttribute("InitData");
-            string bllname = dateendele.GetAttribute("InitModel");
+            string modelname = workerele.GetAttribute("InitData");
+            string bllname = workerele.GetAttribute("InitModel");
 
             IActionTemplate action = DBFactory.CreateAction();
             try
@@ -119,17 +119,17 @@ namespace Cost.WorkerFrm
             string[] filds =hele.GetAttribute("field").Split('|');
             filds=Cost.Utility.UtilityHtmlInit.getmultid(id, filds);
             HtmlElement datestartele = hdoc.All[filds[0]];
-            HtmlElement dateendele = hdoc.All[filds[1]];
-            string fkVal = dateendele.GetAttribute("fkVal");
+            HtmlElement workerele = hdoc.All[filds[1]];
+            string fkVal = workerele.GetAttribute("fkVal");
             string dbname = fkVal.Split(',')[0];
-            string workid = dateendele.GetAttribute(dbname);//要保存工人的ID
+            string workid = workerele.GetAttribute(dbname);//要保存工人的ID
             string vstart = datestartele.GetAttribute("value");
             string vend = hele.GetAttribute("value");
             if (vstart == "" || vend == "" || dbname == "")
                 return false;
             string coltag=hele.Parent.GetAttribute("col");
             string coltag1=datestartele.Parent.GetAttribute("col");
-            string coltag2 = dateendele.Parent.GetAttribute("col");
+            string coltag2 = workerele.Parent.GetAttribute("col");
             int iendtag = int.Parse(coltag);
             int istarttag = int.Parse(coltag1);
             int iidtag = int.Parse(coltag2);
