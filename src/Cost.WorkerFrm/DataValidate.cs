@@ -20,8 +20,8 @@ namespace Cost.WorkerFrm
                     return;
             }
             //检查该条数据是不是已经存在
-            string flag = hele.GetAttribute("saveflag");
-            string res = hdoc.All[flag].GetAttribute("value");
+            string saveflag = hele.GetAttribute("saveflag");
+            string res = hdoc.All[saveflag].GetAttribute("value");
             if (res != "")
             {
                 return;
@@ -47,8 +47,8 @@ namespace Cost.WorkerFrm
 
            DateTime vsdate = DateTime.Parse(vstart);
             DateTime vedate = DateTime.Parse(vend);
-            string flag1 = hele.GetAttribute("flag");
-            if(flag1=="day")
+            string period = hele.GetAttribute("flag");
+            if(period=="day")
             {
                 System.Collections.IList wklist = wkmodel.WorkerDaySalarys;
                 foreach(WorkerDaySalary wksly in wklist)
@@ -141,15 +141,15 @@ namespace Cost.WorkerFrm
             //循环当前工作量表所有行
             HtmlElement trow = hdoc.All["content"];
             HtmlElement ttbdoy=trow.FirstChild;
-            int noflag = 0;
+            int rowindex = 0;
             foreach(HtmlElement ttr in ttbdoy.Children)
             {
-                if(noflag==0||noflag==irowtag)
+                if(rowindex==0||rowindex==irowtag)
                 {
-                    noflag++;
+                    rowindex++;
                     continue;
                 }
-                noflag++;
+                rowindex++;
                 string rownum =ttr.FirstChild.Children[1].InnerText;
 
                 string istartid = ttr.Children[istarttag].GetAttribute("eleid");
