@@ -115,7 +115,6 @@ namespace Cost.WorkerFrm
         private bool checkdoc(HtmlDocument hdoc, HtmlElement hele, ValidateModel valimodel)
         {
             string id = hele.GetAttribute("id");
-            int dindex = id.LastIndexOf(".");
             string[] filds =hele.GetAttribute("field").Split('|');
             filds=Cost.Utility.UtilityHtmlInit.getmultid(id, filds);
             HtmlElement datestartele = hdoc.All[filds[0]];
