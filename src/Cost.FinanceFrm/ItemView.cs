@@ -39,7 +39,7 @@ namespace Cost.FinanceFrm
         {
 
             decimal[] moneyarr = new decimal[3];
-            bool bl = true;
+            bool nothingdue = true;
             //固定资产
             IList iciss = spl.PurchaseFixedAssetss;
             foreach (PurchaseFixedAssets pfa in iciss)
@@ -47,7 +47,7 @@ namespace Cost.FinanceFrm
                 getMonthFmt(pfa.pcsfa_date);
                 if (Math.Abs(pfa.pcsfa_willpay) > new decimal(0))
                 {
-                    bl = false;
+                    nothingdue = false;
                     decimal p1 = pfa.pcsfa_money;
                     decimal p2 = pfa.pcsfa_paied;
                     decimal p3 = pfa.pcsfa_willpay;
@@ -63,7 +63,7 @@ namespace Cost.FinanceFrm
                 getMonthFmt(bwmf.bwmcnf_date);
                 if (Math.Abs(bwmf.bwmcnf_willpay) > new decimal(0))
                 {
-                    bl = false;
+                    nothingdue = false;
                     decimal p1 = bwmf.bwmcnf_money;
                     decimal p2 = bwmf.bwmcnf_paied;
                     decimal p3 = bwmf.bwmcnf_willpay;
@@ -79,7 +79,7 @@ namespace Cost.FinanceFrm
                 getMonthFmt(mrf.mtrrtf_date);
                 if (Math.Abs(mrf.mtrrtf_willpay) > new decimal(0))
                 {
-                    bl = false;
+                    nothingdue = false;
                     decimal p1 =mrf.mtrrtf_willpay*new decimal(-1);
                     moneyarr[1] -= p1;
                     moneyarr[2] += p1;
@@ -92,7 +92,7 @@ namespace Cost.FinanceFrm
                 getMonthFmt(msf.mtrsgf_date);
                 if (Math.Abs(msf.mtrsgf_willpay) > new decimal(0))
                 {
-                    bl = false;
+                    nothingdue = false;
                     decimal p1 = msf.mtrsgf_money;
                     decimal p2 = msf.mtrsgf_paied;
                     decimal p3 = msf.mtrsgf_willpay;
@@ -110,7 +110,7 @@ namespace Cost.FinanceFrm
                 }
                 if (spl.splr_id == spy.spy_fkid)
                 {
-                    bl = false;
+                    nothingdue = false;
                     getMonthFmt(spy.spy_date);
                     decimal p1 = new decimal(0);
                     decimal p2 = spy.spy_money;
@@ -127,7 +127,7 @@ namespace Cost.FinanceFrm
                 getMonthFmt(oe.otexps_date);
                 if (Math.Abs(oe.otexps_willpay) > new decimal(0))
                 {
-                    bl = false;
+                    nothingdue = false;
                     decimal p1 = oe.otexps_money;
                     decimal p2 = oe.otexps_paied;
                     decimal p3 = oe.otexps_willpay;
@@ -136,7 +136,7 @@ namespace Cost.FinanceFrm
                     moneyarr[2] += p3;
                 }
             }
-            if (bl)
+            if (nothingdue)
             {
                 return null;
             }
@@ -152,7 +152,7 @@ namespace Cost.FinanceFrm
         public decimal[] getMasterMoney(ExtenMaster emst)
         {
             decimal[] moneyarr = new decimal[3];
-            bool bl = true;
+            bool nothingdue = true;
             if (emst==null)
             {
                 return null;
@@ -164,7 +164,7 @@ namespace Cost.FinanceFrm
                 {
                     if (Math.Abs(etdc.etdoc_levpay)>new decimal(0))
                     {
-                        bl = false;
+                        nothingdue = false;
                         decimal p1 = etdc.etdoc_money;
                         decimal p2 = etdc.etdoc_levpay;
                         decimal p3 = getEtcharge(etdc.ExtenCharges);
@@ -176,12 +176,12 @@ namespace Cost.FinanceFrm
                 decimal spy = getSinglepayment(emst);
                 if (spy > new decimal(0))
                 {
-                    bl = false;
+                    nothingdue = false;
                 }
                 moneyarr[1] = moneyarr[1] + spy;
                 moneyarr[2] = moneyarr[2] - spy;
 
-                if (bl)
+                if (nothingdue)
                 {
                     return  null;
                 }
