@@ -201,15 +201,15 @@ namespace Cost.FinanceFrm
             if (emst == null)
                 return decimal.Parse("0");
             decimal total = new decimal(0);
-            foreach (Singlepayment ics in _singlepaymentlist)
+            foreach (Singlepayment spy in _singlepaymentlist)
             {
-                if (ics.spy_fktype!="分包商")
+                if (spy.spy_fktype!="分包商")
                 {
                     continue;
                 }
-                if (ics.spy_fkid == emst.etmst_id)
+                if (spy.spy_fkid == emst.etmst_id)
                 {
-                    total += ics.spy_money;
+                    total += spy.spy_money;
                 }
             }
 
