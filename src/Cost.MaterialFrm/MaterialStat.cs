@@ -144,8 +144,8 @@ namespace Cost.MaterialFrm
             grid1.AutoSizeCells();
             if (grid1.RowsCount > 2)
             {
-                string flag = grid1[2, 1].Value.ToString();
-                if (flag == "合计")
+                string firstid = grid1[2, 1].Value.ToString();
+                if (firstid == "合计")
                 {
                     return;
                 }
