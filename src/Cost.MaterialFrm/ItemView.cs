@@ -218,7 +218,7 @@ namespace Cost.MaterialFrm
         {
             if (!storagehash.ContainsKey(stg.storage_id))
             {
-                storagehash.Add(stg.storage_id, stg); ;
+                storagehash.Add(stg.storage_id, stg);
             }
             if (!mtrhash.ContainsKey(mtr.material_id))
             {
