@@ -233,12 +233,12 @@ namespace Cost.FixAssetsFrm
             IList dlist = fxa.DepreciationFixAsts;
             if (dlist.Count > 0)
             {
-                decimal dmax = 0;
+                decimal total = 0;
                 foreach (DepreciationFixAst dfa in dlist)
                 {
-                    dmax += dfa.dptfa_alldown;
+                    total += dfa.dptfa_alldown;
                 }
-                return dmax;
+                return total;
             }
             return decimal.Parse("0");
         }
