@@ -154,17 +154,17 @@ namespace Cost.FixAssetsFrm
             grid2[1, 8].Column.Visible = false;
             for (int j = 2; j < grid2.RowsCount; j++)
             {
-                DepreciationFixAst mtst = dlist[j - 2] as DepreciationFixAst;
-                itv.AddTypeHash(mtst.dptfa_id, mtst, typehash);
+                DepreciationFixAst dfa = dlist[j - 2] as DepreciationFixAst;
+                itv.AddTypeHash(dfa.dptfa_id, dfa, typehash);
                 SetGridCellValue(grid2, j, 0, j - 1);
-                SetGridCellValue(grid2, j, 1, mtst.dptfa_id);
-                SetGridCellValue(grid2, j, 2, mtst.dptfa_num);
-                SetGridCellValue(grid2, j, 3, mtst.dptfa_indate);
-                SetGridCellValue(grid2, j, 4, mtst.dptfa_outdate);
-                SetGridCellValue(grid2, j, 5, mtst.dptfa_daydown);
-                SetGridCellValue(grid2, j, 6, mtst.dptfa_count);
-                SetGridCellValue(grid2, j, 7, itv.GetMoneyFormat(mtst.dptfa_alldown));
-                SetGridCellValue(grid2, j, 8, mtst.GetType().FullName);
+                SetGridCellValue(grid2, j, 1, dfa.dptfa_id);
+                SetGridCellValue(grid2, j, 2, dfa.dptfa_num);
+                SetGridCellValue(grid2, j, 3, dfa.dptfa_indate);
+                SetGridCellValue(grid2, j, 4, dfa.dptfa_outdate);
+                SetGridCellValue(grid2, j, 5, dfa.dptfa_daydown);
+                SetGridCellValue(grid2, j, 6, dfa.dptfa_count);
+                SetGridCellValue(grid2, j, 7, itv.GetMoneyFormat(dfa.dptfa_alldown));
+                SetGridCellValue(grid2, j, 8, dfa.GetType().FullName);
             }
             grid2.AutoSizeCells();
         }
