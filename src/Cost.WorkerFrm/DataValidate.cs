@@ -20,25 +20,25 @@ namespace Cost.WorkerFrm
                     return;
             }
             //检查该条数据是不是已经存在
-            string flag = hele.GetAttribute("saveflag");
-            string res = hdoc.All[flag].GetAttribute("value");
+            string saveflag = hele.GetAttribute("saveflag");
+            string res = hdoc.All[saveflag].GetAttribute("value");
             if (res != "")
             {
                 return;
             }
             string[] filds = Cost.Utility.UtilityHtmlInit.getmultid(hele.GetAttribute("id"), hele.GetAttribute("field").Split('|'));
             HtmlElement datestartele = hdoc.All[filds[0]];
-            HtmlElement dateendele = hdoc.All[filds[1]];
-            string fkVal = dateendele.GetAttribute("fkVal");
+            HtmlElement workerele = hdoc.All[filds[1]];
+            string fkVal = workerele.GetAttribute("fkVal");
             string dbname = fkVal.Split(',')[0];
-            string workid = dateendele.GetAttribute(dbname);//要保存工人的ID
+            string workid = workerele.GetAttribute(dbname);//要保存工人的ID
             string vstart = datestartele.GetAttribute("value");
             string vend=hele.GetAttribute("value");
             if (vstart == "" || vend == ""||workid=="")
                 return;
             //日工还是月的工资统计
-            string modelname = dateendele.GetAttribute("InitData");
-            string bllname = dateendele.GetAttribute("InitModel");
+            string modelname = workerele.GetAttribute("InitData");
+            string bllname = workerele.GetAttribute("InitModel");
 
             IActionTemplate action = DBFactory.CreateAction();
             try
@@ -47,8 +47,8 @@ namespace Cost.WorkerFrm
 
            DateTime vsdate = DateTime.Parse(vstart);
             DateTime vedate = DateTime.Parse(vend);
-            string flag1 = hele.GetAttribute("flag");
-            if(flag1=="day")
+            string period = hele.GetAttribute("flag");
+            if(period=="day")
             {
                 System.Collections.IList wklist = wkmodel.WorkerDaySalarys;
                 foreach(WorkerDaySalary wksly in wklist)
@@ -115,21 +115,20 @@ namespace Cost.WorkerFrm
         private bool checkdoc(HtmlDocument hdoc, HtmlElement hele, ValidateModel valimodel)
         {
             string id = hele.GetAttribute("id");
-            int dindex = id.LastIndexOf(".");
             string[] filds =hele.GetAttribute("field").Split('|');
             filds=Cost.Utility.UtilityHtmlInit.getmultid(id, filds);
             HtmlElement datestartele = hdoc.All[filds[0]];
-            HtmlElement dateendele = hdoc.All[filds[1]];
-            string fkVal = dateendele.GetAttribute("fkVal");
+            HtmlElement workerele = hdoc.All[filds[1]];
+            string fkVal = workerele.GetAttribute("fkVal");
             string dbname = fkVal.Split(',')[0];
-            string workid = dateendele.GetAttribute(dbname);//要保存工人的ID
+            string workid = workerele.GetAttribute(dbname);//要保存工人的ID
             string vstart = datestartele.GetAttribute("value");
             string vend = hele.GetAttribute("value");
             if (vstart == "" || vend == "" || dbname == "")
                 return false;
             string coltag=hele.Parent.GetAttribute("col");
             string coltag1=datestartele.Parent.GetAttribute("col");
-            string coltag2 = dateendele.Parent.GetAttribute("col");
+            string coltag2 = workerele.Parent.GetAttribute("col");
             int iendtag = int.Parse(coltag);
             int istarttag = int.Parse(coltag1);
             int iidtag = int.Parse(coltag2);
@@ -141,15 +140,15 @@ namespace Cost.WorkerFrm
             //循环当前工作量表所有行
             HtmlElement trow = hdoc.All["content"];
             HtmlElement ttbdoy=trow.FirstChild;
-            int noflag = 0;
+            int rowindex = 0;
             foreach(HtmlElement ttr in ttbdoy.Children)
             {
-                if(noflag==0||noflag==irowtag)
+                if(rowindex==0||rowindex==irowtag)
                 {
-                    noflag++;
+                    rowindex++;
                     continue;
                 }
-                noflag++;
+                rowindex++;
                 string rownum =ttr.FirstChild.Children[1].InnerText;
 
                 string istartid = ttr.Children[istarttag].GetAttribute("eleid");
