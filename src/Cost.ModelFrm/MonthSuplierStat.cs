@@ -47,39 +47,39 @@ namespace Cost.ModelFrm
         }
         protected override FrmSingleSearchView getFssV()
         {
-            FrmSingleSearchView f = new FrmSingleSearchView(itv.ViewHash, grid1, new EventHandler(addTotleRowEvent), this.cdslist, this.searchtextlab, this.orginlab);
-            return f;
+            FrmSingleSearchView fssv = new FrmSingleSearchView(itv.ViewHash, grid1, new EventHandler(addTotleRowEvent), this.cdslist, this.searchtextlab, this.orginlab);
+            return fssv;
         }
 
         protected override void gd1celldbclick_grid1clck(object sender, EventArgs e)
         {
             SourceGrid.CellContext ctx = (SourceGrid.CellContext)sender;
-            int p = ctx.CellRange.Start.Row;
-            Supplier s = wkhash[grid1[p, 1].Value] as Supplier;
-            _spl = s;
-            InitGrid2(s);
+            int row = ctx.CellRange.Start.Row;
+            Supplier spl = wkhash[grid1[row, 1].Value] as Supplier;
+            _spl = spl;
+            InitGrid2(spl);
         }
 
         protected override void gd2celldbclick_grid1clck(object sender, EventArgs e)
         {
             SourceGrid.CellContext ctx = (SourceGrid.CellContext)sender;
-            int p = ctx.CellRange.Start.Row;
-            String s = grid2[p, 1].Value as String;
-            InitGrid3(s);
+            int row = ctx.CellRange.Start.Row;
+            String month = grid2[row, 1].Value as String;
+            InitGrid3(month);
         }
 
         protected override void Frm_Load(object sender, EventArgs e)
         {
             wkhash.Clear();
 
-            Type td = Assembly.Load("Cost.Model.FinanceFctn").GetType("Cost.Model.FinanceFctn.Singlepayment");
-            _ict = _iact.CreateCriteria(td);
+            Type sptype = Assembly.Load("Cost.Model.FinanceFctn").GetType("Cost.Model.FinanceFctn.Singlepayment");
+            _ict = _iact.CreateCriteria(sptype);
             _ict.AddExpression("spy_fktype", "供应商", EnurmSymble.Equal);
-            IList il = _ict.List();
-            itv.Singlepaymentlist = il;
+            IList splist = _ict.List();
+            itv.Singlepaymentlist = splist;
 
-            Type ty = Assembly.Load("Cost.Model.Fctn").GetType("Cost.Model.Fctn.Supplier");
-            IList list = _iact.List(ty);
+            Type splrtype = Assembly.Load("Cost.Model.Fctn").GetType("Cost.Model.Fctn.Supplier");
+            IList list = _iact.List(splrtype);
 
             InitGrid1(list);
             this.checkstretch.Checked = true;
@@ -106,13 +106,13 @@ namespace Cost.ModelFrm
             grid1.ColumnsCount = 7;
             grid1.RowsCount = splhash.Count + 1;
 
-            SourceGrid.Cells.Views.Cell h = new SourceGrid.Cells.Views.Cell();
-            h.TextAlignment = ContentAlignment.MiddleCenter;
+            SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
+            titleview.TextAlignment = ContentAlignment.MiddleCenter;
 
             grid1.Rows.Insert(0);
             grid1[0, 0] = new SourceGrid.Cells.Cell("供应商汇总");
             grid1[0, 0].ColumnSpan = grid1.ColumnsCount;
-            grid1[0, 0].View = h;
+            grid1[0, 0].View = titleview;
             grid1.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
             grid1.Columns[0].Width = 35;
 
@@ -179,13 +179,13 @@ namespace Cost.ModelFrm
             grid2.ColumnsCount = 5;
             grid2.RowsCount = datehash.Count + 1;
 
-            SourceGrid.Cells.Views.Cell h = new SourceGrid.Cells.Views.Cell();
-            h.TextAlignment = ContentAlignment.MiddleCenter;
+            SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
+            titleview.TextAlignment = ContentAlignment.MiddleCenter;
 
             grid2.Rows.Insert(0);
             grid2[0, 0] = new SourceGrid.Cells.Cell(spler.splr_name + "供应商月统计");
             grid2[0, 0].ColumnSpan = grid2.ColumnsCount;
-            grid2[0, 0].View = h;
+            grid2[0, 0].View = titleview;
             grid2.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
             grid2.Columns[0].Width = 35;
 
@@ -225,8 +225,8 @@ namespace Cost.ModelFrm
 
                 if (grid2.RowsCount > 2)
                 {
-                    string y = grid2[2, 1].Value as string;
-                    InitGrid3(y);
+                    string month = grid2[2, 1].Value as string;
+                    InitGrid3(month);
                 }
             }
             #endregion
@@ -239,13 +239,13 @@ namespace Cost.ModelFrm
             this.SetGridXStyle(this.grid3);
             grid3.ColumnsCount = 9;
 
-            SourceGrid.Cells.Views.Cell h = new SourceGrid.Cells.Views.Cell();
-            h.TextAlignment = ContentAlignment.MiddleCenter;
+            SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
+            titleview.TextAlignment = ContentAlignment.MiddleCenter;
 
             grid3.Rows.Insert(0);
             grid3[0, 0] = new SourceGrid.Cells.Cell("供应商"+_spl.splr_name+" "+date+"月明细");
             grid3[0, 0].ColumnSpan = grid3.ColumnsCount;
-            grid3[0, 0].View = h;
+            grid3[0, 0].View = titleview;
             grid3.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
             grid3.Columns[0].Width = 35;
 
