@@ -130,16 +130,16 @@ namespace Cost.ModelFrm
 
             totlcolumn = itv.GetColumnList(new int[] { 4, 5, 6 });
 
-            decimal dtcl = 0; decimal dcod = 0; decimal dtpd = 0;
+            decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
             int iRow = 2;
             foreach (int i in splhash.Keys)
             {
                 Supplier sp = wkhash[i] as Supplier;
                 decimal[] inm = splhash[i] as decimal[];
                
-                dtcl += inm[0];
-                dcod += inm[1];
-                dtpd += inm[2];
+                orgmoney += inm[0];
+                paidmoney += inm[1];
+                willmoney += inm[2];
                 this.SetGridCellValue(grid1, iRow, 0, iRow-1);
                 this.SetGridCellValue(grid1, iRow, 1, sp.splr_id);
                 this.SetGridCellValue(grid1, iRow, 2, sp.splr_num);
@@ -158,9 +158,9 @@ namespace Cost.ModelFrm
                 grid1[rw, 0] = new SourceGrid.Cells.Cell("合计");
                 grid1[rw, 0].ColumnSpan = 4;
 
-                grid1[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtcl));
-                grid1[rw, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dcod));
-                grid1[rw, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtpd));
+                grid1[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(orgmoney));
+                grid1[rw, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(paidmoney));
+                grid1[rw, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(willmoney));
 
                 grid1.AutoSizeCells();
 
@@ -195,7 +195,7 @@ namespace Cost.ModelFrm
             grid2[1, 3] = CreateHeader("已付金额");
             grid2[1, 4] = CreateHeader("未付金额");
 
-            decimal dtcl = 0; decimal dcod = 0; decimal dtpd = 0;
+            decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
             int iRow = 2;
             foreach (string dt in datehash.Keys)
             {
@@ -203,11 +203,11 @@ namespace Cost.ModelFrm
                 this.SetGridCellValue(grid2, iRow, 0, iRow - 1);
                 this.SetGridCellValue(grid2, iRow, 1, dt);
                 this.SetGridCellValue(grid2, iRow, 2, itv.GetMoneyFormat(inm[0]));
-                dtcl += inm[0];
+                orgmoney += inm[0];
                 this.SetGridCellValue(grid2, iRow, 3, itv.GetMoneyFormat(inm[1]));
-                dcod += inm[1];
+                paidmoney += inm[1];
                 this.SetGridCellValue(grid2, iRow, 4, itv.GetMoneyFormat(inm[2]));
-                dtpd += inm[2];
+                willmoney += inm[2];
                 iRow++;
             }
             #region 插入合计
@@ -217,9 +217,9 @@ namespace Cost.ModelFrm
                 grid2[rw, 0] = new SourceGrid.Cells.Cell("合计");
                 grid2[rw, 0].ColumnSpan = 2;
 
-                grid2[rw, 2] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtcl));
-                grid2[rw, 3] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dcod));
-                grid2[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtpd));
+                grid2[rw, 2] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(orgmoney));
+                grid2[rw, 3] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(paidmoney));
+                grid2[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(willmoney));
 
                 grid2.AutoSizeCells();
 
@@ -263,7 +263,7 @@ namespace Cost.ModelFrm
             grid3[1, 8].Column.Visible = false;
 
             int rw = 2;
-            decimal dtcl = 0; decimal dcod = 0; decimal dtpd = 0;
+            decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
 
             IList fafath = _spl.PurchaseFixedAssetss; //固定资产采购
             foreach (PurchaseFixedAssets pfad in fafath) {
@@ -277,11 +277,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3,"固定资产购置");
                     this.SetGridCellValue(grid3, rw, 4,pfad.pcsfa_num);
                     this.SetGridCellValue(grid3, rw, 5,itv.GetMoneyFormat(pfad.pcsfa_money));
-                    dtcl += pfad.pcsfa_money;
+                    orgmoney += pfad.pcsfa_money;
                     this.SetGridCellValue(grid3, rw, 6,itv.GetMoneyFormat(pfad.pcsfa_paied));
-                    dcod += pfad.pcsfa_paied;
+                    paidmoney += pfad.pcsfa_paied;
                     this.SetGridCellValue(grid3, rw, 7,itv.GetMoneyFormat(pfad.pcsfa_willpay));
-                    dtpd += pfad.pcsfa_willpay;
+                    willmoney += pfad.pcsfa_willpay;
                     this.SetGridCellValue(grid3, rw, 8, pfad.ToString ());
                     rw++;
                 }
@@ -300,11 +300,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "机械设备租赁");
                     this.SetGridCellValue(grid3, rw, 4, bwmnf.bwmcnf_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(bwmnf.bwmcnf_money));
-                    dtcl += bwmnf.bwmcnf_money;
+                    orgmoney += bwmnf.bwmcnf_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(bwmnf.bwmcnf_paied));
-                    dcod += bwmnf.bwmcnf_paied;
+                    paidmoney += bwmnf.bwmcnf_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(bwmnf.bwmcnf_willpay));
-                    dtpd += bwmnf.bwmcnf_willpay;
+                    willmoney += bwmnf.bwmcnf_willpay;
                     this.SetGridCellValue(grid3, rw, 8, bwmnf.ToString());
                     rw++;
                 }
@@ -323,11 +323,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "材料退货");
                     this.SetGridCellValue(grid3, rw, 4, mrtf.mtrrtf_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(mrtf.mtrrtf_money*-1));
-                    dtcl -= mrtf.mtrrtf_money;
+                    orgmoney -= mrtf.mtrrtf_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(mrtf.mtrrtf_paied*-1));
-                    dcod -= mrtf.mtrrtf_paied;
+                    paidmoney -= mrtf.mtrrtf_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(mrtf.mtrrtf_willpay*-1));
-                    dtpd -= mrtf.mtrrtf_willpay;
+                    willmoney -= mrtf.mtrrtf_willpay;
                     this.SetGridCellValue(grid3, rw, 8, mrtf.ToString());
                     rw++;
                 }
@@ -346,11 +346,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "材料入库");
                     this.SetGridCellValue(grid3, rw, 4, mrtf.mtrsgf_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(mrtf.mtrsgf_money));
-                    dtcl += mrtf.mtrsgf_money;
+                    orgmoney += mrtf.mtrsgf_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(mrtf.mtrsgf_paied));
-                    dcod += mrtf.mtrsgf_paied;
+                    paidmoney += mrtf.mtrsgf_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(mrtf.mtrsgf_willpay));
-                    dtpd += mrtf.mtrsgf_willpay;
+                    willmoney += mrtf.mtrsgf_willpay;
                     this.SetGridCellValue(grid3, rw, 8, mrtf.ToString());
                     rw++;
                 }
@@ -370,8 +370,8 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 4, spay.spy_num);
                     this.SetGridCellValue(grid3, rw, 5, null);
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(spay.spy_money));
-                    dcod += spay.spy_money;
-                    dtpd -= spay.spy_money;
+                    paidmoney += spay.spy_money;
+                    willmoney -= spay.spy_money;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(spay.spy_money * -1));
                     this.SetGridCellValue(grid3, rw, 8, spay.ToString());
                     rw++;
@@ -391,11 +391,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "其他支出");
                     this.SetGridCellValue(grid3, rw, 4, otxl.otexps_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(otxl.otexps_money));
-                    dtcl += otxl.otexps_money;
+                    orgmoney += otxl.otexps_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(otxl.otexps_paied));
-                    dcod += otxl.otexps_paied;
+                    paidmoney += otxl.otexps_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(otxl.otexps_willpay));
-                    dtpd += otxl.otexps_willpay;
+                    willmoney += otxl.otexps_willpay;
                     this.SetGridCellValue(grid3, rw, 8, otxl.ToString());
                     rw++;
                 }
@@ -407,9 +407,9 @@ namespace Cost.ModelFrm
                 grid3[rw0, 0] = new SourceGrid.Cells.Cell("合计");
                 grid3[rw0, 0].ColumnSpan = 5;
 
-                grid3[rw0, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtcl));
-                grid3[rw0, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dcod));
-                grid3[rw0, 7] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtpd));
+                grid3[rw0, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(orgmoney));
+                grid3[rw0, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(paidmoney));
+                grid3[rw0, 7] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(willmoney));
                 grid3[rw0, 7].ColumnSpan = 2;
 
                 grid3.AutoSizeCells();
