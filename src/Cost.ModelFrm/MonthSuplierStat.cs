@@ -265,8 +265,8 @@ namespace Cost.ModelFrm
             int rw = 2;
             decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
 
-            IList fafath = _spl.PurchaseFixedAssetss; //固定资产采购
-            foreach (PurchaseFixedAssets pfad in fafath) {
+            IList items = _spl.PurchaseFixedAssetss; //固定资产采购
+            foreach (PurchaseFixedAssets pfad in items) {
                 if (itv.getMonthFmt(pfad.pcsfa_date)==date)
                 { 
                     itv.AddTypeHash(pfad.pcsfa_id, pfad, typehash);
@@ -310,8 +310,8 @@ namespace Cost.ModelFrm
                 }
             }
 
-            fafath = _spl.MaterialReturnFathers; //材料返回
-            foreach (MaterialReturnFather mrtf in fafath)
+            items = _spl.MaterialReturnFathers; //材料返回
+            foreach (MaterialReturnFather mrtf in items)
             {
                 if (itv.getMonthFmt(mrtf.mtrrtf_date) == date)
                 {
@@ -333,31 +333,31 @@ namespace Cost.ModelFrm
                 }
             }
 
-            fafath = _spl.MaterialStorageFathers; //材料入库
-            foreach (MaterialStorageFather mrtf in fafath)
+            items = _spl.MaterialStorageFathers; //材料入库
+            foreach (MaterialStorageFather msf in items)
             {
-                if (itv.getMonthFmt(mrtf.mtrsgf_date) == date)
+                if (itv.getMonthFmt(msf.mtrsgf_date) == date)
                 {
-                    itv.AddTypeHash(mrtf.mtrsgf_id, mrtf, typehash);
+                    itv.AddTypeHash(msf.mtrsgf_id, msf, typehash);
                     grid3.RowsCount += 1;
                     this.SetGridCellValue(grid3, rw, 0, rw - 1);
-                    this.SetGridCellValue(grid3, rw, 1, mrtf.mtrsgf_id);
-                    this.SetGridCellValue(grid3, rw, 2, mrtf.mtrsgf_date);
+                    this.SetGridCellValue(grid3, rw, 1, msf.mtrsgf_id);
+                    this.SetGridCellValue(grid3, rw, 2, msf.mtrsgf_date);
                     this.SetGridCellValue(grid3, rw, 3, "材料入库");
-                    this.SetGridCellValue(grid3, rw, 4, mrtf.mtrsgf_num);
-                    this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(mrtf.mtrsgf_money));
-                    orgmoney += mrtf.mtrsgf_money;
-                    this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(mrtf.mtrsgf_paied));
-                    paidmoney += mrtf.mtrsgf_paied;
-                    this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(mrtf.mtrsgf_willpay));
-                    willmoney += mrtf.mtrsgf_willpay;
-                    this.SetGridCellValue(grid3, rw, 8, mrtf.ToString());
+                    this.SetGridCellValue(grid3, rw, 4, msf.mtrsgf_num);
+                    this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(msf.mtrsgf_money));
+                    orgmoney += msf.mtrsgf_money;
+                    this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(msf.mtrsgf_paied));
+                    paidmoney += msf.mtrsgf_paied;
+                    this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(msf.mtrsgf_willpay));
+                    willmoney += msf.mtrsgf_willpay;
+                    this.SetGridCellValue(grid3, rw, 8, msf.ToString());
                     rw++;
                 }
             }
 
-            fafath = itv.Singlepaymentlist;
-            foreach (Singlepayment spay in fafath)
+            items = itv.Singlepaymentlist;
+            foreach (Singlepayment spay in items)
             {
                 if (_spl.splr_id == spay.spy_fkid && itv.getMonthFmt(spay.spy_date) == date)
                 {
@@ -378,8 +378,8 @@ namespace Cost.ModelFrm
                 }
             }
 
-            fafath = _spl.Otherexpensess;
-            foreach (Otherexpenses otxl in fafath)
+            items = _spl.Otherexpensess;
+            foreach (Otherexpenses otxl in items)
             {
                 if (itv.getMonthFmt(otxl.otexps_date) == date)
                 {
