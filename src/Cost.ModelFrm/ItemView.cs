@@ -446,7 +446,7 @@ namespace Cost.ModelFrm
             #endregion
         }
 
-        public void Mss(Supplier spl,Hashtable splhash, Hashtable splmonth)
+        public void SetSupMonthMoney(Supplier spl,Hashtable splhash, Hashtable splmonth)
         {
             #region FixedAssets
 

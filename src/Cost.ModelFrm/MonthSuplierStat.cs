@@ -91,7 +91,7 @@ namespace Cost.ModelFrm
 
             foreach (Supplier spl in objlist)
             {
-                itv.Mss(spl, splhash, splmonth );
+                itv.SetSupMonthMoney(spl, splhash, splmonth );
                 wkhash.Add(spl.splr_id, spl);
             }    
         
