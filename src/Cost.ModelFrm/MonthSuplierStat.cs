@@ -113,7 +113,7 @@ namespace Cost.ModelFrm
             grid1[0, 0] = new SourceGrid.Cells.Cell("供应商汇总");
             grid1[0, 0].ColumnSpan = grid1.ColumnsCount;
             grid1[0, 0].View = titleview;
-            grid1.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
+            grid1.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumSize;
             grid1.Columns[0].Width = 35;
 
             grid1[1, 0] = CreateHeader(null);
@@ -186,7 +186,7 @@ namespace Cost.ModelFrm
             grid2[0, 0] = new SourceGrid.Cells.Cell(spler.splr_name + "供应商月统计");
             grid2[0, 0].ColumnSpan = grid2.ColumnsCount;
             grid2[0, 0].View = titleview;
-            grid2.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
+            grid2.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumSize;
             grid2.Columns[0].Width = 35;
 
             grid2[1, 0] = CreateHeader(null);
@@ -246,7 +246,7 @@ namespace Cost.ModelFrm
             grid3[0, 0] = new SourceGrid.Cells.Cell("供应商"+_spl.splr_name+" "+date+"月明细");
             grid3[0, 0].ColumnSpan = grid3.ColumnsCount;
             grid3[0, 0].View = titleview;
-            grid3.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
+            grid3.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumSize;
             grid3.Columns[0].Width = 35;
 
             grid3[1, 0] = CreateHeader(null);
