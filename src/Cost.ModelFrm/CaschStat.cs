@@ -376,8 +376,8 @@ namespace Cost.ModelFrm
             //行序列计数
             int irows = 2;
             //第三级表格的数量和初始化
-            decimal diff = 0;
-            decimal dife = 0;
+            decimal totaljieft = 0;
+            decimal totaldaif = 0;
             //判断是不是期初余额
             if (dateval == "期初余额")
             {
@@ -411,7 +411,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, exd.etdoc_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(exd.etdoc_alreadypay));
-                        dife += exd.etdoc_alreadypay;
+                        totaldaif += exd.etdoc_alreadypay;
                         levmoney = -exd.etdoc_alreadypay + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, exd.ToString());
@@ -433,7 +433,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, pfa.pcsfa_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(pfa.pcsfa_paied));
-                        dife += pfa.pcsfa_paied;
+                        totaldaif += pfa.pcsfa_paied;
                         levmoney = -pfa.pcsfa_paied + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, pfa.ToString());
@@ -455,7 +455,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, bmf.bwmcnf_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(bmf.bwmcnf_paied));
-                        dife += bmf.bwmcnf_paied;
+                        totaldaif += bmf.bwmcnf_paied;
                         levmoney = -bmf.bwmcnf_paied + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, bmf.ToString());
@@ -477,7 +477,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, msf.mtrsgf_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(msf.mtrsgf_paied));
-                        dife += msf.mtrsgf_paied;
+                        totaldaif += msf.mtrsgf_paied;
                         levmoney = -msf.mtrsgf_paied + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, msf.ToString());
@@ -498,7 +498,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 2, "退给供应商" + mrf.Supplier.splr_name + "材料");
                         SetGridCellValue(grid3, irows, 3, mrf.mtrrtf_num);
                         SetGridCellValue(grid3, irows, 4, itv.GetMoneyFormat(mrf.mtrrtf_paied));
-                        diff += mrf.mtrrtf_paied;
+                        totaljieft += mrf.mtrrtf_paied;
                         SetGridCellValue(grid3, irows, 5, null);
                         levmoney = mrf.mtrrtf_paied + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
@@ -521,7 +521,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, sp.spy_fknum);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(sp.spy_money));
-                        dife += sp.spy_money;
+                        totaldaif += sp.spy_money;
                         levmoney = -sp.spy_money+levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, sp.ToString());
@@ -542,7 +542,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 2, "收"+sc.Collectiontype.clcttp_name+"款项");
                         SetGridCellValue(grid3, irows, 3, sc.sclct_num);
                         SetGridCellValue(grid3, irows, 4, itv.GetMoneyFormat(sc.sclct_money));
-                        diff += sc.sclct_money;
+                        totaljieft += sc.sclct_money;
                         SetGridCellValue(grid3, irows, 5, null);
                         levmoney =  sc.sclct_money + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
@@ -565,7 +565,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, ote.otexps_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(ote.otexps_paied));
-                        dife += ote.otexps_paied;
+                        totaldaif += ote.otexps_paied;
                         levmoney = -ote.otexps_paied + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, ote.ToString());
@@ -587,7 +587,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, stf.stf_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(stf.stf_money));
-                        dife += stf.stf_money;
+                        totaldaif += stf.stf_money;
                         levmoney = -stf.stf_money + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, stf.ToString());
@@ -610,7 +610,7 @@ namespace Cost.ModelFrm
                         {
                             SetGridCellValue(grid3, irows, 2, "从"+sbr.sbrw_brwmen+"处借款");
                             SetGridCellValue(grid3, irows, 4, itv.GetMoneyFormat(sbr.sbrw_money));
-                            diff += sbr.sbrw_money;
+                            totaljieft += sbr.sbrw_money;
                             SetGridCellValue(grid3, irows, 5, null);
                             levmoney = sbr.sbrw_money + levmoney;
                         }
@@ -619,7 +619,7 @@ namespace Cost.ModelFrm
                             SetGridCellValue(grid3, irows, 2, "借款给" + sbr.sbrw_brwmen);
                             SetGridCellValue(grid3, irows, 4, null);
                             SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(sbr.sbrw_money));
-                            dife += sbr.sbrw_money;
+                            totaldaif += sbr.sbrw_money;
                             levmoney = -sbr.sbrw_money + levmoney;
                         }
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
@@ -643,7 +643,7 @@ namespace Cost.ModelFrm
                         {
                             SetGridCellValue(grid3, irows, 2, "从" + spr.srp_rpmen + "处收款");
                             SetGridCellValue(grid3, irows, 4, itv.GetMoneyFormat(spr.srp_money));
-                            diff += spr.srp_money;
+                            totaljieft += spr.srp_money;
                             SetGridCellValue(grid3, irows, 5, null);
                             levmoney = spr.srp_money + levmoney;
                         }
@@ -652,7 +652,7 @@ namespace Cost.ModelFrm
                             SetGridCellValue(grid3, irows, 2, "还款给" + spr.srp_rpmen);
                             SetGridCellValue(grid3, irows, 4, null);
                             SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(spr.srp_money));
-                            dife += spr.srp_money;
+                            totaldaif += spr.srp_money;
                             levmoney = -spr.srp_money + levmoney;
                         }
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
@@ -675,7 +675,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 2, "提取现金");
                         SetGridCellValue(grid3, irows, 3, sli.slp_num);
                         SetGridCellValue(grid3, irows, 4, itv.GetMoneyFormat(sli.spl_money));
-                        diff += sli.spl_money;
+                        totaljieft += sli.spl_money;
                         SetGridCellValue(grid3, irows, 5, null);
                         levmoney = sli.spl_money + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
@@ -698,7 +698,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, dep.dtsp_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(dep.dtsp_money));
-                        dife += dep.dtsp_money;
+                        totaldaif += dep.dtsp_money;
                         levmoney = -dep.dtsp_money + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, dep.ToString());
@@ -720,7 +720,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, wkp.wkpay_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(wkp.wkpay_money));
-                        dife += wkp.wkpay_money;
+                        totaldaif += wkp.wkpay_money;
                         levmoney = -wkp.wkpay_money + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, wkp.ToString());
@@ -742,7 +742,7 @@ namespace Cost.ModelFrm
                         SetGridCellValue(grid3, irows, 3, wkms.wkMsly_num);
                         SetGridCellValue(grid3, irows, 4, null);
                         SetGridCellValue(grid3, irows, 5, itv.GetMoneyFormat(wkms.wkMsly_paidsly));
-                        dife += wkms.wkMsly_paidsly;
+                        totaldaif += wkms.wkMsly_paidsly;
                         levmoney = -wkms.wkMsly_paidsly + levmoney;
                         SetGridCellValue(grid3, irows, 6, itv.GetMoneyFormat(levmoney));
                         SetGridCellValue(grid3, irows, 7, wkms.ToString());
@@ -756,8 +756,8 @@ namespace Cost.ModelFrm
             grid3.Rows.Insert(lastrow);
             grid3[lastrow, 0] = new SourceGrid.Cells.Cell("合计");
             grid3[lastrow, 0].ColumnSpan = 4;
-            grid3[lastrow, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(diff));
-            grid3[lastrow, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dife));
+            grid3[lastrow, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(totaljieft));
+            grid3[lastrow, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(totaldaif));
             grid3[lastrow, 5].ColumnSpan = 3;
             grid3.AutoSizeCells();
         }
