@@ -1144,7 +1144,7 @@ namespace Cost.ModelFrm
         public decimal getOtherTypeMoney(System.Collections.IList OtherexpensesList)
         {
             if (OtherexpensesList == null)
-                return Convert.ToDecimal(0);
+                return 0;
             decimal otctmoney = 0;
             if (OtherexpensesList.Count > 0)
             {
@@ -1154,7 +1154,7 @@ namespace Cost.ModelFrm
                 }
                 return otctmoney;
             }
-            return Convert.ToDecimal(0);
+            return 0;
         }
 
         private void addgrid1hash(Hashtable grid1hash, Hashtable accounthash, Account act, string month, string date, params decimal[] money)
@@ -1242,14 +1242,14 @@ namespace Cost.ModelFrm
             foreach (int k1 in grid1hash.Keys)
             {
                 System.Collections.SortedList grid1slhash = grid1hash[k1] as System.Collections.SortedList;
-                decimal levmny = new decimal(0);
+                decimal levmny = 0;
                 int count = 0;
                 foreach (string k2 in grid1slhash.Keys)
                 {
                     System.Collections.SortedList grid2slhash = grid2hash[k1] as System.Collections.SortedList;
                     System.Collections.SortedList tmpslhash = grid2slhash[k2] as System.Collections.SortedList;
 
-                    decimal lastmoney = new decimal(0);
+                    decimal lastmoney = 0;
                     decimal[] grid = grid1slhash[k2] as decimal[];
                     if (count == 0)
                     {
@@ -1368,11 +1368,11 @@ namespace Cost.ModelFrm
             #region 遍历grid1本币金额
             int count = 0;
 
-            decimal levmny = new decimal(0);
+            decimal levmny = 0;
             foreach (string k1 in grid1hash.Keys)
             {
                 System.Collections.SortedList grid2slhash = grid2hash[k1] as System.Collections.SortedList;
-                decimal lastmoney = new decimal(0);
+                decimal lastmoney = 0;
                 decimal[] grid = grid1hash[k1] as decimal[];
                 
                 if (count == 0)
@@ -1713,7 +1713,7 @@ namespace Cost.ModelFrm
 
             IList dslylist = wker.WorkerDaySalarys;
             if (dslylist == null)
-                return decimal.Parse("0");
+                return 0;
             #region 遍历当前工人的日工资
             if (dslylist.Count > 0)
             {
@@ -1730,11 +1730,11 @@ namespace Cost.ModelFrm
                         return dysly;
                     }
                 }
-                return decimal.Parse("0");
+                return 0;
             }
             else
             {
-                return decimal.Parse("0");
+                return 0;
             }
             #endregion
         }
@@ -1742,11 +1742,11 @@ namespace Cost.ModelFrm
         private decimal getEtcharge(IList etcgs)
         {
             if (etcgs == null)
-                return decimal.Parse("0");
+                return 0;
             #region 计算分包扣量
             if (etcgs.Count > 0)
             {
-                decimal etmny = new decimal(0);
+                decimal etmny = 0;
                 foreach (ExtenCharge etc in etcgs)
                 {
                     etmny += etc.etcng_money;
@@ -1755,7 +1755,7 @@ namespace Cost.ModelFrm
             }
             else
             {
-                return decimal.Parse("0");
+                return 0;
             }
             #endregion
         }

@@ -126,7 +126,7 @@ namespace Cost.ModelFrm
             itv.CreateViewCol(this.grid1, 1, 1);
             this.totlcolumn = itv.GetColumnList(new int[] { 3, 4, 5});
 
-            decimal tamt = new decimal(0), pamt = new decimal(0), famt = new decimal(0); ;
+            decimal tamt = 0, pamt = 0, famt = 0;
             int i = 2;
 
             foreach (string str in monthdv.Keys)
@@ -186,7 +186,7 @@ namespace Cost.ModelFrm
             this.grid2[1, 6] = CreateHeader("未付金额");
             this.grid2[1, 1].Column.Visible = false;
 
-            decimal tamt = new decimal(0), pamt = new decimal(0), famt = new decimal(0); ;
+            decimal tamt = 0, pamt = 0, famt = 0;
             int i = 2;
             foreach (int wkkey in hashlist.Keys)
             {
@@ -251,7 +251,7 @@ namespace Cost.ModelFrm
             grid3[1, 1].Column.Visible = false;
             grid3[1, 8].Column.Visible = false;
             int i = 2;
-            decimal tamt = new decimal(0), pamt = new decimal(0), famt = new decimal(0);
+            decimal tamt = 0, pamt = 0, famt = 0;
             IList items;
 
             items = spler.PurchaseFixedAssetss;
@@ -311,11 +311,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, i, 2, master.mtrrtf_date);
                     this.SetGridCellValue(grid3, i, 3, "材料退货");
                     this.SetGridCellValue(grid3, i, 4, master.mtrrtf_num);
-                    this.SetGridCellValue(grid3, i, 5, itv.GetMoneyFormat(master.mtrrtf_money*new decimal(-1)));
+                    this.SetGridCellValue(grid3, i, 5, itv.GetMoneyFormat(master.mtrrtf_money*-1));
                     tamt -= master.mtrrtf_money;
-                    this.SetGridCellValue(grid3, i, 6, itv.GetMoneyFormat(master.mtrrtf_paied*new decimal(-1)));
+                    this.SetGridCellValue(grid3, i, 6, itv.GetMoneyFormat(master.mtrrtf_paied*-1));
                     pamt -= master.mtrrtf_paied;
-                    this.SetGridCellValue(grid3, i, 7, itv.GetMoneyFormat(master.mtrrtf_willpay * new decimal(-1)));
+                    this.SetGridCellValue(grid3, i, 7, itv.GetMoneyFormat(master.mtrrtf_willpay * -1));
                     famt -= master.mtrrtf_willpay;
                     this.SetGridCellValue(grid3, i, 8, master.ToString());
                     i++;
@@ -359,7 +359,7 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, i, 6, itv.GetMoneyFormat(master.spy_money));
                     pamt += master.spy_money;
                     famt -= master.spy_money;
-                    this.SetGridCellValue(grid3, i, 7, itv.GetMoneyFormat(master.spy_money*new decimal(-1)));
+                    this.SetGridCellValue(grid3, i, 7, itv.GetMoneyFormat(master.spy_money*-1));
                     this.SetGridCellValue(grid3, i, 8, master.ToString());
                     i++;
                 }
