@@ -1,5 +1,5 @@
-using Cost.ModelFrm;
- namespace Cost.ModelFrm{
+namespace Cost.ModelFrm
+{
     partial class OtherExpensesStat
     {
         /// <summary> 
