@@ -34,8 +34,8 @@ namespace Cost.ModelFrm
         }
         protected override void gd1celldbclick_grid1clck(object sender, EventArgs e)
         {
-            CellContext da = (CellContext)sender;
-            int currow = da.CellRange.Start.Row;
+            CellContext cc = (CellContext)sender;
+            int currow = cc.CellRange.Start.Row;
             Otexpstype info = (Otexpstype)wkhash[grid1[currow, 1].Value];
             InitGrid2(info);
         }
