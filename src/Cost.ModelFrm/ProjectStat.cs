@@ -166,7 +166,7 @@ namespace Cost.ModelFrm
 
             grid1.ColumnsCount = 20;
 
-            grid1.RowsCount = grid1hash.Count + 0 + 1;
+            grid1.RowsCount = grid1hash.Count + 1;
 
             //表头文字居中
             SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
