@@ -47,39 +47,39 @@ namespace Cost.ModelFrm
         }
         protected override FrmSingleSearchView getFssV()
         {
-            FrmSingleSearchView f = new FrmSingleSearchView(itv.ViewHash, grid1, new EventHandler(addTotleRowEvent), this.cdslist, this.searchtextlab, this.orginlab);
-            return f;
+            FrmSingleSearchView fssv = new FrmSingleSearchView(itv.ViewHash, grid1, new EventHandler(addTotleRowEvent), this.cdslist, this.searchtextlab, this.orginlab);
+            return fssv;
         }
 
         protected override void gd1celldbclick_grid1clck(object sender, EventArgs e)
         {
             SourceGrid.CellContext ctx = (SourceGrid.CellContext)sender;
-            int p = ctx.CellRange.Start.Row;
-            Supplier s = wkhash[grid1[p, 1].Value] as Supplier;
-            _spl = s;
-            InitGrid2(s);
+            int row = ctx.CellRange.Start.Row;
+            Supplier spl = wkhash[grid1[row, 1].Value] as Supplier;
+            _spl = spl;
+            InitGrid2(spl);
         }
 
         protected override void gd2celldbclick_grid1clck(object sender, EventArgs e)
         {
             SourceGrid.CellContext ctx = (SourceGrid.CellContext)sender;
-            int p = ctx.CellRange.Start.Row;
-            String s = grid2[p, 1].Value as String;
-            InitGrid3(s);
+            int row = ctx.CellRange.Start.Row;
+            String month = grid2[row, 1].Value as String;
+            InitGrid3(month);
         }
 
         protected override void Frm_Load(object sender, EventArgs e)
         {
             wkhash.Clear();
 
-            Type td = Assembly.Load("Cost.Model.FinanceFctn").GetType("Cost.Model.FinanceFctn.Singlepayment");
-            _ict = _iact.CreateCriteria(td);
+            Type sptype = Assembly.Load("Cost.Model.FinanceFctn").GetType("Cost.Model.FinanceFctn.Singlepayment");
+            _ict = _iact.CreateCriteria(sptype);
             _ict.AddExpression("spy_fktype", "供应商", EnurmSymble.Equal);
-            IList il = _ict.List();
-            itv.Singlepaymentlist = il;
+            IList splist = _ict.List();
+            itv.Singlepaymentlist = splist;
 
-            Type ty = Assembly.Load("Cost.Model.Fctn").GetType("Cost.Model.Fctn.Supplier");
-            IList list = _iact.List(ty);
+            Type splrtype = Assembly.Load("Cost.Model.Fctn").GetType("Cost.Model.Fctn.Supplier");
+            IList list = _iact.List(splrtype);
 
             InitGrid1(list);
             this.checkstretch.Checked = true;
@@ -91,7 +91,7 @@ namespace Cost.ModelFrm
 
             foreach (Supplier spl in objlist)
             {
-                itv.Mss(spl, splhash, splmonth );
+                itv.SetSupMonthMoney(spl, splhash, splmonth );
                 wkhash.Add(spl.splr_id, spl);
             }    
         
@@ -106,14 +106,14 @@ namespace Cost.ModelFrm
             grid1.ColumnsCount = 7;
             grid1.RowsCount = splhash.Count + 1;
 
-            SourceGrid.Cells.Views.Cell h = new SourceGrid.Cells.Views.Cell();
-            h.TextAlignment = ContentAlignment.MiddleCenter;
+            SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
+            titleview.TextAlignment = ContentAlignment.MiddleCenter;
 
             grid1.Rows.Insert(0);
             grid1[0, 0] = new SourceGrid.Cells.Cell("供应商汇总");
             grid1[0, 0].ColumnSpan = grid1.ColumnsCount;
-            grid1[0, 0].View = h;
-            grid1.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
+            grid1[0, 0].View = titleview;
+            grid1.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumSize;
             grid1.Columns[0].Width = 35;
 
             grid1[1, 0] = CreateHeader(null);
@@ -130,16 +130,16 @@ namespace Cost.ModelFrm
 
             totlcolumn = itv.GetColumnList(new int[] { 4, 5, 6 });
 
-            decimal dtcl = 0; decimal dcod = 0; decimal dtpd = 0;
+            decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
             int iRow = 2;
             foreach (int i in splhash.Keys)
             {
                 Supplier sp = wkhash[i] as Supplier;
                 decimal[] inm = splhash[i] as decimal[];
                
-                dtcl += inm[0];
-                dcod += inm[1];
-                dtpd += inm[2];
+                orgmoney += inm[0];
+                paidmoney += inm[1];
+                willmoney += inm[2];
                 this.SetGridCellValue(grid1, iRow, 0, iRow-1);
                 this.SetGridCellValue(grid1, iRow, 1, sp.splr_id);
                 this.SetGridCellValue(grid1, iRow, 2, sp.splr_num);
@@ -158,9 +158,9 @@ namespace Cost.ModelFrm
                 grid1[rw, 0] = new SourceGrid.Cells.Cell("合计");
                 grid1[rw, 0].ColumnSpan = 4;
 
-                grid1[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtcl));
-                grid1[rw, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dcod));
-                grid1[rw, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtpd));
+                grid1[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(orgmoney));
+                grid1[rw, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(paidmoney));
+                grid1[rw, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(willmoney));
 
                 grid1.AutoSizeCells();
 
@@ -179,14 +179,14 @@ namespace Cost.ModelFrm
             grid2.ColumnsCount = 5;
             grid2.RowsCount = datehash.Count + 1;
 
-            SourceGrid.Cells.Views.Cell h = new SourceGrid.Cells.Views.Cell();
-            h.TextAlignment = ContentAlignment.MiddleCenter;
+            SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
+            titleview.TextAlignment = ContentAlignment.MiddleCenter;
 
             grid2.Rows.Insert(0);
             grid2[0, 0] = new SourceGrid.Cells.Cell(spler.splr_name + "供应商月统计");
             grid2[0, 0].ColumnSpan = grid2.ColumnsCount;
-            grid2[0, 0].View = h;
-            grid2.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
+            grid2[0, 0].View = titleview;
+            grid2.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumSize;
             grid2.Columns[0].Width = 35;
 
             grid2[1, 0] = CreateHeader(null);
@@ -195,7 +195,7 @@ namespace Cost.ModelFrm
             grid2[1, 3] = CreateHeader("已付金额");
             grid2[1, 4] = CreateHeader("未付金额");
 
-            decimal dtcl = 0; decimal dcod = 0; decimal dtpd = 0;
+            decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
             int iRow = 2;
             foreach (string dt in datehash.Keys)
             {
@@ -203,11 +203,11 @@ namespace Cost.ModelFrm
                 this.SetGridCellValue(grid2, iRow, 0, iRow - 1);
                 this.SetGridCellValue(grid2, iRow, 1, dt);
                 this.SetGridCellValue(grid2, iRow, 2, itv.GetMoneyFormat(inm[0]));
-                dtcl += inm[0];
+                orgmoney += inm[0];
                 this.SetGridCellValue(grid2, iRow, 3, itv.GetMoneyFormat(inm[1]));
-                dcod += inm[1];
+                paidmoney += inm[1];
                 this.SetGridCellValue(grid2, iRow, 4, itv.GetMoneyFormat(inm[2]));
-                dtpd += inm[2];
+                willmoney += inm[2];
                 iRow++;
             }
             #region 插入合计
@@ -217,16 +217,16 @@ namespace Cost.ModelFrm
                 grid2[rw, 0] = new SourceGrid.Cells.Cell("合计");
                 grid2[rw, 0].ColumnSpan = 2;
 
-                grid2[rw, 2] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtcl));
-                grid2[rw, 3] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dcod));
-                grid2[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtpd));
+                grid2[rw, 2] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(orgmoney));
+                grid2[rw, 3] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(paidmoney));
+                grid2[rw, 4] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(willmoney));
 
                 grid2.AutoSizeCells();
 
                 if (grid2.RowsCount > 2)
                 {
-                    string y = grid2[2, 1].Value as string;
-                    InitGrid3(y);
+                    string month = grid2[2, 1].Value as string;
+                    InitGrid3(month);
                 }
             }
             #endregion
@@ -239,14 +239,14 @@ namespace Cost.ModelFrm
             this.SetGridXStyle(this.grid3);
             grid3.ColumnsCount = 9;
 
-            SourceGrid.Cells.Views.Cell h = new SourceGrid.Cells.Views.Cell();
-            h.TextAlignment = ContentAlignment.MiddleCenter;
+            SourceGrid.Cells.Views.Cell titleview = new SourceGrid.Cells.Views.Cell();
+            titleview.TextAlignment = ContentAlignment.MiddleCenter;
 
             grid3.Rows.Insert(0);
             grid3[0, 0] = new SourceGrid.Cells.Cell("供应商"+_spl.splr_name+" "+date+"月明细");
             grid3[0, 0].ColumnSpan = grid3.ColumnsCount;
-            grid3[0, 0].View = h;
-            grid3.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumWidth;
+            grid3[0, 0].View = titleview;
+            grid3.Columns[0].AutoSizeMode = SourceGrid.AutoSizeMode.MinimumSize;
             grid3.Columns[0].Width = 35;
 
             grid3[1, 0] = CreateHeader(null);
@@ -263,10 +263,10 @@ namespace Cost.ModelFrm
             grid3[1, 8].Column.Visible = false;
 
             int rw = 2;
-            decimal dtcl = 0; decimal dcod = 0; decimal dtpd = 0;
+            decimal orgmoney = 0; decimal paidmoney = 0; decimal willmoney = 0;
 
-            IList fafath = _spl.PurchaseFixedAssetss; //固定资产采购
-            foreach (PurchaseFixedAssets pfad in fafath) {
+            IList items = _spl.PurchaseFixedAssetss; //固定资产采购
+            foreach (PurchaseFixedAssets pfad in items) {
                 if (itv.getMonthFmt(pfad.pcsfa_date)==date)
                 { 
                     itv.AddTypeHash(pfad.pcsfa_id, pfad, typehash);
@@ -277,11 +277,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3,"固定资产购置");
                     this.SetGridCellValue(grid3, rw, 4,pfad.pcsfa_num);
                     this.SetGridCellValue(grid3, rw, 5,itv.GetMoneyFormat(pfad.pcsfa_money));
-                    dtcl += pfad.pcsfa_money;
+                    orgmoney += pfad.pcsfa_money;
                     this.SetGridCellValue(grid3, rw, 6,itv.GetMoneyFormat(pfad.pcsfa_paied));
-                    dcod += pfad.pcsfa_paied;
+                    paidmoney += pfad.pcsfa_paied;
                     this.SetGridCellValue(grid3, rw, 7,itv.GetMoneyFormat(pfad.pcsfa_willpay));
-                    dtpd += pfad.pcsfa_willpay;
+                    willmoney += pfad.pcsfa_willpay;
                     this.SetGridCellValue(grid3, rw, 8, pfad.ToString ());
                     rw++;
                 }
@@ -300,18 +300,18 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "机械设备租赁");
                     this.SetGridCellValue(grid3, rw, 4, bwmnf.bwmcnf_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(bwmnf.bwmcnf_money));
-                    dtcl += bwmnf.bwmcnf_money;
+                    orgmoney += bwmnf.bwmcnf_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(bwmnf.bwmcnf_paied));
-                    dcod += bwmnf.bwmcnf_paied;
+                    paidmoney += bwmnf.bwmcnf_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(bwmnf.bwmcnf_willpay));
-                    dtpd += bwmnf.bwmcnf_willpay;
+                    willmoney += bwmnf.bwmcnf_willpay;
                     this.SetGridCellValue(grid3, rw, 8, bwmnf.ToString());
                     rw++;
                 }
             }
 
-            fafath = _spl.MaterialReturnFathers; //材料返回
-            foreach (MaterialReturnFather mrtf in fafath)
+            items = _spl.MaterialReturnFathers; //材料返回
+            foreach (MaterialReturnFather mrtf in items)
             {
                 if (itv.getMonthFmt(mrtf.mtrrtf_date) == date)
                 {
@@ -323,41 +323,41 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "材料退货");
                     this.SetGridCellValue(grid3, rw, 4, mrtf.mtrrtf_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(mrtf.mtrrtf_money*-1));
-                    dtcl -= mrtf.mtrrtf_money;
+                    orgmoney -= mrtf.mtrrtf_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(mrtf.mtrrtf_paied*-1));
-                    dcod -= mrtf.mtrrtf_paied;
+                    paidmoney -= mrtf.mtrrtf_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(mrtf.mtrrtf_willpay*-1));
-                    dtpd -= mrtf.mtrrtf_willpay;
+                    willmoney -= mrtf.mtrrtf_willpay;
                     this.SetGridCellValue(grid3, rw, 8, mrtf.ToString());
                     rw++;
                 }
             }
 
-            fafath = _spl.MaterialStorageFathers; //材料入库
-            foreach (MaterialStorageFather mrtf in fafath)
+            items = _spl.MaterialStorageFathers; //材料入库
+            foreach (MaterialStorageFather msf in items)
             {
-                if (itv.getMonthFmt(mrtf.mtrsgf_date) == date)
+                if (itv.getMonthFmt(msf.mtrsgf_date) == date)
                 {
-                    itv.AddTypeHash(mrtf.mtrsgf_id, mrtf, typehash);
+                    itv.AddTypeHash(msf.mtrsgf_id, msf, typehash);
                     grid3.RowsCount += 1;
                     this.SetGridCellValue(grid3, rw, 0, rw - 1);
-                    this.SetGridCellValue(grid3, rw, 1, mrtf.mtrsgf_id);
-                    this.SetGridCellValue(grid3, rw, 2, mrtf.mtrsgf_date);
+                    this.SetGridCellValue(grid3, rw, 1, msf.mtrsgf_id);
+                    this.SetGridCellValue(grid3, rw, 2, msf.mtrsgf_date);
                     this.SetGridCellValue(grid3, rw, 3, "材料入库");
-                    this.SetGridCellValue(grid3, rw, 4, mrtf.mtrsgf_num);
-                    this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(mrtf.mtrsgf_money));
-                    dtcl += mrtf.mtrsgf_money;
-                    this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(mrtf.mtrsgf_paied));
-                    dcod += mrtf.mtrsgf_paied;
-                    this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(mrtf.mtrsgf_willpay));
-                    dtpd += mrtf.mtrsgf_willpay;
-                    this.SetGridCellValue(grid3, rw, 8, mrtf.ToString());
+                    this.SetGridCellValue(grid3, rw, 4, msf.mtrsgf_num);
+                    this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(msf.mtrsgf_money));
+                    orgmoney += msf.mtrsgf_money;
+                    this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(msf.mtrsgf_paied));
+                    paidmoney += msf.mtrsgf_paied;
+                    this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(msf.mtrsgf_willpay));
+                    willmoney += msf.mtrsgf_willpay;
+                    this.SetGridCellValue(grid3, rw, 8, msf.ToString());
                     rw++;
                 }
             }
 
-            fafath = itv.Singlepaymentlist;
-            foreach (Singlepayment spay in fafath)
+            items = itv.Singlepaymentlist;
+            foreach (Singlepayment spay in items)
             {
                 if (_spl.splr_id == spay.spy_fkid && itv.getMonthFmt(spay.spy_date) == date)
                 {
@@ -370,16 +370,16 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 4, spay.spy_num);
                     this.SetGridCellValue(grid3, rw, 5, null);
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(spay.spy_money));
-                    dcod += spay.spy_money;
-                    dtpd -= spay.spy_money;
+                    paidmoney += spay.spy_money;
+                    willmoney -= spay.spy_money;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(spay.spy_money * -1));
                     this.SetGridCellValue(grid3, rw, 8, spay.ToString());
                     rw++;
                 }
             }
 
-            fafath = _spl.Otherexpensess;
-            foreach (Otherexpenses otxl in fafath)
+            items = _spl.Otherexpensess;
+            foreach (Otherexpenses otxl in items)
             {
                 if (itv.getMonthFmt(otxl.otexps_date) == date)
                 {
@@ -391,11 +391,11 @@ namespace Cost.ModelFrm
                     this.SetGridCellValue(grid3, rw, 3, "其他支出");
                     this.SetGridCellValue(grid3, rw, 4, otxl.otexps_num);
                     this.SetGridCellValue(grid3, rw, 5, itv.GetMoneyFormat(otxl.otexps_money));
-                    dtcl += otxl.otexps_money;
+                    orgmoney += otxl.otexps_money;
                     this.SetGridCellValue(grid3, rw, 6, itv.GetMoneyFormat(otxl.otexps_paied));
-                    dcod += otxl.otexps_paied;
+                    paidmoney += otxl.otexps_paied;
                     this.SetGridCellValue(grid3, rw, 7, itv.GetMoneyFormat(otxl.otexps_willpay));
-                    dtpd += otxl.otexps_willpay;
+                    willmoney += otxl.otexps_willpay;
                     this.SetGridCellValue(grid3, rw, 8, otxl.ToString());
                     rw++;
                 }
@@ -407,9 +407,9 @@ namespace Cost.ModelFrm
                 grid3[rw0, 0] = new SourceGrid.Cells.Cell("合计");
                 grid3[rw0, 0].ColumnSpan = 5;
 
-                grid3[rw0, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtcl));
-                grid3[rw0, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dcod));
-                grid3[rw0, 7] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(dtpd));
+                grid3[rw0, 5] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(orgmoney));
+                grid3[rw0, 6] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(paidmoney));
+                grid3[rw0, 7] = new SourceGrid.Cells.Cell(itv.GetMoneyFormat(willmoney));
                 grid3[rw0, 7].ColumnSpan = 2;
 
                 grid3.AutoSizeCells();
