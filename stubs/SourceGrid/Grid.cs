@@ -11,7 +11,7 @@ namespace SourceGrid
     public enum GridSelectionMode { Cell, Row, Column }
     public enum CellOptimizeMode { Both, ForRows, ForColumns }
     [Flags]
-    public enum AutoSizeMode { None = 0, EnableAutoSize = 1, EnableStretch = 2, Default = 3, MinimumSize = 4, EnableSmartFill = 8, MinimumWidth = 16 }
+    public enum AutoSizeMode { None = 0, EnableAutoSize = 1, EnableStretch = 2, Default = 3, MinimumSize = 4, EnableSmartFill = 8 }
 
     public struct Position
     {
@@ -253,7 +253,7 @@ namespace SourceGrid
             {
                 ColumnInfo col = _cols.List[c];
                 if ((col.AutoSizeMode & SourceGrid.AutoSizeMode.EnableAutoSize) != 0
-                    && (col.AutoSizeMode & (SourceGrid.AutoSizeMode.MinimumSize | SourceGrid.AutoSizeMode.MinimumWidth)) == 0)
+                    && (col.AutoSizeMode & SourceGrid.AutoSizeMode.MinimumSize) == 0)
                     col.baseWidth = Math.Max(w[c], 20);
             }
             Relayout();
