@@ -10,7 +10,7 @@ namespace Cost.Compare
         {
             if (x == null || x.ToString().IndexOf("-") == -1)
             {
-                return -1;
+                return (y == null || y.ToString().IndexOf("-") == -1) ? 0 : -1;
             }
             if (y == null || y.ToString().IndexOf("-") == -1)
             {

@@ -47,8 +47,8 @@ namespace Cost.ExtenFrm
                 return money;
             }
             money[0] = decimal.Parse("0");
-            money[1] = decimal.Parse("0");
-            money[2] = decimal.Parse("0");
+            money[1] = getSinglepayment(emst);
+            money[2] = -money[1];
             return money;
         }
 

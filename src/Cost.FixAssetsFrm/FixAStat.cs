@@ -221,7 +221,7 @@ namespace Cost.FixAssetsFrm
             }
             axs[0] = decimal.Parse("0");
             axs[1] = decimal.Parse("0");
-            axs[2] = decimal.Parse("0");
+            axs[2] = getDpcfa(fxa);
             return axs;
         }
         private decimal getDpcfa(FixedAssets fxa)

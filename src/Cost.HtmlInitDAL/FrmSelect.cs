@@ -197,7 +197,7 @@ namespace Cost.HtmlInitDAL {
             int collen = gridx.ColumnsCount;
             int headrow = gridx.FixedRows-1;//固定行比表头大1.
             for (int i = 1; i < collen; i++) {
-                string cellval = gridx[headrow, i].Value.ToString();
+                string cellval = Convert.ToString(gridx[headrow, i].Value);
                 if (cellval == disname) {
                     return i;
                 }

@@ -130,9 +130,9 @@ namespace Cost.MachineFrm
             //调整列宽
             this.grid1.AutoSizeCells();
 
-            if (objlist.Count > 0)//如果存在设备
+            if (mhlist.Count > 0)//如果存在设备
             {
-                InitGrid2((Machine)objlist[0]);
+                InitGrid2((Machine)mhlist[0]);
             }
         }
 

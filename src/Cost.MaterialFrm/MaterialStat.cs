@@ -144,8 +144,8 @@ namespace Cost.MaterialFrm
             grid1.AutoSizeCells();
             if (grid1.RowsCount > 2)
             {
-                string firstid = grid1[2, 1].Value.ToString();
-                if (firstid == "合计")
+                string firstcell = grid1[2, 0].Value.ToString();
+                if (firstcell == "合计")
                 {
                     return;
                 }

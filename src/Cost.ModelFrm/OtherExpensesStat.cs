@@ -107,7 +107,7 @@ namespace Cost.ModelFrm
             typehash.Clear();
             base.SetGridXStyle(this.grid2);
             this.grid2.ColumnsCount = 10;
-            this.grid2.RowsCount = optp.Otherexpensess.Count + 2;
+            this.grid2.RowsCount = optp.Otherexpensess.Count + 1;
             SourceGrid.Cells.Views.Cell backcolor = new SourceGrid.Cells.Views.Cell();
             backcolor.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleCenter;
 

@@ -230,7 +230,7 @@ namespace Cost.ModelFrm
                 decimal values_sum_16 = 0;
                 decimal values_sum_17 = 0;
                 row_i = 2;
-                foreach (string monthkey in grid1hash.Keys)
+                foreach (string monthkey in new SortedList(grid1hash, CompareFactory.SortDateCompare()).Keys)
                 {
                     decimal[] dvals = grid1hash[monthkey] as decimal[];
 

@@ -62,7 +62,7 @@ namespace Cost.Utility
                 {
                     newcount++;
                 }
-                else
+                else if (newcount > 0)
                 {
                     newcount--;
                 }

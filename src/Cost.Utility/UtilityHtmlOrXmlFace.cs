@@ -46,19 +46,20 @@ namespace Cost.Utility
                     {
                         if (_jscsshash == null)
                         {
-                            _jscsshash = new Hashtable();
+                            Hashtable jscsshash = new Hashtable();
                             var conf = DBFactory.CreateActionSqlite();
                             object csstxt = conf.GetHtmlOrXmlFace("css", Enum.ConnEnum.database2);
-                            _jscsshash.Add("css", csstxt.ToString());
+                            jscsshash.Add("css", csstxt.ToString());
 
                             object jstxt = conf.GetHtmlOrXmlFace("jsme", Enum.ConnEnum.database2);
-                            _jscsshash.Add("jsme", jstxt.ToString());
+                            jscsshash.Add("jsme", jstxt.ToString());
 
                             object nicejstxt = conf.GetHtmlOrXmlFace("nicejs", Enum.ConnEnum.database2);
-                            _jscsshash.Add("nicejs", nicejstxt.ToString());
+                            jscsshash.Add("nicejs", nicejstxt.ToString());
 
                             object modelcsstxt = conf.GetHtmlOrXmlFace("modelcss", Enum.ConnEnum.database2);
-                            _jscsshash.Add("modelcss", modelcsstxt.ToString());
+                            jscsshash.Add("modelcss", modelcsstxt.ToString());
+                            _jscsshash = jscsshash;
                         }
                     }
                 }

@@ -88,7 +88,7 @@ namespace Cost.Utility
             var funmenu = from ele in xm.Elements("fun")
                           where ele.Attribute("modelassembly").Value == micf.modelassembly
                           select ele;
-            var itemmenu = from eleitem in funmenu.First().Elements("item")
+            var itemmenu = from eleitem in funmenu.Take(1).Elements("item")
                            where eleitem.Element("config").Attribute("assembly").Value == micf.assembly
                            select eleitem;
 
