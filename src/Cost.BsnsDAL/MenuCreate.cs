@@ -62,6 +62,7 @@ namespace Cost.BsnsDAL
 
                 }
                 Bar.Items.Insert(i-2, buttonItem);
+                i++;
             }
 
         }

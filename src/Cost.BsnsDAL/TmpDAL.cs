@@ -124,8 +124,8 @@ namespace Cost.BsnsDAL
                 if (lstWk.Count > 0)
                 {
                     iact.Save(lstWk);
-                    iact.closeSession();
                 }
+                iact.closeSession();
             }
         }
 
@@ -325,6 +325,7 @@ namespace Cost.BsnsDAL
                     dtbl.Rows.Add(dr);
                 }
             }
+            iact.closeSession();
             return dtbl;
         }
 

@@ -21,16 +21,22 @@ namespace Cost.DBAccess
 
             ArrayList list = new ArrayList();
             PropertyInfo[] pys = t.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly | BindingFlags.SetProperty);
-            foreach (PropertyInfo py in pys)
+            try
             {
-                //根据属性名称查找HTML元素
-                string pyName = py.Name;
-                HtmlElement helement = hdoc.All[pyName];
+                foreach (PropertyInfo py in pys)
+                {
+                    //根据属性名称查找HTML元素
+                    string pyName = py.Name;
+                    HtmlElement helement = hdoc.All[pyName];
 
-                //处理属性值
-                SetValue(helement, py, entity);
+                    //处理属性值
+                    SetValue(helement, py, entity);
+                }
             }
-            iact.closeSession();
+            finally
+            {
+                iact.closeSession();
+            }
 
             list.Add(entity);
             return list;
@@ -41,23 +47,29 @@ namespace Cost.DBAccess
             Type t = entity.GetType();
             iact = DBFactory.CreateAction();
             ArrayList list = new ArrayList();
-            foreach (HtmlElement helement in trEle.Children)
+            try
             {
-                //遍历每个td对应的html元素
-                string eleid = helement.GetAttribute("eleid");
-
-                HtmlElement ele = helement.Children[eleid];
-                int i = eleid.LastIndexOf('.');
-                string idpath = eleid;
-                if (i != -1)
+                foreach (HtmlElement helement in trEle.Children)
                 {
-                    idpath = eleid.Substring(0, i);
-                }
+                    //遍历每个td对应的html元素
+                    string eleid = helement.GetAttribute("eleid");
 
-                PropertyInfo py = t.GetProperty(idpath, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                SetValue(ele, py, entity);
+                    HtmlElement ele = helement.Children[eleid];
+                    int i = eleid.LastIndexOf('.');
+                    string idpath = eleid;
+                    if (i != -1)
+                    {
+                        idpath = eleid.Substring(0, i);
+                    }
+
+                    PropertyInfo py = t.GetProperty(idpath, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                    SetValue(ele, py, entity);
+                }
             }
-            iact.closeSession();
+            finally
+            {
+                iact.closeSession();
+            }
 
             list.Add(entity);
             return list;

@@ -45,7 +45,7 @@ namespace Cost.DBAccess
                         propertypath = eleid.Substring(0, l);  //Order
                     }
                     object pyobj = ht[propertypath];
-                    if (pyobj == null)
+                    if (!ht.ContainsKey(propertypath))
                     {
                         PropertyInfo py = t.GetProperty(propertypath, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
                         ht.Add(propertypath, py);

@@ -43,11 +43,11 @@ namespace Cost.DBDAL
                 }
                 trans.Commit();
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 trans.Rollback();
 
-                throw new Exception("删除出错!");
+                throw new Exception("删除出错!", e);
             }
             finally
             {

@@ -14,68 +14,102 @@ namespace Cost.DBDAL
         public virtual void Save(object obj)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            OpenSession.Save(obj);
-            transaction.Commit();
-            OpenSession.Close();
+            try
+            {
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                OpenSession.Save(obj);
+                transaction.Commit();
+            }
+            finally
+            {
+                OpenSession.Close();
+            }
         }
         public virtual void Save(System.Collections.IList objList)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            foreach (object obj in objList)
+            try
             {
-                OpenSession.Save(obj);
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                foreach (object obj in objList)
+                {
+                    OpenSession.Save(obj);
 
+                }
+                transaction.Commit();
             }
-            transaction.Commit();
-            OpenSession.Close();
+            finally
+            {
+                OpenSession.Close();
+            }
         }
 
         public virtual void Update(object obj)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            OpenSession.Update(obj);
-            transaction.Commit();
-            OpenSession.Close();
+            try
+            {
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                OpenSession.Update(obj);
+                transaction.Commit();
+            }
+            finally
+            {
+                OpenSession.Close();
+            }
       }
         public virtual void Update(System.Collections.IList objList)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            foreach (object obj in objList)
+            try
             {
-                OpenSession.Update(obj);
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                foreach (object obj in objList)
+                {
+                    OpenSession.Update(obj);
+                }
+                transaction.Commit();
             }
-            transaction.Commit();
-            OpenSession.Close();
+            finally
+            {
+                OpenSession.Close();
+            }
         }
 
         public virtual void Delete(object obj)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            OpenSession.Delete(obj);
-            transaction.Commit();
-
-            OpenSession.Close();
+            try
+            {
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                OpenSession.Delete(obj);
+                transaction.Commit();
+            }
+            finally
+            {
+                OpenSession.Close();
+            }
         }
         public virtual void Delete(string classname, string idname, object id)
         {
             string hql = "from " + classname + " where " + idname + " = ?";
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            OpenSession.Delete(hql, id, NHibernateUtil.GuessType(id));
-            transaction.Commit();
-
-            OpenSession.Close();
+            try
+            {
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                OpenSession.Delete(hql, id, NHibernateUtil.GuessType(id));
+                transaction.Commit();
+            }
+            finally
+            {
+                OpenSession.Close();
+            }
         }
 
         public virtual void SonDelete(System.Collections.IList info)
@@ -84,51 +118,67 @@ namespace Cost.DBDAL
 
           
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-
-            transaction = OpenSession.BeginTransaction();
-            foreach (string[] s in info)
+            try
             {
-                OpenSession.Delete(string.Format(hql, s[0], s[1]), s[2], NHibernateUtil.GuessType(s[2]));
-            }
-            transaction.Commit();
+                ITransaction transaction = null;
 
-            OpenSession.Close();
+                transaction = OpenSession.BeginTransaction();
+                foreach (string[] s in info)
+                {
+                    OpenSession.Delete(string.Format(hql, s[0], s[1]), s[2], NHibernateUtil.GuessType(s[2]));
+                }
+                transaction.Commit();
+            }
+            finally
+            {
+                OpenSession.Close();
+            }
         }
 
 
         public virtual void Delete(System.Collections.IList objList)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            foreach (object obj in objList)
+            try
             {
-                OpenSession.Delete(obj);
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                foreach (object obj in objList)
+                {
+                    OpenSession.Delete(obj);
+                }
+                transaction.Commit();
             }
-            transaction.Commit();
-            OpenSession.Close();
+            finally
+            {
+                OpenSession.Close();
+            }
         }
         public virtual void Delete(object obj, string idname, IList idlist)
         {
             ISession OpenSession = GetSession();
-            if (obj == null) return;
-            //获取类名
-            string fullclassname = obj.ToString();
-            string classname = fullclassname.Substring(fullclassname.LastIndexOf('.') + 1);
-            
-            string hql = "from " + classname+" where "+idname+" = ?";
-
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-
-            foreach (Object o in idlist)
+            try
             {
-                OpenSession.Delete(hql, o, NHibernateUtil.GuessType(o));
-            }
-            transaction.Commit();
+                if (obj == null) return;
+                //获取类名
+                string fullclassname = obj.ToString();
+                string classname = fullclassname.Substring(fullclassname.LastIndexOf('.') + 1);
+            
+                string hql = "from " + classname+" where "+idname+" = ?";
 
-            OpenSession.Close();
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+
+                foreach (Object o in idlist)
+                {
+                    OpenSession.Delete(hql, o, NHibernateUtil.GuessType(o));
+                }
+                transaction.Commit();
+            }
+            finally
+            {
+                OpenSession.Close();
+            }
 }
         public virtual object Load(System.Type type, object id)
         {
@@ -155,14 +205,20 @@ namespace Cost.DBDAL
         public virtual void SaveOrUpdate(System.Collections.IList objList)
         {
             ISession OpenSession = GetSession();
-            ITransaction transaction = null;
-            transaction = OpenSession.BeginTransaction();
-            foreach (object obj in objList)
+            try
             {
-                OpenSession.SaveOrUpdate(obj);
+                ITransaction transaction = null;
+                transaction = OpenSession.BeginTransaction();
+                foreach (object obj in objList)
+                {
+                    OpenSession.SaveOrUpdate(obj);
+                }
+                transaction.Commit();
             }
-            transaction.Commit();
-            OpenSession.Close();
+            finally
+            {
+                OpenSession.Close();
+            }
         }
 
         public virtual IList List(Type type)

@@ -45,17 +45,17 @@ namespace Cost.DBDAL
 
             if (symbol == "In" && !(value is object[]))
             {
-                throw new ArgumentException("value", "当使用In操作时，参数必须为数组。");
+                throw new ArgumentException("当使用In操作时，参数必须为数组。", "value");
             }
             if (symbol != "In" && info.PropertyType != value.GetType())
             {
                 try
                 {
-                    value = Convert.ChangeType(value, info.PropertyType);
+                    value = Convert.ChangeType(value, Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType);
                 }
                 catch
                 {
-                    throw new ArgumentException("value", "Value值类型于参数类型不一致。");
+                    throw new ArgumentException("Value值类型于参数类型不一致。", "value");
                 }
             }
             switch (symbol)

@@ -22,7 +22,7 @@ namespace Cost.DBDAL
                 {
                     _connstr = value;
 
-                    _conn = null;
+                    ReleaseConn();
                 }
             }
             get 
@@ -60,6 +60,7 @@ namespace Cost.DBDAL
         }
         public static void ReleaseConn()
         {
+            if (_conn == null) return;
             _conn.Close();
             _conn.Dispose();
             _conn = null;
